@@ -1,0 +1,6 @@
+namespace Assets.Scripts.data
+{
+	public class MonkeyForBanhao
+	{
+	}
+}

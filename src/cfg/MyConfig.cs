@@ -1,0 +1,6 @@
+namespace cfg
+{
+	public class MyConfig
+	{
+	}
+}

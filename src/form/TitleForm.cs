@@ -1,0 +1,6 @@
+namespace form
+{
+	public class TitleForm
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace surface
+{
+	public class GameView
+	{
+	}
+}

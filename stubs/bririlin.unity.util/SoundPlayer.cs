@@ -1,0 +1,7 @@
+// Stand-in for the framework/SDK type bririlin.unity.util.SoundPlayer: a placeholder until it is written.
+namespace bririlin.unity.util
+{
+	public class SoundPlayer
+	{
+	}
+}
