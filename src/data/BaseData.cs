@@ -1,6 +1,54 @@
+using java.lang;
+
 namespace data
 {
 	public class BaseData
 	{
+		public int id_;
+		public string name_ = string.Empty;
+		public int flag_;
+		public int state_;
+		public bool new_;
+
+		private string[] cols_;
+		private int col_;
+
+		public BaseData()
+		{
+		}
+
+		public void ChangeState(int state)
+		{
+			state_ = state;
+		}
+
+		protected void ReadStart(string line)
+		{
+			cols_ = line.TrimEnd('\r', '\n').Split('\t');
+			col_ = 0;
+		}
+
+		protected string ReadStr()
+		{
+			return col_ < cols_.Length ? cols_[col_++] : string.Empty;
+		}
+
+		protected int ReadInt()
+		{
+			string s = ReadStr().Trim();
+			return s.Length == 0 ? 0 : JInteger.ParseInt(s);
+		}
+
+		protected int[] ReadInts(int min)
+		{
+			string s = ReadStr().Trim();
+			string[] a = s.Length == 0 ? new string[0] : s.Split(',');
+			int[] ret = new int[System.Math.Max(a.Length, min)];
+			for (int i = 0; i < a.Length; i++)
+			{
+				ret[i] = JInteger.ParseInt(a[i].Trim());
+			}
+			return ret;
+		}
 	}
 }

@@ -1,6 +1,19 @@
 namespace data
 {
-	public class PowerSpotData
+	public class PowerSpotData : BaseData
 	{
+		public PowerSpotData()
+		{
+		}
+
+		// id, name, flag, state
+		public PowerSpotData(string line)
+		{
+			ReadStart(line);
+			id_ = ReadInt();
+			name_ = ReadStr();
+			flag_ = ReadInt();
+			state_ = ReadInt();
+		}
 	}
 }

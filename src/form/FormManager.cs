@@ -1,6 +1,21 @@
 namespace form
 {
-	public class FormManager
+	public class FormManager : bririlin.unity.form.FormManager
 	{
+		private static FormManager instance_;
+
+		public static FormManager GetInstance()
+		{
+			if (instance_ == null)
+			{
+				instance_ = new FormManager();
+			}
+			return instance_;
+		}
+
+		// Draw already draws every form each frame, so a waiting form has nothing more to ask for.
+		public void DrawAllForms()
+		{
+		}
 	}
 }

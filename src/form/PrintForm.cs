@@ -1,6 +1,9 @@
 namespace form
 {
-	public class PrintForm
+	public class PrintForm : MyFormBase
 	{
+		public PrintForm() : base(0)
+		{
+		}
 	}
 }

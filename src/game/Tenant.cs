@@ -1,6 +1,273 @@
 namespace game
 {
+	using System;
+	using java.util;
+	using bririlin.unity.ui;
+	using bririlin.unity.util;
+	using main;
+	using data;
+
 	public class Tenant
 	{
+		public static AppData apdat_ = null;
+
+		public const int TENANT_STATE_BUILD = 0;
+		public const int TENANT_STATE_DECIDED = 2;
+
+		// flag_: 4 = 入口から行ける
+		public const int DEF_TENANT_FLAG_RENEWAL = 0x0001;
+
+		// 石倉庫の最大ストック
+		public const int STOCK_STONE_MAX = 12;
+
+		// 店の魅力の最大値（利用率計算用）
+		public static int TP_USERATE_MAX = 1000;
+
+		// 特殊移動の経路 [種類][点] = {dx, dy, dz, 速度種別}（移動先マップチップ基点から）
+		// 0:階段上り 1:階段下り 2:入口入る 3:入口出る 4-8:部屋 9:エレベーター乗る 10:エレベーター降りる
+		public static readonly int[][][] SPMOVE_POS = new int[][][]
+		{
+			new int[][] { new int[] { 6, Camera.TR_H, 7, 0 }, new int[] { 10, Camera.TR_H, 3, 1 }, new int[] { 22, 0, 3, 1 }, new int[] { 26, 0, 7, 0 } },
+			new int[][] { new int[] { 26, -Camera.TR_H, 7, 0 }, new int[] { 22, -Camera.TR_H, 3, 1 }, new int[] { 10, 0, 3, 1 }, new int[] { 6, 0, 7, 0 } },
+			new int[][] { new int[] { Camera.T_W / 2, 0, Camera.R_H + 4, 0 }, new int[] { Camera.T_W / 2, 0, 7, 0 } },
+			new int[][] { new int[] { Camera.T_W / 2, 0, 7, 0 }, new int[] { 10, 0, Camera.R_H + 4, 0 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { Camera.R_W / 2, 0, 3, 3 }, new int[] { 8, 0, 3, 0 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { Camera.R_W / 2, 0, 3, 3 }, new int[] { 24, 0, 3, 0 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { 8, 0, 5, 4 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { 24, 0, 5, 4 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { Camera.R_W / 2, 0, 2, 3 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 7, 0 }, new int[] { Camera.R_W / 2, 0, 2, 0 } },
+			new int[][] { new int[] { Camera.R_W / 2, 0, 2, 0 }, new int[] { Camera.R_W / 2, 0, 7, 0 } },
+		};
+
+		// 階段の行き先 [0:上り 1:下り] = {dx, dy}（階段の基点から）
+		public static readonly int[][] STAIR_TO = new int[][] { new int[] { 0, 1 }, new int[] { 0, -1 } };
+
+		// 階段画像のずれ [rootIndex] = {dx, dy}
+		public static readonly int[][] STAIR_OFF = new int[][] { new int[] { 0, 0 }, new int[] { 0, 0 }, new int[] { -Camera.T_W / 2, 0 } };
+
+		// 冠石設置エフェクト [コマ] = {seb, frame, 時間}
+		public static readonly int[][] EF_CS_DATA = new int[][] { new int[] { 0, 0, 4 }, new int[] { 0, 1, 4 }, new int[] { 0, 2, 4 }, new int[] { 0, 3, 8 } };
+
+		private UserData udat_ = null;
+
+		public int uid_;
+		public int tenantDataId_;
+		public int state_;
+		public int stateCnt_;
+		public int flag_;
+		public int[] baseAddress_;
+		public Mapchip[] mapchips_;
+
+		// 0:価格 1:- 2:追加購入率 3:利用の重み 4:-
+		public int[] tenantParam_;
+		public int[] addTenantParam_;
+		public int[] buildPoint_;
+		public int saleState_;
+		public int equipItemId_;
+		public int sumMoney_;
+
+		public int stoneNum_;
+		public int buildStoneNum_;
+		public int stone_stockNum_;
+
+		public int digPower_;
+		public int digPowerMax_;
+		public int[] digHuman_;
+		public Vector digList_;
+
+		public Vector lineTenant_;
+		public Vector lineGoods_;
+		public Vector lineRegi_;
+		public Elevator elevator_;
+
+		public Tenant()
+		{
+			apdat_ = AppData.GetInstance();
+			udat_ = UserData.GetInstance();
+			baseAddress_ = new int[2];
+			mapchips_ = new Mapchip[0];
+			tenantParam_ = new int[5];
+			addTenantParam_ = new int[5];
+			buildPoint_ = new int[3];
+			equipItemId_ = -1;
+			digHuman_ = new int[] { -1, -1 };
+			digList_ = new Vector();
+			lineTenant_ = new Vector();
+			lineGoods_ = new Vector();
+			lineRegi_ = new Vector();
+		}
+
+		public TenantData GetTenantData()
+		{
+			return apdat_.tenantData_[tenantDataId_];
+		}
+
+		public void ChangeState(int nextState)
+		{
+			state_ = nextState;
+			stateCnt_ = 0;
+		}
+
+		public bool IsStockStoneTenant()
+		{
+			return state_ != TENANT_STATE_BUILD && GetTenantData().storeType_ == 5;
+		}
+
+		// 石を置けるか（建設中で石が足りない、または空きのある石倉庫）
+		public bool IsPutStone()
+		{
+			if (state_ == TENANT_STATE_BUILD)
+			{
+				return stoneNum_ < buildStoneNum_;
+			}
+			return IsStockStoneTenant() && stone_stockNum_ < STOCK_STONE_MAX;
+		}
+
+		public bool IsHaveStone()
+		{
+			return IsStockStoneTenant() && stone_stockNum_ > 0;
+		}
+
+		public void AddStockStone(int num)
+		{
+			stone_stockNum_ = AppData.Clamp(stone_stockNum_ + num, 0, STOCK_STONE_MAX);
+		}
+
+		public void RecordAddMoney(int money)
+		{
+			sumMoney_ += money;
+		}
+
+		public ClerkData GetUserClerk()
+		{
+			for (int i = 0; i < apdat_.clerkData_.Length; i++)
+			{
+				if (apdat_.clerkData_[i].GetClerkRoom() == this)
+				{
+					return apdat_.clerkData_[i];
+				}
+			}
+			return null;
+		}
+
+		public void EquipItem(ItemData itemData)
+		{
+			equipItemId_ = itemData.id_;
+			itemData.SubItem(1);
+		}
+
+		public void ReleaseItem()
+		{
+			if (equipItemId_ < 0)
+			{
+				return;
+			}
+			apdat_.itemData_[equipItemId_].AddItem(1);
+			equipItemId_ = -1;
+		}
+
+		// 新築は値をそのまま、改装(DECIDED)は差分を加える
+		public void SetAddTenantParam(int state, int[] param)
+		{
+			for (int i = 0; i < addTenantParam_.Length && i < param.Length; i++)
+			{
+				if (state == TENANT_STATE_DECIDED)
+				{
+					addTenantParam_[i] += param[i];
+				}
+				else
+				{
+					addTenantParam_[i] = param[i];
+				}
+			}
+		}
+
+		public void UpdateTenantParam()
+		{
+			for (int i = 0; i < tenantParam_.Length; i++)
+			{
+				tenantParam_[i] = AppData.ClampMin(addTenantParam_[i], 0);
+			}
+		}
+
+		public static bool IsExistStockStoneTenant()
+		{
+			Vector list = UserData.GetInstance().tenantList_;
+			for (int i = 0; i < list.Size(); i++)
+			{
+				Tenant tenant = (Tenant)list.ElementAt(i);
+				if (tenant.IsStockStoneTenant() && tenant.stone_stockNum_ < STOCK_STONE_MAX)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		// 入口から行ける空き石倉庫があるか
+		public static bool IsExistStockStoneTenant2()
+		{
+			Vector list = UserData.GetInstance().tenantList_;
+			for (int i = 0; i < list.Size(); i++)
+			{
+				Tenant tenant = (Tenant)list.ElementAt(i);
+				if (tenant.IsStockStoneTenant() && tenant.stone_stockNum_ < STOCK_STONE_MAX && BitUtil.Check(tenant.flag_, 4))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public static bool IsExistCraftClerkInWorkshop(Tenant tenant, Human human)
+		{
+			Vector humans = UserData.GetInstance().humans_;
+			for (int i = 0; i < humans.Size(); i++)
+			{
+				Human other = (Human)humans.ElementAt(i);
+				if (other == human || other.objType_ != 0)
+				{
+					continue;
+				}
+				if (other.useTenant_[0] == tenant.baseAddress_[0] && other.useTenant_[1] == tenant.baseAddress_[1]
+					&& other.GetClerkData().work_ == 5)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public static void SetBrokenRock(Tenant rock, Human human)
+		{
+			TenantData.DestructRock(rock.baseAddress_);
+			AppData.GetInstance().frmGame_.SetAllDraw();
+		}
+
+		public static int GetUserRateTenant(int value)
+		{
+			return GameUtil.RateConvert(value, 0, TP_USERATE_MAX, 1, 100, true);
+		}
+
+		public static void DrawTenant(Graphics g, TenantData tenantData, int x, int y)
+		{
+			g.DrawImage(AppData.GetInstance().resTest_.img[tenantData.img_], x, y);
+		}
+
+		public static void Draw_efSetCapStone(Graphics g, int[] pos, int type, int animeIndex)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void Draw_efSetCapStone_tenant(Graphics g, int[] pos, int animeIndex, TenantData tenantData)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void Update_outTriangle()
+		{
+			throw new NotImplementedException();
+		}
 	}
 }

@@ -1,6 +1,399 @@
 namespace game
 {
+	using System;
+	using java.util;
+	using bririlin.unity.ui;
+	using main;
+	using data;
+
+	// プレイヤーのゲームデータ（シングルトン）
 	public class UserData
 	{
+		// イベントフラグ（ソースの数値で使われていないビット）
+		public const int EF_NEW2 = 4;
+		public const int EF_SELECTCOUNTRY = 16;
+		public const int EF_SPECIALEVENT1 = 65536;
+		public const int EF_SPECIALEVENT2 = 131072;
+		public const int EF_VEHICLE_FORKLIFT = 262144;
+
+		// 月内カウント(1月 = 10800)の時刻
+		public const int CUSTOMER_TIME_STOPUSETENANT = 8100;
+		public const int CUSTOMER_TIME_RETURN = 8640;
+		public const int CLERK_TIME_STOP_WORK = 9180;
+
+		public const int HEART_MAX = 1000;
+		public const int PYRAMID_RANK_MAX = 6;
+
+		public const bool ISACT_TENANTMOOVE = false;
+
+		// 新着マーク
+		public const int NEW_CLERK = 0x01;
+		public const int NEW_COUNTRY = 0x02;
+		public const int NEW_ITEM = 0x04;
+		public const int NEW_POWERSPOT = 0x08;
+		public const int NEW_REQUEST = 0x10;
+		public const int NEW_BUILD = 0x20;
+
+		public static int HUMAN_APPEAR = 1;
+		public static int DEBUG_CALNEED_MAX = 0;
+		public static int DEBUG_CHECK_LOAD = 0;
+		public static int DEBUG_CRAFTCREATE_CUT = 0;
+		public static int DEBUG_DISP_ADDRESSLINE = 0;
+		public static int DEBUG_DISP_CAMERAADDRESS = 0;
+		public static int DEBUG_EFCS_WAIT_CAPSTONE = 30;
+		public static int DEBUG_EFCS_WAIT_TENANT_ADD = 20;
+		public static int DEBUG_NOT_STAMP = 0;
+		public static int DEBUG_RANKUP_OK = 0;
+		public static int DEBUG_REQUEST_OK = 0;
+		public static int DEBUG_TENANTBUILD_CUT = 0;
+		public static int DEBUG_TRADEFINISH = 0;
+
+		public static readonly string[] USER_NAME = { "王", "女王", "ファラオ", "王子", "姫" };
+		public static readonly string[] PRANK_NAME = { "見習い", "ブロンズ", "シルバー", "ゴールド", "プラチナ", "ダイヤモンド", "ロイヤル" };
+
+		// 冠石 [id] = {frame, seb, img}
+		public static readonly int[][] CAPSTONE_DATA = { new int[] { 0, 0, 0 }, new int[] { 1, 0, 0 }, new int[] { 2, 0, 0 } };
+		public static readonly string[] CAPSTONE_NAME = { "金の冠石", "銀の冠石", "水晶の冠石" };
+		public static readonly string[] CAPSTONE_POPUP_NAME = { "金の冠石", "銀の冠石", "水晶の冠石" };
+
+		// ランクアップ条件 [rank] = {種類, 値} 種類 0:スタンプカード 1:テナント数 2:ハート 3:冠石 4:店員数 5:階数
+		public static readonly int[][] CHRANKUPTERM_DATA =
+		{
+			new int[] { 0, 1 }, new int[] { 1, 10 }, new int[] { 2, 300 }, new int[] { 3, 1 },
+			new int[] { 4, 8 }, new int[] { 5, 10 }, new int[] { 0, 0 },
+		};
+		public static readonly string[] RANKUPTERM_STR_L2 = { "加盟の条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "最高ランクです" };
+		public static readonly string[] RANKUPTERM_STR_L1 = { "スタンプカードを1枚完成させる", "テナントを10軒建てる", "ハートを300個集める", "冠石を1個手に入れる", "店員を8人にする", "ピラミッドを10階まで建てる", "おめでとうございます" };
+		public static readonly string[] RANKUPTERM_HEADER_STR_L1_EN = { "Stamp card", "Tenants", "Hearts", "Capstone", "Clerks", "Floors", "Top rank" };
+		public static readonly string[] RANKUPTERM_STR_L1_EN = { "<0>", "<0>", "<0>", "<0>", "<0>", "<0>", string.Empty };
+
+		// ランクアップ判定の結果 [0] = 足りない数
+		public static int[] chRankUpTermDataAry = new int[1];
+
+		// 右下の簡易獲得画面の種類
+		public static readonly string[] RBWIN_TYPE_NAME = { "能力アップ", "鉱石獲得", "売上", "建設完了", "来店" };
+
+		// 交易結果 評価がこの値未満なら [i]
+		public static readonly int[] TRADE_RET_VALUE = { 40, 80, 101 };
+		public static readonly string[] TRADE_RET_MSG = { "失敗", "成功", "大成功" };
+
+		public static Human dispHuman_ = null;
+		public static int[] dispPlayerData_ = new int[6];
+
+		private static UserData instance_ = null;
+
+		public Vector humans_ = new Vector();
+		public Vector tenantList_ = new Vector();
+		public Vector stairList_ = new Vector();
+		public Vector businessList_ = new Vector();
+		public Vector stampRequestList_ = new Vector();
+		public Vector capStoneList_ = new Vector();
+		public Vector stamp_list_ = new Vector();
+		public Vector dList_ = new Vector();
+		public Vector tp_trade_ = new Vector();
+		public Vector tradeItemData_ = new Vector();
+		public Vector tradeResultData_ = new Vector();
+		public Vector rbWindowList_ = new Vector();
+
+		public int[] truckAddress_ = { 2, 0 };
+		public int truckStoneNum_;
+		public int monthCnt_;
+		public int digItemNum_;
+
+		public long eventFlg_;
+		public int eventFlg2_;
+		public int newFlg_;
+
+		public int heartPoint_;
+		public int pyramidRank_;
+		public int[] spPyramidParam_ = new int[2];
+		public int stamp_endCardNum_;
+		public int contestTopScore_;
+		public int[] contestScorePri_ = new int[3];
+		public int[] capstoneHaveNum_ = new int[CAPSTONE_DATA.Length];
+		public int capStoneSelectId_;
+		public int chClerkRoomMonth_;
+		public int[] businessClerkPupTimeWeek_ = new int[8];
+		public int[] tbNeedData_ = new int[0];
+		public int[] tradeData_ = new int[10];
+		public int tradeFalseNum_;
+		public int userNameId_;
+		public int userNameIdCopy_;
+
+		public static UserData GetInstance()
+		{
+			if (instance_ == null)
+			{
+				instance_ = new UserData();
+			}
+			return instance_;
+		}
+
+		// 起動時、データ読み込み後の準備
+		public void Setting()
+		{
+			AppData apdat = AppData.GetInstance();
+			if (apdat.mapchip_ == null)
+			{
+				apdat.mapchip_ = new Mapchip[Map.MAP_H][];
+				for (int y = 0; y < Map.MAP_H; y++)
+				{
+					apdat.mapchip_[y] = new Mapchip[Map.MAP_W];
+					for (int x = 0; x < Map.MAP_W; x++)
+					{
+						apdat.mapchip_[y][x] = new Mapchip(x, y);
+					}
+				}
+			}
+			tbNeedData_ = new int[TenantData.TB_VALUEMAX.Length];
+			if (dispHuman_ == null)
+			{
+				dispHuman_ = new Human();
+			}
+		}
+
+		public string GetUserName()
+		{
+			return USER_NAME[userNameId_];
+		}
+
+		public bool ChEventFlg(long flg)
+		{
+			return (eventFlg_ & flg) != 0;
+		}
+
+		public void OnEventFlg(long flg)
+		{
+			eventFlg_ |= flg;
+		}
+
+		public void OffEventFlg(long flg)
+		{
+			eventFlg_ &= ~flg;
+		}
+
+		public bool ChEventFlg2(int flg)
+		{
+			return (eventFlg2_ & flg) != 0;
+		}
+
+		public void OnEventFlg2(int flg)
+		{
+			eventFlg2_ |= flg;
+		}
+
+		public void OffEventFlg2(int flg)
+		{
+			eventFlg2_ &= ~flg;
+		}
+
+		public void AddStone(int num)
+		{
+			truckStoneNum_ = AppData.ClampMin(truckStoneNum_ + num, 0);
+		}
+
+		public void AddHeartPoint(int num)
+		{
+			heartPoint_ = AppData.Clamp(heartPoint_ + num, 0, HEART_MAX);
+		}
+
+		public bool ChPayHeartPoint(int num)
+		{
+			return heartPoint_ >= num;
+		}
+
+		public void SubHeartPoint(int num)
+		{
+			heartPoint_ = AppData.ClampMin(heartPoint_ - num, 0);
+		}
+
+		public void AddCapstone(int id)
+		{
+			capstoneHaveNum_[id]++;
+		}
+
+		public void AddPyramidRank()
+		{
+			pyramidRank_ = AppData.ClampMax(pyramidRank_ + 1, PYRAMID_RANK_MAX);
+		}
+
+		public void AddSpPyaramidParam(int value)
+		{
+			AddSpPyaramidParam(value, 0);
+		}
+
+		public void AddSpPyaramidParam(int value0, int value1)
+		{
+			spPyramidParam_[0] += value0;
+			spPyramidParam_[1] += value1;
+		}
+
+		public void RegistRBWindow(int[] data)
+		{
+			rbWindowList_.AddElement(data);
+		}
+
+		public void SellItem(ItemData itemData, Vector list)
+		{
+			AppData.GetInstance().AddMoney(itemData.price_, AppData.MONEY_DEFAULT);
+			itemData.SubItem(1);
+			if (itemData.haveNum_ <= 0)
+			{
+				list.RemoveElement(itemData);
+			}
+		}
+
+		public bool ChRankUpTerm()
+		{
+			int[] term = CHRANKUPTERM_DATA[AppData.Clamp(pyramidRank_, 0, PYRAMID_RANK_MAX)];
+			int value = 0;
+			if (term[0] == 0)
+			{
+				value = stamp_endCardNum_;
+			}
+			else if (term[0] == 1)
+			{
+				value = tenantList_.Size();
+			}
+			else if (term[0] == 2)
+			{
+				value = heartPoint_;
+			}
+			else if (term[0] == 3)
+			{
+				for (int i = 0; i < capstoneHaveNum_.Length; i++)
+				{
+					value += capstoneHaveNum_[i];
+				}
+			}
+			else if (term[0] == 4)
+			{
+				for (int i = 0; i < humans_.Size(); i++)
+				{
+					if (((Human)humans_.ElementAt(i)).objType_ == 0)
+					{
+						value++;
+					}
+				}
+			}
+			else if (term[0] == 5)
+			{
+				for (int i = 0; i < tenantList_.Size(); i++)
+				{
+					value = Math.Max(value, ((Tenant)tenantList_.ElementAt(i)).baseAddress_[1] + 1);
+				}
+			}
+			chRankUpTermDataAry[0] = AppData.ClampMin(term[1] - value, 0);
+			return pyramidRank_ < PYRAMID_RANK_MAX && (value >= term[1] || DEBUG_RANKUP_OK == 1);
+		}
+
+		public void ReleaseClerkNew()
+		{
+			newFlg_ &= ~NEW_CLERK;
+		}
+
+		public void ReleaseCountryNew()
+		{
+			newFlg_ &= ~NEW_COUNTRY;
+		}
+
+		public void ReleaseItemDataNew()
+		{
+			newFlg_ &= ~NEW_ITEM;
+		}
+
+		public void ReleasePowerSpotDataNew()
+		{
+			newFlg_ &= ~NEW_POWERSPOT;
+		}
+
+		public void ReleaseRequestNew()
+		{
+			newFlg_ &= ~NEW_REQUEST;
+		}
+
+		public void SetIsExistBuildNew()
+		{
+			TenantData[] tenantData = AppData.GetInstance().tenantData_;
+			newFlg_ &= ~NEW_BUILD;
+			for (int i = 0; i < tenantData.Length; i++)
+			{
+				if (tenantData[i].new_)
+				{
+					newFlg_ |= NEW_BUILD;
+					return;
+				}
+			}
+		}
+
+		public static void SetDispPlayerData(int seb, int imgId, int anime, int direct, int frame, int type)
+		{
+			dispPlayerData_[0] = seb;
+			dispPlayerData_[1] = imgId;
+			dispPlayerData_[2] = anime;
+			dispPlayerData_[3] = direct;
+			dispPlayerData_[4] = frame;
+			dispPlayerData_[5] = type;
+		}
+
+		public static void DrawDispPlayer(Graphics g, int x, int y, int anime)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void AddStampParam(int type, int value, ClerkData clerkData)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void ChCreateStampRequest(bool force)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void ChCustomerAppear()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SetClearPoint()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SetCreateNewStampCard()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SetPyramidCharmAndPPower()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateCapstoneSetableNum()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateTruck()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Update_calNeedData()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Update_nodeEdge()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Update_requestAchive()
+		{
+			throw new NotImplementedException();
+		}
 	}
 }

@@ -1,7 +1,88 @@
-// Stand-in for the framework/SDK type bririlin.unity.form.FormManager: a placeholder until it is written.
+// Stand-in for the framework's form manager: the stack of forms; the top one is updated, all are drawn bottom to top.
 namespace bririlin.unity.form
 {
+	using System.Collections.Generic;
+	using bririlin.unity.ui;
+
 	public class FormManager
 	{
+		protected readonly List<FormBase> forms_ = new List<FormBase>();
+
+		public bool Push(FormBase form)
+		{
+			forms_.Add(form);
+			form.Init();
+			return true;
+		}
+
+		public bool Push(FormBase parent, FormBase form)
+		{
+			return Push(form);
+		}
+
+		public bool Pop()
+		{
+			if (forms_.Count > 0)
+			{
+				FormBase top = forms_[forms_.Count - 1];
+				forms_.RemoveAt(forms_.Count - 1);
+				top.Finish();
+				if (forms_.Count > 0)
+				{
+					forms_[forms_.Count - 1].Resume();
+				}
+			}
+			return true;
+		}
+
+		public bool ChangeCurrentForm(FormBase form, bool flag = true)
+		{
+			RemoveAllForms();
+			return Push(form);
+		}
+
+		public bool RemoveAllForms()
+		{
+			while (forms_.Count > 0)
+			{
+				FormBase top = forms_[forms_.Count - 1];
+				forms_.RemoveAt(forms_.Count - 1);
+				top.Finish();
+			}
+			return true;
+		}
+
+		public FormBase GetTopForm()
+		{
+			return forms_.Count > 0 ? forms_[forms_.Count - 1] : null;
+		}
+
+		public FormBase GetCurrentForm()
+		{
+			return forms_.Count > 0 ? forms_[0] : null;
+		}
+
+		public bool IsEmpty()
+		{
+			return forms_.Count == 0;
+		}
+
+		public virtual bool Update()
+		{
+			FormBase top = GetTopForm();
+			if (top != null)
+			{
+				top.Update();
+			}
+			return true;
+		}
+
+		public virtual void Draw(Graphics g)
+		{
+			foreach (FormBase form in forms_.ToArray())
+			{
+				form.Draw(g);
+			}
+		}
 	}
 }

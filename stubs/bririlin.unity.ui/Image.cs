@@ -12,5 +12,24 @@ namespace bririlin.unity.ui
 		{
 			Point
 		}
+
+		private readonly int width_;
+		private readonly int height_;
+
+		public Image(int width, int height)
+		{
+			width_ = width;
+			height_ = height;
+		}
+
+		public int GetWidth()
+		{
+			return width_;
+		}
+
+		public int GetHeight()
+		{
+			return height_;
+		}
 	}
 }

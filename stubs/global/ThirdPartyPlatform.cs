@@ -1,4 +1,5 @@
-// Stand-in for the framework/SDK type ThirdPartyPlatform: a placeholder until it is written.
+// Stand-in for the publisher's platform SDK: the channel id sent to the servers.
 public class ThirdPartyPlatform
 {
+	public static readonly string ChannelId = "local";
 }

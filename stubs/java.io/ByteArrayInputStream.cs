@@ -1,7 +1,19 @@
-// Stand-in for the framework/SDK type java.io.ByteArrayInputStream: a placeholder until it is written.
+// Stand-in for java.io.ByteArrayInputStream: reads a byte array.
 namespace java.io
 {
-	public class ByteArrayInputStream
+	public class ByteArrayInputStream : InputStream
 	{
+		private readonly byte[] buf_;
+		private int pos_;
+
+		public ByteArrayInputStream(byte[] buf)
+		{
+			buf_ = buf;
+		}
+
+		public override int Read()
+		{
+			return pos_ < buf_.Length ? buf_[pos_++] : -1;
+		}
 	}
 }

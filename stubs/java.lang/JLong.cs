@@ -1,7 +1,11 @@
-// Stand-in for the framework/SDK type java.lang.JLong: a placeholder until it is written.
+// Stand-in for java.lang.Long (the Java-port long parser).
 namespace java.lang
 {
 	public class JLong
 	{
+		public static long ParseLong(string s)
+		{
+			return long.Parse(s.Trim());
+		}
 	}
 }

@@ -1,7 +1,8 @@
-// Stand-in for the framework/SDK type java.lang.JRunnable: a placeholder until it is written.
+// Stand-in for java.lang.Runnable: what a JThread runs.
 namespace java.lang
 {
 	public interface JRunnable
 	{
+		void Run();
 	}
 }

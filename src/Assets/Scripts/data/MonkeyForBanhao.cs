@@ -2,5 +2,6 @@ namespace Assets.Scripts.data
 {
 	public class MonkeyForBanhao
 	{
+		public static bool IsCreateRecordStoreOK;
 	}
 }

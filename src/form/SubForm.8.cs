@@ -1,0 +1,837 @@
+using System;
+using bririlin.unity.ui;
+using bririlin.unity.util;
+using bririlin.common.cfg;
+using java.lang;
+using java.util;
+using data;
+using game;
+using main;
+
+namespace form
+{
+	public partial class SubForm : MyFormBase
+	{
+		public const int TYPE_STAMP_REQUEST = 42;
+		public const int TYPE_STAMP_ACHIVE = 44;
+		public const int TYPE_STAMP_PRIZELIST = 45;
+		public const int TYPE_BUSINESS_PROJECT = 46;
+		public const int TYPE_BUSINESS_COUNTRYSELECT3 = 47;
+		public const int TYPE_BUSINESS_TOUR = 48;
+		public const int TYPE_BUSINESS_TRADE_CUSTOMERSELECT = 49;
+		public const int TYPE_BUSINESS_TRADE_CLERK = 50;
+		public const int TYPE_BUSINESS_TRADE_ITEM = 51;
+		public const int TYPE_BUSINESS_TRADE_ITEMADD = 52;
+		public const int TYPE_BUSINESS_TRADE_START = 53;
+		public const int TYPE_BUSINESS_TRADE_RETURN = 54;
+		public const int TYPE_BUSINESS_TRADE_RESULT = 55;
+		public const int TYPE_BUSINESS_TRADE_COUNTRY_UP = 56;
+		public const int TYPE_BUSINESS_TRADE_SP_PRESENT = 57;
+		public const int TYPE_BUSINESS_TRADE_PUP = 58;
+		public const int TYPE_AS_EVENT_INFO = 59;
+		public const int TYPE_AS_EVENT_ANIME = 60;
+		public const int TYPE_AS_EVENT_AFTER = 61;
+		public const int TYPE_SHOPPING_ITEMSELECT = 62;
+		public const int TYPE_TENANT_INFO = 63;
+		public const int TYPE_TENANT_INFO_CLERKROOM = 64;
+		public const int TYPE_TENANT_CHANGE_CLERK = 65;
+		public const int TYPE_TENANT_SELECT_EQUIPITEM = 66;
+		public const int TYPE_TENANT_BUILDINFO = 67;
+		public const int TYPE_TENANT_BUILDINFO_RENEWAL = 68;
+		public const int TYPE_TENANT_BUILD_START = 69;
+		public const int TYPE_TENANT_BUILD_END = 70;
+		public const int TYPE_SPFLOOR_DICTIONARY = 71;
+		public const int TYPE_INFO_PYRAMID = 72;
+		public const int TYPE_INFO_INCOME = 73;
+		public const int TYPE_INFO_COUNTRY = 74;
+		public const int TYPE_INFO_CUSTOMER_GROUP = 75;
+		public const int TYPE_INFO_CUSTOMER = 76;
+		public const int TYPE_INFO_CLERK = 77;
+		public const int TYPE_INFO_ITEM = 78;
+		public const int TYPE_INFO_ALLMAP = 79;
+		public const int TYPE_INFO_TENANTBONUS = 81;
+		public const int TYPE_EVENT_CLERK_APPEAR = 82;
+		public const int TYPE_GET_OBJ = 83;
+		public const int TYPE_GET_OBJ_FROM_CHARA = 84;
+		public const int TYPE_GET_OBJ_FROM_AWARD = 85;
+		public const int TYPE_GET_OBJ_FROM_STAMP = 86;
+		public const int TYPE_GET_VEHICLE = 87;
+		public const int TYPE_CAMERA_MOVE = 88;
+		public const int TYPE_CAMERACURSOR_MOVE = 89;
+		public const int TYPE_FULLMOON = 90;
+		public const int TYPE_PYRAMID_CONTEST = 91;
+		public const int TYPE_INFORM_SPACE = 92;
+		public const int TYPE_PYRAMID_ASSOCIATION = 93;
+		public const int TYPE_CUSTOMER_AP_PY = 94;
+		public const int TYPE_CUSTOMER_AP_APPLY = 95;
+		public const int TYPE_CUSTOMER_AP_COUNTRY = 96;
+		public const int TYPE_CUSTOMER_AP_HEART = 97;
+		public const int TYPE_CAPSTONE_LIST = 98;
+		public const int TYPE_MUMMY_CHANGE_CLERK = 99;
+		public const int TYPE_CAMEL_GET = 100;
+		public const int TYPE_UFO = 101;
+		public const int TYPE_UFO_FALL = 102;
+
+		public const int DEF_WSIZE_H1 = 168;
+		public const int DEF_WSIZE_H6 = 176;
+		// guesses: H7 mirrors x 54 around 120, W3 is the y of the heart circle
+		public const int DEF_WSIZE_H7 = 186;
+		public const int DEF_WSIZE_W3 = 96;
+		public const int LEFT_X = -12;
+		public const float MENU_SCALE = 1f;
+		public const int TBMODE_HELPMSG_ALLWAYS = 1;
+		public const int CONFIG_SPEED = 2;
+		public const int CONFIG_ORIENTATION = 3;
+
+		public static readonly int SC_WINDOW_BLACK = Graphics.GetColorOfRGB(37, 35, 54);
+		public static readonly int SC_WINDOW_SELECT = Graphics.GetColorOfRGB(255, 236, 160);
+		public static readonly int SC_WINDOW_GRAY = Graphics.GetColorOfRGB(128, 128, 128);
+
+		public static readonly string[] CONFIG_NAMES = new string[] { "BGM音量", "効果音量", "ゲーム速度", "画面の向き固定" };
+		// indices of sysSave_.ints (3 and 4 are the volumes, as in DebugForm; 12 and 13 are guesses)
+		public static readonly int[] CONFIG_VALUES = new int[] { 3, 4, 12, 13 };
+		public static readonly int[] CONFIG_VALUE_MAX = new int[] { 6, 6, 2, 2 };
+		public static readonly bool[] CONFIG_VALUE_REVERSE = new bool[] { false, false, false, false };
+
+		public static readonly string[] ITEMGETTYPE_NAME = new string[] { "お金", "ハート", "テナント", "キャップストーン", "従業員", "お客さん", "乗り物", "アイテム", "ビジネス" };
+		public static readonly int[] ITEMGETTYPE_VALUE = new int[] { 10000, 10, 0, 0, 0, 0, 0, 0, 0 };
+		public static readonly string[] FULLMOON_MODE_NAME = new string[] { "満月", "UFO", "UFO墜落" };
+		public static readonly string[] CONTEST_MEDAL_NAME = new string[] { "金賞", "銀賞", "銅賞", "参加賞" };
+		public static readonly string[] PYRAMID_RATESUB_MSG = new string[] { "すばらしい形!", "いい形だね", "まあまあかな", "もう少し", "いびつだなぁ" };
+		public static readonly string[] PYRAMID_TENANT_MSG = new string[] { "大人気!", "にぎやかだね", "まあまあかな", "さみしいな", "がらがらだ" };
+		public static readonly string[] PYRAMID_BEAUTIFUL_MSG = new string[] { string.Empty, "きれいだね", "まあまあかな", "もう少し", "散らかってる" };
+		public static readonly string[][] COACH_FUKIDASHI = new string[][]
+		{
+			new string[] { "がんばれ!", "その調子!", "いいぞ!" },
+			new string[] { "よくやった!", "成長したな!", "さすがだ!" }
+		};
+		private static readonly string[] MENU_NAME = new string[]
+		{
+			"建設", "ﾋﾟﾗﾐｯﾄﾞ協会", "ﾋﾟﾗﾐｯﾄﾞ協会", "ﾋﾟﾗﾐｯﾄﾞOPEN", "お客さん", "依頼", "お店・スタッフ", "チェックポイント", "ビジネス", "ステータス",
+			"設定", "スタッフ", "依頼", "貿易", "訓練", string.Empty, string.Empty, "依頼", "スタンプカード", string.Empty,
+			"スタンプ景品", "スタッフ", "貿易スタッフ", "ビジネス", "建設モード", "ピラミッド情報", "収入", "国情報", "お客さん情報", "従業員情報",
+			"特殊フロア図鑑", "全体マップ", "テナント一覧", "セーブ", "設定", "マニュアル", "ハイスコア", "ゲーム終了", "つづきから", "はじめから",
+			"データ削除", "タイトルへ"
+		};
+
+		// animation key frames: plausible values, only their order matters to the code
+		public static readonly int[] ASEVENT_ANIME_TIME = new int[] { 10, 20, 60 };
+		public static readonly int[][][] CAMEL_OBJ_POS = new int[][][] { new int[][] { new int[] { -12, -6 }, new int[] { 12, -6 } } };
+		public static readonly int[] CLERK_BPUP_ANIME = new int[] { 0, 20, 40, 70 };
+		public static readonly int[] COUNTRY_PUP_ANIME = new int[] { 0, 20, 40, 70 };
+		public static readonly int[] PYRAMID_CHARMUP_ANIME = new int[] { 0, 20, 40, 70 };
+		public static readonly int[] COACH_ANIME_ALL = new int[] { 40, 60, 90 };
+		public static readonly int[] COACH_ANIME_SKILLUP = new int[] { 10, 40 };
+		public static readonly int[] COACH_ANIME_BPUP = new int[] { 10, 20, 40, 70 };
+		public static readonly int[] CUSTOMER_APHEART_ALL = new int[] { 60, 80 };
+		public static readonly int[] CUSTOMER_APHEART_ANIME1 = new int[] { 10, 30, 40, 60 };
+		public static readonly int[] EF_UFOFALL00_TIME = new int[] { 4, 8, 12, 16 };
+		public static readonly int[] EF_UFOFALL00_OX = new int[] { 0, 2, -2, 0 };
+		public static readonly int[] EF_UFOFALL00_OY = new int[] { 0, -2, -4, -6 };
+		public static readonly int[] FULLMOON_ANIME = new int[] { 10, 30, 50, 70, 90, 120 };
+		public static readonly int[] FULLMOON_PYRAMIDCHARM = new int[] { 0, 20, 40, 70, 90, 100 };
+		public static readonly int[] FULLMOON_ANIME_UFO = new int[] { 10, 30, 50, 70, 90, 110, 130 };
+		public static readonly int[] FULLMOON_ANIME_UFO_BODY = new int[] { 10, 30, 50, 70 };
+		public static readonly int[] FULLMOON_ANIME_UFO_BODY_FALL = new int[] { 10, 30, 50, 70 };
+		public static readonly int[] FULLMOON_ANIME_UFO_FALL = new int[] { 10, 40, 70, 100, 110, 130 };
+		public static readonly int[] GETOBJ_STAMP_ANIME = new int[] { 10, 40 };
+		public static readonly int[] INFORM_SPACE_ANIME = new int[] { 20, 60, 90 };
+		public static readonly int[] MANYHUMAN_ANIME = new int[] { 10, 30, 60 };
+		public static readonly int[] MANYHUMAN_TOUR_RETURN_ANIME = new int[] { 10, 40, 70 };
+		public static readonly int[][] MOON_POS_DATA = new int[][]
+		{
+			new int[] { -20, -10, 0, 1, 2, -1 },
+			new int[] { 15, -18, -1, 0, 1, 2 },
+			new int[] { 5, 12, 2, -1, 0, 1 }
+		};
+		public static readonly int[] MUMMYCLERK_ANIME = new int[] { 10, 20, 30, 40, 50, 60 };
+		public static readonly int[] MUMMYCLERK_ANIME_ALL = new int[] { 60, 40 };
+		public static readonly int[] PC_ALL = new int[] { 60, 40, 120, 120, 120, 40, 60, 40 };
+		public static readonly int[] PC_CYCLE3 = new int[] { 20, 30, 40, 60, 70, 80 };
+		public static readonly int[] PC_LAST = new int[] { 30 };
+		public static readonly int[] PC_TITLE = new int[] { 10, 20 };
+		public static readonly int[] STAMP_ACHIVE_ANIME = new int[] { 40, 40, 40 };
+		public static readonly int[] STAMP_GETPRIZE_ANIME1 = new int[] { 10, 30, 50, 70 };
+		public static readonly int[] STAMP_TIME = new int[] { 4, 6, 8, 10, 16 };
+		public static readonly int[] STAMP_TIME_ALL = new int[] { 20, 200, 240 };
+		public static readonly int[] STAMPASSOCIATION_ANIME = new int[] { 20, 60 };
+		public static readonly int[] TENANT_BUILDEND_ANIME = new int[] { 40, 100 };
+		public static readonly int[] TRADE_RETURN_ANIME = new int[] { 40, 90 };
+		public static readonly int[] TRADE_SPGET_ANIME = new int[] { 20, 40 };
+		public static readonly int[] TRADESTART_ANIME = new int[] { 10, 20, 30, 40, 50, 80 };
+		public static readonly int[] TWINKLE_TIME = new int[] { 4, 8, 12 };
+		public static readonly int[][][] TWINKLE_CONTEST_OFF = new int[][][]
+		{
+			new int[][] { new int[] { -10, -4 }, new int[] { 10, 2 } },
+			new int[][] { new int[] { -6, 4 }, new int[] { 12, -6 } },
+			new int[][] { new int[] { 0, -8 }, new int[] { -12, 6 } }
+		};
+
+		// {left, right} indices of AppData.softLabels_ for each type
+		public static readonly int[][] softLabels_ = MakeSoftLabels();
+
+		private const int EFFECT_TIME = 30;
+
+		public int type_;
+		public int select_;
+		public int page_;
+		public int frame_;
+		public int frame2_;
+		public int scrollValue_;
+		public int value1_;
+		public int value2_;
+		public int value3_;
+		public int result_ = -1;
+		public int x_;
+		public int y_;
+		public int wait_;
+		public int jingle_;
+		public int loopCounter_;
+		public int textIdx_;
+		public int nextIndex_ = -1;
+		public int saveState_;
+		public int pagesNum_;
+		public int dialogId_;
+		public int getObjType_;
+		public int getObjValue_;
+		public int getObjFromDataId_;
+		public int humanCharaType_;
+		public int humanCharaIndex_;
+		public int shopMode_helpMsgCnt;
+		public long clearPoint_highScore;
+		public string err_method;
+		public string text_;
+		public string talkArg_;
+		public string humanCharaName_;
+		public bool untilActiveHide_;
+		public bool isFromMainWindow_;
+		public bool isTenantConfirm_;
+		public bool isConfirm_;
+		public int[] eventIds_;
+		public int[] coachFukidashi_;
+		public int[] pyramidP_ = new int[16];
+		public int[] cameraMovePos = new int[2];
+		public int[][] menus_;
+		public string[] selectButtons_;
+		public string[] textAry_;
+		public Vector ary1;
+		public Vector ary2;
+		public Vector ary3;
+		public Vector dispClerkList_;
+		public Vector prizeList_;
+		public Vector[] buildList_;
+		public SubForm dialog_;
+		public SubForm subForm_;
+		public TextLayout textLay_;
+		public UserData udat_;
+		public CustomerData customerData_;
+		public CountryData countryData_;
+		public ClerkData clerkData_;
+		public TenantData tenantData_;
+		public ItemData itemData_;
+		public BusinessData businessData_;
+		public StampRequestData stampRequestData_;
+		public Request request_;
+		public Tenant tenant_;
+		public object[] stampPrizeData_;
+
+		// 9 = the form id of SubForm (guess; BootForm 0, DebugForm 5, SubForm2 10)
+		public SubForm() : this(0)
+		{
+		}
+
+		public SubForm(int type) : base(9)
+		{
+			type_ = type;
+		}
+
+		public SubForm(int type, int x, int y) : this(type)
+		{
+			x_ = x;
+			y_ = y;
+		}
+
+		private static int[][] MakeSoftLabels()
+		{
+			int[][] t = new int[103][];
+			for (int i = 0; i < t.Length; i++)
+			{
+				t[i] = new int[] { 0, 3 };
+			}
+			int[] none = new int[] { 0, 0 };
+			int[] noneTypes = new int[] { 0, 1, 15, 16, 18, 34, 36, 39, 40, 41, 44, 54, 56, 57, 58, 60, 69, 70, 82, 83, 84, 85, 86, 87, 88, 89, 90, 91, 92, 95, 96, 97, 99, 100, 101, 102 };
+			for (int i = 0; i < noneTypes.Length; i++)
+			{
+				t[noneTypes[i]] = none;
+			}
+			t[2] = new int[] { 7, 3 };
+			t[21] = new int[] { 21, 3 };
+			t[25] = new int[] { 22, 3 };
+			t[27] = new int[] { 18, 3 };
+			t[33] = new int[] { 18, 3 };
+			t[35] = new int[] { 45, 3 };
+			t[37] = new int[] { 47, 3 };
+			t[63] = new int[] { 50, 3 };
+			t[64] = new int[] { 22, 3 };
+			t[66] = new int[] { 19, 3 };
+			t[67] = new int[] { 52, 3 };
+			return t;
+		}
+
+		public override bool Init()
+		{
+			return _init();
+		}
+
+		private bool Init2()
+		{
+			if (type_ == 0)
+			{
+				if (textAry_ == null)
+				{
+					textAry_ = new string[] { text_ == null ? string.Empty : text_ };
+				}
+				textIdx_ = 0;
+				textLay_ = new TextLayout();
+				textLay_.SetSize(200, 48);
+				textLay_.SetLineSpace(4);
+				textLay_.SetColor(SC_WINDOW_BLACK);
+				textLay_.SetText(textAry_[0]);
+			}
+			else if (type_ == 40)
+			{
+				CreateStampPrizeListAry();
+				value2_ = udat_.stamp_endCardNum_;
+				ary1 = new Vector();
+				for (int i = 0; i < udat_.stamp_list_.Size(); i++)
+				{
+					ary1.AddElement(udat_.stamp_list_.ElementAt(i));
+				}
+				ary2 = new Vector();
+				for (int i = 0; i < request_.stampNum_; i++)
+				{
+					ary2.AddElement(new JInteger(request_.stampIcon_));
+				}
+				ary3 = new Vector();
+			}
+			else if (type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.countryData_.Length; i++)
+				{
+					ary1.AddElement(new object[] { apdat_.countryData_[i] });
+				}
+			}
+			else if (type_ == TYPE_AS_EVENT_AFTER || type_ == TYPE_TENANT_CHANGE_CLERK || type_ == TYPE_INFO_CLERK)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.clerkData_.Length; i++)
+				{
+					if (apdat_.clerkData_[i].state_ == 2)
+					{
+						ary1.AddElement(apdat_.clerkData_[i]);
+					}
+				}
+			}
+			else if (type_ == TYPE_SPFLOOR_DICTIONARY)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.powerSpotData_.Length; i++)
+				{
+					ary1.AddElement(apdat_.powerSpotData_[i]);
+				}
+			}
+			else if (type_ == TYPE_INFO_CUSTOMER_GROUP || type_ == TYPE_INFO_CUSTOMER)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.customerData_.Length; i++)
+				{
+					CustomerData cd = apdat_.customerData_[i];
+					if (BitUtil.Check(cd.flag_, CustomerData.DEF_CUSTOMERDATA_FLAG_DUMMY))
+					{
+						continue;
+					}
+					if (type_ == TYPE_INFO_CUSTOMER_GROUP ? cd.fromCountry_ == countryData_.id_ : cd.state_ == CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE)
+					{
+						ary1.AddElement(cd);
+					}
+				}
+			}
+			else if (type_ == TYPE_INFO_ITEM)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
+				{
+					if (apdat_.itemData_[i].state_ == 1)
+					{
+						ary1.AddElement(apdat_.itemData_[i]);
+					}
+				}
+			}
+			else if (type_ == 80)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < udat_.tenantList_.Size(); i++)
+				{
+					ary1.AddElement(udat_.tenantList_.ElementAt(i));
+				}
+			}
+			else if (type_ == TYPE_CUSTOMER_AP_APPLY)
+			{
+				ary1 = new Vector();
+				int[] ids = apdat_.countryData_[0].firstAppearData_;
+				for (int i = 0; i < ids.Length; i++)
+				{
+					ary1.AddElement(apdat_.customerData_[ids[i]]);
+				}
+				SetDispClerkList();
+			}
+			else if (type_ == TYPE_CAPSTONE_LIST)
+			{
+				ary1 = new Vector();
+				for (int i = 0; i < udat_.capstoneHaveNum_.Length; i++)
+				{
+					ary1.AddElement(new int[] { i, udat_.capstoneHaveNum_[i] });
+				}
+			}
+			else if (type_ == TYPE_INFO_ALLMAP || type_ == TYPE_UFO || type_ == TYPE_UFO_FALL)
+			{
+				SetDispClerkList();
+			}
+			else if ((type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM) && !isTenantConfirm_)
+			{
+				throw new NotImplementedException();
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT
+				|| type_ == TYPE_TENANT_SELECT_EQUIPITEM || type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL
+				|| type_ == TYPE_INFO_TENANTBONUS || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
+			{
+				throw new NotImplementedException();
+			}
+			return true;
+		}
+
+		public override void Draw(Graphics g)
+		{
+			base.Draw(g);
+			g.SetColor(SC_WINDOW_BLACK);
+			if (type_ == 0)
+			{
+				if (textIdx_ < textAry_.Length)
+				{
+					DrawText(g, textAry_[textIdx_], 24, 160);
+				}
+			}
+			else if (type_ == 1 || type_ == 18 || type_ == 13 || type_ == 15)
+			{
+				int y = DrawText(g, text_, 24, 80);
+				if (selectButtons_ != null)
+				{
+					for (int i = 0; i < selectButtons_.Length; i++)
+					{
+						Draw_btmMsg(g, selectButtons_[i], 120 + (2 * i - selectButtons_.Length + 1) * 40, y + 16, i == select_, false, i);
+					}
+				}
+			}
+			else if (type_ == 22)
+			{
+				int y = DrawText(g, text_, 24, 80);
+				Draw_btmMsg(g, "はい", 80, y + 16, select_ == 0, false, 0);
+				Draw_btmMsg(g, "いいえ", 160, y + 16, select_ == 1, false, 1);
+			}
+			else if (type_ == 11)
+			{
+				for (int i = 0; i < CONFIG_NAMES.Length; i++)
+				{
+					Draw_btmMsg(g, CONFIG_NAMES[i] + " " + GetTouchValue(CONFIG_VALUES[i], 0), 24, 60 + 20 * i, i == select_, false, i);
+				}
+			}
+			else if (type_ == 12)
+			{
+				if (page_ < apdat_.manualTexts_.Length)
+				{
+					DrawText(g, apdat_.manualTexts_[page_], 24, 40);
+				}
+			}
+			else if (type_ == 14)
+			{
+				if (textAry_ != null && page_ < textAry_.Length)
+				{
+					DrawText(g, textAry_[page_], 24, 40);
+				}
+			}
+			else if (type_ == 20)
+			{
+				g.DrawString("新しいゲーム", 24, 40);
+				Draw_btmMsg(g, "ピラミッド名 " + apdat_.frmTitle_.newGameName_, 24, 80, select_ == 0, false, 0);
+				Draw_btmMsg(g, "称号 " + UserData.USER_NAME[udat_.userNameId_], 24, 100, select_ == 1, false, 1);
+				Draw_btmMsg(g, "ゲーム開始", 24, 120, select_ == 2, false, 2);
+			}
+			else if (type_ == TYPE_INFO_ALLMAP || type_ == TYPE_PYRAMID_CONTEST)
+			{
+				DrawCommonAllMap(g, type_);
+			}
+			else if (type_ >= TYPE_PYRAMID_ASSOCIATION)
+			{
+				_draw3(g);
+			}
+			if (IsMenu() && menus_ != null)
+			{
+				for (int i = 0; i < menus_.Length; i++)
+				{
+					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, y_ + 40 + (int)(MENU_SCALE * 23) * i, i == select_, false, i);
+				}
+			}
+		}
+
+		private static int DrawText(Graphics g, string text, int x, int y)
+		{
+			if (text == null)
+			{
+				return y;
+			}
+			string[] lines = text.Replace("<br>", "\n").Split('\n');
+			for (int i = 0; i < lines.Length; i++)
+			{
+				g.DrawString(lines[i], x, y);
+				y += 16;
+			}
+			return y;
+		}
+
+		public static SubForm MakeDialog(string text)
+		{
+			SubForm form = new SubForm(1);
+			form.text_ = text;
+			form.selectButtons_ = new string[] { "OK" };
+			return form;
+		}
+
+		public SubForm MakeDialog(string text, string[] buttons = null, int select = 0)
+		{
+			SubForm form = MakeDialog(text);
+			if (buttons != null)
+			{
+				form.selectButtons_ = buttons;
+			}
+			form.select_ = select;
+			return form;
+		}
+
+		public static SubForm MakeNoMymenu(string text)
+		{
+			return MakeDialog("ｴﾗｰ\n" + text);
+		}
+
+		public static SubForm MakeNews(int id)
+		{
+			return MakeNews(id, null);
+		}
+
+		public static SubForm MakeNews(int id, string arg)
+		{
+			AppData ad = AppData.GetInstance();
+			string text = ad.newsTexts_[id];
+			if (arg != null)
+			{
+				text = StringUtil.Replace(text, arg);
+			}
+			SubForm form = new SubForm(14);
+			form.textAry_ = new string[] { ad.newsTitles_[id] + "\n" + text };
+			form.pagesNum_ = form.textAry_.Length;
+			return form;
+		}
+
+		public SubForm MakeTalkForm(int nextIndex, string text, string arg)
+		{
+			SubForm form = new SubForm(0);
+			form.nextIndex_ = nextIndex;
+			if (arg != null && arg.Length > 0)
+			{
+				form.talkArg_ = arg;
+				text = StringUtil.Replace(text, arg);
+			}
+			form.textAry_ = StringUtil.Split(text, "\t");
+			return form;
+		}
+
+		public bool Push(string text)
+		{
+			return Push(MakeDialog(text));
+		}
+
+		public bool IsMenu()
+		{
+			return (type_ >= 2 && type_ <= 9) || type_ == 19;
+		}
+
+		public void InitDialog(string title, string text)
+		{
+			text_ = (text == null || text.Length == 0) ? title : title + "\n" + text;
+		}
+
+		public int[] FrameMenu()
+		{
+			if (menus_ != null && menus_.Length > 0)
+			{
+				int n = menus_.Length;
+				if (canvas_.CheckKeyRepeat(131072))
+				{
+					select_ = (select_ - 1 + n) % n;
+				}
+				if (canvas_.CheckKeyRepeat(524288))
+				{
+					select_ = (select_ + 1) % n;
+				}
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
+				{
+					return menus_[select_];
+				}
+			}
+			if (apdat_.IsPushSoftLabel(3))
+			{
+				Pop();
+			}
+			return null;
+		}
+
+		public void RefreshBusinessList()
+		{
+			ary1 = new Vector();
+			for (int i = 0; i < apdat_.businessData_.Length; i++)
+			{
+				BusinessData bd = apdat_.businessData_[i];
+				if (bd.state_ == BusinessData.DEF_BUSINESSDATA_STATE_ENABLE)
+				{
+					ary1.AddElement(bd);
+				}
+			}
+			if (select_ >= ary1.Size())
+			{
+				select_ = 0;
+			}
+		}
+
+		public void CreateStampPrizeListAry()
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[] GetFullMoonAnimeAry(int mode)
+		{
+			if (mode == 1)
+			{
+				return FULLMOON_ANIME_UFO;
+			}
+			if (mode == 2)
+			{
+				return FULLMOON_ANIME_UFO_FALL;
+			}
+			return FULLMOON_ANIME;
+		}
+
+		public void ChCoachSkillLvUp(int fromFrame, int toFrame)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Update_clearPoint()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateEffect()
+		{
+			if (effect_ == null)
+			{
+				return;
+			}
+			for (int i = effect_.Size() - 1; i >= 0; i--)
+			{
+				int[] e = (int[])effect_.ElementAt(i);
+				e[5]++;
+				if (e[6] == 0 && e[5] >= EFFECT_TIME)
+				{
+					effect_.RemoveElementAt(i);
+				}
+			}
+		}
+
+		public void AddEffectAnime(int id, int x, int y, int param1, int param2)
+		{
+			AddEffect(id, x, y, param1, param2, 0);
+		}
+
+		public void AddEffectVStop(int id, int x, int y, int param1, int param2)
+		{
+			AddEffect(id, x, y, param1, param2, 1);
+		}
+
+		private static void AddEffect(int id, int x, int y, int param1, int param2, int vstop)
+		{
+			if (effect_ == null)
+			{
+				effect_ = new Vector();
+			}
+			effect_.AddElement(new int[] { id, x, y, param1, param2, 0, vstop });
+		}
+
+		public int GetTouchValue(int index, int defaultValue)
+		{
+			int[] ints = apdat_.sysSave_.ints;
+			return index < ints.Length ? ints[index] : defaultValue;
+		}
+
+		public void SetTouchValue(int index, int value)
+		{
+			int[] ints = apdat_.sysSave_.ints;
+			if (index >= ints.Length)
+			{
+				return;
+			}
+			ints[index] = value;
+			if (index == 3 || index == 4)
+			{
+				SoundPlayer sp = SoundPlayer.GetInstance();
+				sp.SetVolume(index - 3, value * 51);
+				sp.SetMute(index - 3, value == 0);
+			}
+			else if (index == CONFIG_VALUES[CONFIG_ORIENTATION])
+			{
+				app_.ResetOrientation();
+			}
+		}
+
+		public int GetBuildInfoEva(int kind, bool isDecide, bool isNotChInversion)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateHelpMsg(int mode)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SetHelpMsg(int mode, int value)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SetHelpMsgInit(int mode)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int GetContestMedalId()
+		{
+			return GetContestMedalId(pyramidP_[11] + pyramidP_[12] + pyramidP_[13]);
+		}
+
+		// thresholds are guesses (three scores of up to 100 each)
+		public static int GetContestMedalId(int score)
+		{
+			if (score >= 240)
+			{
+				return 0;
+			}
+			if (score >= 180)
+			{
+				return 1;
+			}
+			if (score >= 120)
+			{
+				return 2;
+			}
+			return 3;
+		}
+
+		public int GetFig(int value)
+		{
+			int n = 1;
+			for (value = System.Math.Abs(value) / 10; value > 0; value /= 10)
+			{
+				n++;
+			}
+			return n;
+		}
+
+		public void PyramidContestMedal(Graphics g, int medalId, int x, int y)
+		{
+			g.DrawString(CONTEST_MEDAL_NAME[medalId], x, y);
+		}
+
+		public Mapchip[] GetPyramidBeautifullMapchips(int baseX, int baseW, int count)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[][] GetPCBOutObjPos(int num, int rate)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Draw_star(Graphics g, int x, int y, int num, int max, int type)
+		{
+			string s = string.Empty;
+			for (int i = 0; i < max; i++)
+			{
+				s += i <= num ? "★" : "☆";
+			}
+			g.DrawString(s, x, y);
+		}
+
+		public void Draw_topEventLogMsg(Graphics g, string msg, int x, int y)
+		{
+			g.DrawString(msg, x, y);
+		}
+
+		public void Draw_btmCursor(Graphics g, int frame)
+		{
+			Draw_btmCursor(g, 120, 228, frame);
+		}
+
+		public void Draw_btmCursor(Graphics g, int x, int y, int frame)
+		{
+			if (frame / 8 % 2 == 0)
+			{
+				g.DrawString("▼", x, y);
+			}
+		}
+
+		public static void Draw_btmMsg(Graphics g, string msg, int x, int y, bool isSelect, bool isCursor, int index)
+		{
+			g.DrawString((isSelect ? "▶" : string.Empty) + msg, x, y);
+		}
+
+		public static void Draw_btmMsg(Graphics g, string msg, int y, bool isSelect, bool isCursor)
+		{
+			Draw_btmMsg(g, msg, 24, y, isSelect, isCursor, 0);
+		}
+
+		public static void Draw_btmMsg(Graphics g, string msg, int y)
+		{
+			Draw_btmMsg(g, msg, 24, y, false, false, 0);
+		}
+
+		// icons and character clips are images, and the art is blank: nothing to paint
+		public static void Draw_icon(Graphics g, int x, int y, int kind, int index)
+		{
+		}
+
+		public static void Draw_charaClip2(Graphics g, int x, int y, int imgId, int dir, int clipX, int clipY, int clipW, int clipH, int frame)
+		{
+		}
+
+		public static void Draw_charaBackRect(Graphics g, int x, int y, int w, int h)
+		{
+			g.SetColor(SC_WINDOW_SELECT);
+			g.FillRect(x, y, w, h);
+			g.SetColor(SC_WINDOW_BLACK);
+		}
+
+		public static void Draw_lv(Graphics g, int lv, int x, int y, bool isMax, int type)
+		{
+			g.DrawString(isMax ? "MAX" : "Lv" + lv, x, y);
+		}
+	}
+}

@@ -1,0 +1,818 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using bririlin.unity.ui;
+using bririlin.unity.form;
+using bririlin.unity.io;
+using bririlin.unity.util;
+using data;
+using FormManager = form.FormManager;
+using SubForm = form.SubForm;
+namespace main
+{
+	public partial class AppData
+	{
+		public class SaveData
+		{
+			private const int MAGIC = 0x50595231;
+
+			public int[] ints;
+
+			public long[] lngs;
+
+			public string[] strs;
+
+			public SaveData(int intNum, int lngNum, int strNum)
+			{
+				ints = new int[intNum];
+				lngs = new long[lngNum];
+				strs = new string[strNum];
+				for (int i = 0; i < strNum; i++)
+				{
+					strs[i] = "";
+				}
+			}
+
+			public byte[] ToBytes()
+			{
+				MemoryStream ms = new MemoryStream();
+				BinaryWriter w = new BinaryWriter(ms, Encoding.UTF8);
+				w.Write(MAGIC);
+				w.Write(ints.Length);
+				foreach (int v in ints)
+				{
+					w.Write(v);
+				}
+				w.Write(lngs.Length);
+				foreach (long v in lngs)
+				{
+					w.Write(v);
+				}
+				w.Write(strs.Length);
+				foreach (string v in strs)
+				{
+					w.Write(v ?? "");
+				}
+				w.Flush();
+				return ms.ToArray();
+			}
+
+			public bool FromBytes(byte[] bytes)
+			{
+				if (bytes == null || bytes.Length < 16)
+				{
+					return false;
+				}
+				BinaryReader r = new BinaryReader(new MemoryStream(bytes), Encoding.UTF8);
+				if (r.ReadInt32() != MAGIC)
+				{
+					return false;
+				}
+				int n = r.ReadInt32();
+				for (int i = 0; i < n; i++)
+				{
+					int v = r.ReadInt32();
+					if (i < ints.Length)
+					{
+						ints[i] = v;
+					}
+				}
+				n = r.ReadInt32();
+				for (int i = 0; i < n; i++)
+				{
+					long v = r.ReadInt64();
+					if (i < lngs.Length)
+					{
+						lngs[i] = v;
+					}
+				}
+				n = r.ReadInt32();
+				for (int i = 0; i < n; i++)
+				{
+					string v = r.ReadString();
+					if (i < strs.Length)
+					{
+						strs[i] = v;
+					}
+				}
+				return true;
+			}
+		}
+
+		public const int APPLI_VERSION = 100;
+
+		public const int EVA_MAX = 1000;
+
+		private const int SOFT1 = 2097152;
+
+		private const int SOFT2 = 4194304;
+
+		public const string SITE_URL = "http://localhost/";
+
+		private const string CGI_URL = SITE_URL + "cgi/";
+
+		// guesses: the two names are only used as RGB components (AppData.cs:53)
+		public const int RESCOM_IMG_WND_T_SUN = 0xc4;
+
+		public const int RESCOM_IMG_WND_M_PYRAMIDBAR = 0xb4;
+
+		public const int EVENT_TRADE_SUCCESS = 0x90;
+
+		private const int SYS_INT_NUM = 16;
+
+		private const int SYS_LNG_NUM = 8;
+
+		private const int SYS_STR_NUM = 16;
+
+		private const int SAVE_INT_NUM = 32;
+
+		private const int SAVE_LNG_NUM = 8;
+
+		private const int SAVE_STR_NUM = 8;
+
+		private const int SAVE_EVENTFLG_INDEX = 16;
+
+		public const int MONEY_DEFAULT = 0;
+
+		public const int MONEY_TRADE = 1;
+
+		public const int TENANTGET_CLERKDATA_ADD_MONTH = 3;
+
+		public const int SOFTLABEL_TYPE_BACK = 3;
+
+		public const int SOFTLABEL_TYPE_CUSTOM0 = 23;
+
+		public const int SOFTLABEL_TYPE_BUILD_INITENABLE = 24;
+
+		public const int BS_TYPE_NORMAL = 0;
+		public const int BS_TYPE_ITEM = 1;
+		public const int BS_TYPE_REQUEST = 2;
+		public const int BS_TYPE_SUPPLY = 3;
+		public const int BS_TYPE_FOODSELL = 4;
+		public const int BS_TYPE_STAMPREQUEST = 5;
+		public const int BS_TYPE_ASEVENT_TOUR = 6;
+		public const int BS_TYPE_SELECTCOUNTRY = 7;
+		public const int BS_TYPE_PRODUCE = 8;
+		public const int BS_TYPE_ASEVENT_CLERK_SALE_ITEM = 9;
+
+		public const int MESSAGE_KIND_TENANT = 0;
+		public const int MESSAGE_KIND_CLERK = 1;
+		public const int MESSAGE_KIND_CUSTOMER = 2;
+		public const int MESSAGE_KIND_ITEM = 3;
+		public const int MESSAGE_KIND_BUSINESS = 4;
+		public const int MESSAGE_KIND_BUSINESSDATA_GET = 5;
+		public const int MESSAGE_KIND_CAPSTONE = 6;
+		public const int MESSAGE_KIND_HEART = 7;
+		public const int MESSAGE_KIND_PRIZEGET = 8;
+		public const int MESSAGE_KIND_COUNTRY_SEND = 9;
+		public const int MESSAGE_KIND_TRADE_MONEY = 10;
+		public const int MESSAGE_KIND_UP_SPPYRAMID = 11;
+		public const int MESSAGE_KIND_TENANT_RENEWAL = 12;
+		public const int MESSAGE_KIND_TENANTSPCAL_CLEAR = 14;
+		public const int MESSAGE_KIND_TENANTSPFEVER_CLEAR = 16;
+		public const int MESSAGE_KIND_GET_VEHICLE = 17;
+
+		public const int EVENTFLG_AS_EVENT_INFO_TGEST_NORMAL = 240;
+		public const int EVENTFLG_AS_REQUEST_GET = 247;
+		public const int EVENTFLG_AS_REQUEST_11 = 248;
+		public const int EVENTFLG_AS_REQUEST_26 = 249;
+		public const int EVENTFLG_AS_REQUEST_45 = 250;
+		public const int EVENTFLG_AS_REQUEST_46 = 251;
+		public const int EVENTFLG_AS_BUSINESS_SELECT3 = 252;
+		public const int EVENTFLG_AS_BUSINESS_SELECT_COUNTRY = 253;
+		public const int EVENTFLG_AS_BUSINESS_TOUR_LIMIT = 254;
+		public const int EVENTFLG_AS_BUSINESS_TRADE_START = 255;
+		public const int EVENTFLG_AS_BUSINESS_TRADE_ITEMADD = 256;
+		public const int EVENTFLG_AS_BUSINESS_TRADE_CLERK_ADD = 257;
+		public const int EVENTFLG_AS_ADD_ITEMPRODUCE_OPEN = 258;
+		public const int EVENTFLG_AS_CAPSTONE = 259;
+		public const int EVENTFLG_AS_CLERK_APPEAR = 260;
+		public const int EVENTFLG_AS_COUNTRY_INFO = 261;
+		public const int EVENTFLG_AS_COM_SUCCEED = 262;
+		public const int EVENTFLG_AS_COM_WELLDONE = 263;
+		public const int EVENTFLG_AS_COM_FAILED = 264;
+		public const int EVENTFLG_AS_COM_MONEY_SHORTAGE = 265;
+		public const int EVENTFLG_AS_COM_HEARTPOINT_SHORTAGE = 266;
+		public const int EVENTFLG_AS_TENANT_CAFEINFO_NONE = 267;
+		public const int EVENTFLG_AS_TENANT_CLERK_CHANGE = 268;
+		public const int EVENTFLG_AS_TENANT_ITEM = 269;
+		public const int EVENTFLG_AS_TENANTBONUS_INFO = 270;
+		public const int EVENTFLG_AS_TENANTINFO_ITEMEQUIP = 271;
+		public const int EVENTFLG_CHANGE_CLERK_ROOMONLY = 272;
+		public const int EVENTFLG_CLERK_INFO = 273;
+		public const int EVENTFLG_COUNTRY_CARGO_LIMIT = 274;
+		public const int EVENTFLG_DONT_HAVE_ITEM_PRODUCE = 275;
+		public const int EVENTFLG_DONT_HAVE_TRADEITEM = 276;
+		public const int EVENTFLG_ITEMSELECT_EMPTY = 277;
+		public const int EVENTFLG_SELLITEM_EMPTY = 278;
+		public const int EVENTFLG_TENANT_CHANGE_CLERK = 279;
+		public const int EVENTFLG_TENANT_INFO = 280;
+		public const int EVENTFLG_TENANT_SELECT_EQUIPITEM = 281;
+
+		public const int JINGLE_METALFOX = 9;
+
+		public const int JINGLE_ITEM_GET = 10;
+
+		public const int SE_GOLD1 = 17;
+
+		public const int SE_JINGLE2 = 18;
+
+		public static readonly int[] BGM = { 0, 1, 2, 3, 4, 5 };
+
+		public static readonly int[] SE = { 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
+
+		public static readonly string[][] SOUND_FILENAME =
+		{
+			new string[] { "bgm_title", "bgm_main", "bgm_event", "bgm_contest", "bgm_ending", "bgm_fullmoon" },
+			new string[] { "jin_event", "jin_get", "jin_win", "jin_metalfox", "jin_itemget", "se_build", "se_select", "se_coin", "se_cancel", "se_open", "se_dig", "se_heart", "se_gold1", "se_jingle2", "se_stone", "se_warp" },
+		};
+
+		public static readonly string[][] RSFILENAMESS =
+		{
+			new string[] { "", "system", "save1", "save2", "save3", "save4" },
+			new string[] { "", "records/1/1", "records/1/2", "records/1/3", "records/1/4", "records/1/5", "records/1/6", "records/1/7", "records/1/8", "records/1/9", "records/1/10", "records/1/11", "records/1/12", "records/1/13" },
+		};
+
+		public static readonly string[] strDatFileName_ = { "com.dat", "test.dat", "human.dat", "comt.dat", "country.dat", "effect.dat", "event.dat", "data.jar", "title.dat", "sound.dat", "event2.dat", "stamp.dat", "fullmoon.dat" };
+
+		public static readonly int[] dateFileHead_ = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 };
+
+		public static readonly int[] DEPTH_OFF = { 0, 1, 2, 3, 4, 5, 6, 7 };
+
+		// {type, yOffset, velocityFrames, life, frameTime}; type 1 = velocity, 3 = anime, 4 = timed, 5 = sway
+		public static readonly int[][] EFFECT_DATA =
+		{
+			new int[] { 1, -16, 8, 40, 1 },
+			new int[] { 1, -16, 8, 40, 1 },
+			new int[] { 1, -16, 8, 40, 1 },
+			new int[] { 3, 0, 0, 30, 5 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 4, 0, 0, 60, 1 },
+			new int[] { 4, 0, 0, 60, 1 },
+			new int[] { 3, 0, 0, 12, 3 },
+			new int[] { 1, -12, 6, 30, 1 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 5, 0, 0, 40, 1 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 30, 10 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 1, -16, 8, 40, 1 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 1, -20, 10, 40, 1 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 30, 5 },
+			new int[] { 3, 0, 0, 24, 4 },
+			new int[] { 3, 0, 0, 24, 4 },
+		};
+
+		public static readonly int[][] EFOFF_HITROCK00 = { new int[] { -8, -12 }, new int[] { 8, -12 } };
+
+		public static readonly int[][] EFOFF_HITROCKVALUE = { new int[] { -4, -20 }, new int[] { 4, -20 } };
+
+		public static readonly int[] EFOY_HEART = { 0, -2, -4, -6, -8, -10, -11, -12 };
+
+		public static readonly float[] EFPY_HEART = MakeHeartCurve(40);
+
+		public static readonly int[] EFTIME_KISS = { 10, 20, 30 };
+
+		public static readonly int[][][] EFDIS_KISS =
+		{
+			new int[][] { new int[] { -10, -20 }, new int[] { -4, -36 } },
+			new int[][] { new int[] { 10, -20 }, new int[] { 4, -36 } },
+		};
+
+		public static readonly int[] EFTIME_SMOKE = { 4, 8, 12, 16, 20 };
+
+		public static readonly int[] EFTIME_W_DROPITEM = { 4, 8, 12, 16, 20, 24 };
+
+		public static readonly string[] softLabels_ = MakeSoftLabels();
+
+		public static string[] talks_;
+
+		private static AppData instance_;
+
+		public form.GameForm frmGame_;
+
+		public form.TitleForm frmTitle_;
+
+		public SaveData sysSave_ = new SaveData(SYS_INT_NUM, SYS_LNG_NUM, SYS_STR_NUM);
+
+		public SaveData save_;
+
+		public int saveLine_;
+
+		public string platform_ = "pc";
+
+		public int[] tmpInt4_ = new int[4];
+
+		public game.Mapchip[][] mapchip_;
+
+		public ResourceManager resCom_;
+		public ResourceManager resComT_;
+		public ResourceManager resHuman_;
+		public ResourceManager resEvent_;
+		public ResourceManager resEvent2_;
+		public ResourceManager resEventFullMoon_;
+		public ResourceManager resEffect_;
+		public ResourceManager resTest_;
+		public ResourceManager resCountry_;
+		public ResourceManager resStamp_;
+		public ResourceManager resSound_;
+
+		public TenantData[] tenantData_;
+		public CountryData[] countryData_;
+		public CustomerData[] customerData_;
+		public ClerkData[] clerkData_;
+		public PowerSpotData[] powerSpotData_;
+		public BusinessData[] businessData_;
+		public ItemData[] itemData_;
+		public StampPrizeData[] stampPrizeData_;
+		public StampRequestData[] stampRequestData_;
+		public EventData[] eventData_;
+
+		public string[] manualTexts_;
+		public string[] eventMsgs_;
+		public int[] newsTypes_;
+		public string[] newsTitles_;
+		public string[] newsTexts_;
+
+		public java.util.Vector effects_ = new java.util.Vector();
+
+		public java.util.Vector popupMessages_ = new java.util.Vector();
+
+		private readonly List<int[]> zsortObjects_ = new List<int[]>();
+
+		public game.Camera camera
+		{
+			get { return game.Camera.GetInstance(); }
+		}
+
+		public static AppData GetInstance()
+		{
+			if (instance_ == null)
+			{
+				instance_ = new AppData();
+				instance_.frmGame_ = new form.GameForm();
+				instance_.frmTitle_ = new form.TitleForm();
+			}
+			return instance_;
+		}
+
+		private static string[] MakeSoftLabels()
+		{
+			string[] labels = new string[128];
+			for (int i = 0; i < labels.Length; i++)
+			{
+				labels[i] = "";
+			}
+			string[] named = { "", "決定", "ﾒﾆｭｰ", "戻る", "ｷｬﾝｾﾙ", "はい", "いいえ", "ｾｰﾌﾞ", "終了", "次へ", "閉じる", "購入", "情報", "製品版", "ﾍﾙﾌﾟ", "売却", "ﾎﾞｰﾅｽ", "設定", "切替", "外す", "移動", "詳細", "見る", "削除", "確認" };
+			Array.Copy(named, labels, named.Length);
+			labels[45] = "景品";
+			labels[47] = "ｶｰﾄﾞ";
+			labels[50] = "改装";
+			labels[51] = "ｱｲﾃﾑ";
+			labels[52] = "建設";
+			return labels;
+		}
+
+		private static float[] MakeHeartCurve(int n)
+		{
+			float[] ys = new float[n];
+			for (int i = 0; i < n; i++)
+			{
+				ys[i] = 30f * i / n + 4f * (float)Math.Sin(i * Math.PI / 10);
+			}
+			return ys;
+		}
+
+		public static int Clamp(int value, int min, int max)
+		{
+			return value < min ? min : (value > max ? max : value);
+		}
+
+		public static long Clamp(long value, long min, long max)
+		{
+			return value < min ? min : (value > max ? max : value);
+		}
+
+		public static int ClampMin(int value, int min)
+		{
+			return value < min ? min : value;
+		}
+
+		public static long ClampMin(long value, long min)
+		{
+			return value < min ? min : value;
+		}
+
+		public static int ClampMax(int value, int max)
+		{
+			return value > max ? max : value;
+		}
+
+		public static long ClampMax(long value, long max)
+		{
+			return value > max ? max : value;
+		}
+
+		public static string LT(string text)
+		{
+			return text;
+		}
+
+		public static string LT(string text, string args)
+		{
+			if (text == null || args == null)
+			{
+				return text;
+			}
+			string[] values = args.Split('\t');
+			for (int i = 0; i < values.Length; i++)
+			{
+				text = text.Replace("<" + i + ">", values[i]);
+			}
+			return text;
+		}
+
+		public bool LoadSystem()
+		{
+			RecordStore rs = null;
+			byte[] bytes;
+			try
+			{
+				rs = RecordStore.OpenRecordStore(0);
+				if (rs.GetNumRecords() < 1)
+				{
+					return false;
+				}
+				bytes = rs.ReadRecord(1);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+			finally
+			{
+				if (rs != null)
+				{
+					rs.CloseRecordStore();
+				}
+			}
+			SaveData sys = new SaveData(SYS_INT_NUM, SYS_LNG_NUM, SYS_STR_NUM);
+			if (!sys.FromBytes(bytes))
+			{
+				return false;
+			}
+			sysSave_ = sys;
+			return true;
+		}
+
+		public void InitSystemSaveData()
+		{
+			sysSave_ = new SaveData(SYS_INT_NUM, SYS_LNG_NUM, SYS_STR_NUM);
+			sysSave_.ints[0] = APPLI_VERSION;
+			sysSave_.ints[3] = 3;
+			sysSave_.ints[4] = 3;
+			sysSave_.ints[5] = 30;
+			sysSave_.lngs[2] = 500L;
+		}
+
+		public void SaveSystem()
+		{
+			RecordStore rs = RecordStore.OpenRecordStore(0);
+			try
+			{
+				rs.SetRecord(1, sysSave_.ToBytes());
+			}
+			finally
+			{
+				rs.CloseRecordStore();
+			}
+		}
+
+		public void NewGame(int slot, string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SaveGame()
+		{
+			throw new NotImplementedException();
+		}
+
+		private byte[] Connect(string url, byte[] post)
+		{
+			byte[] bytes = Http.Connect(url, post, false);
+			if (bytes == null)
+			{
+				throw new IOException(GetHttpErrorText());
+			}
+			return bytes;
+		}
+
+		public byte[] CgiRegist(string uid, string kind)
+		{
+			return Connect(CGI_URL + "regist.cgi?uid=" + uid + "&kind=" + kind + "&ver=" + APPLI_VERSION, null);
+		}
+
+		public byte[] CgiGetScore(string kinds)
+		{
+			return Connect(CGI_URL + "score.cgi?kind=" + kinds, null);
+		}
+
+		public byte[][] PhpDlFile(string url, string file)
+		{
+			byte[] bytes = Connect((url ?? SITE_URL) + "dl.php?file=" + file, null);
+			List<byte[]> records = new List<byte[]>();
+			int pos = 0;
+			while (pos + 4 <= bytes.Length)
+			{
+				int len = (bytes[pos] << 24) | (bytes[pos + 1] << 16) | (bytes[pos + 2] << 8) | bytes[pos + 3];
+				pos += 4;
+				byte[] rec = new byte[len];
+				Array.Copy(bytes, pos, rec, 0, len);
+				records.Add(rec);
+				pos += len;
+			}
+			return records.ToArray();
+		}
+
+		public void SendSaveData(string text, int kind)
+		{
+			try
+			{
+				Connect(CGI_URL + "send.cgi?kind=" + kind, Encoding.UTF8.GetBytes(text));
+			}
+			catch (Exception e)
+			{
+				Log.Info(e);
+			}
+		}
+
+		public object[] AdjustDataList(object[] list, int step)
+		{
+			int n = 0;
+			foreach (object o in list)
+			{
+				if (o != null)
+				{
+					n++;
+				}
+			}
+			Array result = Array.CreateInstance(list.GetType().GetElementType(), n);
+			n = 0;
+			foreach (object o in list)
+			{
+				if (o != null)
+				{
+					result.SetValue(o, n++);
+				}
+			}
+			return (object[])result;
+		}
+
+		public bool IsPushSoftLabel(int n)
+		{
+			return IsPushSoftLabel(n, 0);
+		}
+
+		public bool IsPushSoftLabel(int n, int keys)
+		{
+			Canvas canvas = Canvas.GetInstance();
+			if (keys != 0 && canvas.CheckKeyPulse(keys))
+			{
+				return true;
+			}
+			if (n < 0 || n >= softLabels_.Length || softLabels_[n].Length == 0)
+			{
+				return false;
+			}
+			form.MyFormBase top = FormManager.GetInstance().GetTopForm() as form.MyFormBase;
+			if (top == null)
+			{
+				return false;
+			}
+			return (canvas.CheckKeyPulse(SOFT1) && top.leftSoftLabel_ == softLabels_[n])
+				|| (canvas.CheckKeyPulse(SOFT2) && top.rightSoftLabel_ == softLabels_[n]);
+		}
+
+		public bool RemoveAllMenuForms()
+		{
+			FormManager formMan = FormManager.GetInstance();
+			while (formMan.GetTopForm() != null && formMan.GetTopForm() != formMan.GetCurrentForm())
+			{
+				formMan.Pop();
+			}
+			return true;
+		}
+
+		public bool CheckAlreadyEvent(int id)
+		{
+			return save_ != null && (save_.ints[SAVE_EVENTFLG_INDEX + id / 32] & (1 << (id % 32))) != 0;
+		}
+
+		public SubForm ExecEvent(int id, string arg = null, string arg2 = null)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void AddMoney(long value, int kind)
+		{
+			save_.lngs[0] += value;
+			if (save_.lngs[0] > GetMoneyHighScore())
+			{
+				SetMoneyHighScore(save_.lngs[0]);
+			}
+		}
+
+		public void SubMoney(long value, int kind)
+		{
+			save_.lngs[0] -= value;
+		}
+
+		public bool ChPayMoney(long value)
+		{
+			return save_.lngs[0] >= value;
+		}
+
+		public void AddPopupMessage(int kind, string text)
+		{
+			popupMessages_.AddElement(new object[] { kind, text });
+		}
+
+		public int GetEffectV0(int id)
+		{
+			int n = EFFECT_DATA[id][2];
+			int dist = EFFECT_DATA[id][1] * 100;
+			return n > 1 ? 2 * dist / (n - 1) : dist;
+		}
+
+		public int GetEffectA(int id)
+		{
+			int n = EFFECT_DATA[id][2];
+			return n > 0 ? -GetEffectV0(id) / n : 0;
+		}
+
+		public int GetEffectFrame(int id, int time)
+		{
+			return ClampMin(time, 0) / EFFECT_DATA[id][4];
+		}
+
+		public void AddEffectVStop(int id, int x, int y, int wait, int value)
+		{
+			effects_.AddElement(new int[] { id, -wait, x, y * 100, GetEffectV0(id), GetEffectA(id), value });
+		}
+
+		public void AddEffectVelocity(int id, int x, int y, int wait, int value)
+		{
+			AddEffectVStop(id, x, y, wait, value);
+		}
+
+		public void AddEffectAnime(int id, int x, int y, int wait, int value)
+		{
+			effects_.AddElement(new int[] { id, -wait, x, y, value });
+		}
+
+		public void UpdateEffect()
+		{
+			for (int i = effects_.Size() - 1; i >= 0; i--)
+			{
+				int[] e = (int[])effects_.ElementAt(i);
+				int[] d = EFFECT_DATA[e[0]];
+				if (d[0] == 1 && e[1] >= 0 && e[1] < d[2])
+				{
+					e[4] += e[5];
+					e[3] += e[4];
+				}
+				e[1]++;
+				if (e[1] >= d[3])
+				{
+					effects_.RemoveElementAt(i);
+				}
+			}
+		}
+
+		public void InsertGameObject(int group, int type, int index, int depth, int img, int seb, int frame, int x, int y)
+		{
+			zsortObjects_.Add(new int[] { group, type, index, depth, img, seb, frame, x, y });
+		}
+
+		public void ClearZSortObjects(int groups)
+		{
+			zsortObjects_.RemoveAll(o => (o[0] & groups) != 0);
+		}
+
+		public void Zsort(int groups)
+		{
+			for (int i = 1; i < zsortObjects_.Count; i++)
+			{
+				int[] o = zsortObjects_[i];
+				int j = i - 1;
+				while (j >= 0 && zsortObjects_[j][3] > o[3])
+				{
+					zsortObjects_[j + 1] = zsortObjects_[j];
+					j--;
+				}
+				zsortObjects_[j + 1] = o;
+			}
+		}
+
+		public void DrawZSortObjects(Graphics g, uint groups)
+		{
+			foreach (int[] o in zsortObjects_)
+			{
+				if (((uint)o[0] & groups) != 0 && o[1] == 1)
+				{
+					DrawSeb(g, o[7], o[8], resTest_.seb[o[5]], resTest_.img[o[4]], o[6]);
+				}
+			}
+		}
+
+		public void DrawSeb(Graphics g, int x, int y, Seb seb, Image img)
+		{
+			DrawSeb(g, x, y, seb, img, 0);
+		}
+
+		public void DrawBox(Graphics g, int x1, int y1, int x2, int y2)
+		{
+			DrawBox(g, x1, y1, x2, y2, 0);
+		}
+
+		public void DrawBox(Graphics g, int x1, int y1, int x2, int y2, int mode)
+		{
+			g.SetColor(mode == 2 ? Graphics.GetColorOfRGB(0x3e, 0x2c, 0x14) : Graphics.GetColorOfRGB(0xf8, 0xf0, 0xd8));
+			g.FillRect(x1, y1, x2 - x1, y2 - y1);
+			g.SetColor(Graphics.GetColorOfRGB(0x90, 0x70, 0x3e));
+			g.DrawRect(x1, y1, x2 - x1 - 1, y2 - y1 - 1);
+		}
+
+		public void DrawWindow(Graphics g, int w, int h, int value, string title)
+		{
+			int x = (240 - w) / 2;
+			int y = (240 - h) / 2;
+			g.SetColor(Graphics.GetColorOfRGB(0x67, 0x4f, 0x2c));
+			g.FillRect(x, y, w, h);
+			g.SetColor(Graphics.GetColorOfRGB(0xaa, 0x8f, 0x44));
+			g.DrawRect(x, y, w - 1, h - 1);
+			if (title != null)
+			{
+				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+				g.DrawString(title, x + 8, y + 4);
+			}
+		}
+
+		private void DrawBalloon(Graphics g, string text, int x, int y)
+		{
+			int w = 8 + 12 * text.Length;
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			g.FillRect(x - w / 2, y, w, 18);
+			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
+			g.DrawRect(x - w / 2, y, w - 1, 17);
+			g.DrawString(text, x - w / 2 + 4, y + 2);
+		}
+
+		public void Draw_fukidashi(Graphics g, string text, int x, int y)
+		{
+			DrawBalloon(g, text, x, y);
+		}
+
+		public void Draw_fukidashiHeart(Graphics g, int x, int y)
+		{
+			DrawBalloon(g, "♥", x, y);
+		}
+
+		public void Draw_fukidashiScore(Graphics g, long score, int x, int y)
+		{
+			DrawBalloon(g, CommaSeparate(score), x, y);
+		}
+
+		public void Draw_fukidashiPPowerIcon(Graphics g, int x, int y)
+		{
+			DrawBalloon(g, "P", x, y);
+		}
+
+		public void DrawFukidashi(Graphics g, int x, int y, int id)
+		{
+			DrawBalloon(g, "" + id, x, y);
+		}
+
+		public void Draw_money(Graphics g, int x, int y, long value, int width)
+		{
+			g.DrawString(CommaSeparate(value), x, y);
+		}
+
+		public void Draw_parsent(Graphics g, int x, int y, int rate, int width)
+		{
+			g.DrawString(rate + "%", x, y);
+		}
+	}
+}
