@@ -552,9 +552,29 @@ namespace game
 			return GameUtil.RateConvert(GetClerkData().GetSkillEva(0), 0, 1000, 20, 80, true);
 		}
 
+		// the nearest ore lying on the human's mapchip
 		public ItemObj GetNearestOreObject(Human human)
 		{
-			throw new NotImplementedException();
+			ItemObj nearest = null;
+			float minDis = float.MaxValue;
+			int[] address = new int[2];
+			for (int i = 0; i < ItemObj.itemList_.Size(); i++)
+			{
+				ItemObj obj = (ItemObj)ItemObj.itemList_.ElementAt(i);
+				Camera.ConvertGlobalToAddress(obj.pos_, address);
+				if (address[0] != human.address_[0] || address[1] != human.address_[1])
+				{
+					continue;
+				}
+				float dx = obj.pos_.x_ - human.pos_.x_;
+				float dz = obj.pos_.z_ - human.pos_.z_;
+				if (dx * dx + dz * dz < minDis)
+				{
+					minDis = dx * dx + dz * dz;
+					nearest = obj;
+				}
+			}
+			return nearest;
 		}
 
 		public void Draw_fukidashiIcon(Graphics g, int x, int y, int typeIndex, int value)
