@@ -35,6 +35,7 @@ namespace form
 		{
 			base.Init();
 			SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[8], null, null);
+			select_ = 0;
 			ReadSaves();
 			return true;
 		}
@@ -57,7 +58,6 @@ namespace form
 					return PushNewGame();
 				}
 				subForm_ = new SubForm(19);
-				subForm_.result_ = -1;
 				return Push(subForm_);
 			}
 			else if (apdat_.IsPushSoftLabel(8))
@@ -120,7 +120,6 @@ namespace form
 		{
 			newGameName_ = DEFAULT_NAME;
 			subForm_ = new SubForm(20);
-			subForm_.result_ = -1;
 			return Push(subForm_);
 		}
 

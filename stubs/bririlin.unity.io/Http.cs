@@ -7,7 +7,7 @@ namespace bririlin.unity.io
 	{
 		private const int ERROR_OFFLINE = 1;
 
-		private static int errorCode_;
+		private static int errorCode_ = -1;
 		private static string errorText_;
 
 		public static byte[] Connect(string url, byte[] post, bool binary)

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using main;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace tests
+{
+	// Boots the game as the host does, in a temporary save folder.
+	public class BootTests : IDisposable
+	{
+		private readonly string save_ = Path.Combine(Path.GetTempPath(), "pyramid-test-" + Guid.NewGuid().ToString("N"));
+
+		public BootTests()
+		{
+			Environment.SetEnvironmentVariable("PYRAMID_SAVE", save_);
+		}
+
+		public void Dispose()
+		{
+			if (Directory.Exists(save_))
+			{
+				Directory.Delete(save_, true);
+			}
+		}
+
+		public static string WaitFor(host.Host h, string text, int frames = 300)
+		{
+			for (int i = 0; i < frames && h.Running; i++)
+			{
+				h.Frame(0);
+				string screen = h.Screen();
+				if (screen.Contains(text))
+				{
+					return screen;
+				}
+			}
+			throw new Xunit.Sdk.XunitException("never drawn: " + text + "\n" + h.Screen());
+		}
+
+		[Fact]
+		public void BootReachesTitle()
+		{
+			host.Host h = new host.Host();
+			WaitFor(h, "ｱﾌﾟﾘ起動中");
+			string screen = WaitFor(h, "ﾃﾞｰﾀ1");
+			Assert.Contains("ピラミッド王国", screen);
+			Assert.IsType<form.TitleForm>(form.FormManager.GetInstance().GetCurrentForm());
+			Assert.NotEmpty(AppData.GetInstance().tenantData_);
+		}
+
+		[Fact]
+		public void SecondBootReadsTheFirstSystemSave()
+		{
+			WaitFor(new host.Host(), "ﾃﾞｰﾀ1");
+			Assert.Equal(29, AppData.GetInstance().sysSave_.ints[5]);
+			WaitFor(new host.Host(), "ﾃﾞｰﾀ1");
+			Assert.Equal(28, AppData.GetInstance().sysSave_.ints[5]);
+		}
+
+		[Fact]
+		public void DueRegistrationEndsInTheErrorState()
+		{
+			WaitFor(new host.Host(), "ﾃﾞｰﾀ1");
+			AppData.GetInstance().sysSave_.ints[5] = 1;
+			AppData.GetInstance().SaveSystem();
+			host.Host h = new host.Host();
+			WaitFor(h, "ｻｰﾊﾞｰに接続できません");
+			h.Command("SEL");
+			h.Command("wait 5");
+			Assert.False(h.Running);
+		}
+	}
+}
