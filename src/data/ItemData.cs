@@ -49,19 +49,6 @@ namespace data
 			sortNumber_ = ReadInt();
 			ufoItemIndex_ = ReadInt();
 			countryPopular_ = ReadInts(0);
-			if (type_ == TYPE_ORE)
-			{
-				int i = 0;
-				while (i < ORE_DATAS.Length && ORE_DATAS[i].id_ != id_)
-				{
-					i++;
-				}
-				if (i == ORE_DATAS.Length)
-				{
-					Array.Resize(ref ORE_DATAS, i + 1);
-				}
-				ORE_DATAS[i] = this;
-			}
 		}
 
 		public static ItemData GetOreData()

@@ -145,6 +145,7 @@ namespace game
 					}
 				}
 			}
+			ItemData.ORE_DATAS = Array.FindAll(apdat.itemData_, item => item.type_ == ItemData.TYPE_ORE);
 			tbNeedData_ = new int[TenantData.TB_VALUEMAX.Length];
 			if (dispHuman_ == null)
 			{

@@ -558,24 +558,18 @@ namespace main
 			}
 		}
 
+		// places each record at the index of its id (over the step), so that the table is looked up by id
 		public object[] AdjustDataList(object[] list, int step)
 		{
-			int n = 0;
-			foreach (object o in list)
+			int max = -1;
+			foreach (BaseData d in list)
 			{
-				if (o != null)
-				{
-					n++;
-				}
+				max = Math.Max(max, d.id_ / step);
 			}
-			Array result = Array.CreateInstance(list.GetType().GetElementType(), n);
-			n = 0;
-			foreach (object o in list)
+			Array result = Array.CreateInstance(list.GetType().GetElementType(), max + 1);
+			foreach (BaseData d in list)
 			{
-				if (o != null)
-				{
-					result.SetValue(o, n++);
-				}
+				result.SetValue(d, d.id_ / step);
 			}
 			return (object[])result;
 		}
