@@ -22,10 +22,15 @@ namespace data
 			state_ = state;
 		}
 
+		// every table's line begins with id, name, flag, state
 		protected void ReadStart(string line)
 		{
 			cols_ = line.TrimEnd('\r', '\n').Split('\t');
 			col_ = 0;
+			id_ = ReadInt();
+			name_ = ReadStr();
+			flag_ = ReadInt();
+			state_ = ReadInt();
 		}
 
 		protected string ReadStr()

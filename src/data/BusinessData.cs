@@ -2,7 +2,6 @@ namespace data
 {
 	public class BusinessData : BaseData
 	{
-		public const int DEF_BUSINESSDATA_STATE_NONE = 0;
 		public const int DEF_BUSINESSDATA_STATE_ENABLE = 1;
 		public const int DEF_BUSINESSDATA_STATE_FINISHED = 2;
 
@@ -32,10 +31,6 @@ namespace data
 		public BusinessData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			type_ = ReadInt();
 			typeDetail_ = ReadInt();
 			haveMode_ = ReadInt();

@@ -62,10 +62,6 @@ namespace data
 		public ClerkData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			imgId_ = ReadInt();
 			goodSkill_ = ReadInt();
 			policy_ = ReadInt();

@@ -37,10 +37,6 @@ namespace data
 		public CountryData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			moveHow_ = ReadInt();
 			cargoMax_ = ReadInt();
 			moveTime_ = ReadInt();

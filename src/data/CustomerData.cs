@@ -28,10 +28,6 @@ namespace data
 		public CustomerData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			imgId_ = ReadInt();
 			spType_ = ReadInt();
 			fromCountry_ = ReadInt();

@@ -2,7 +2,6 @@ namespace data
 {
 	public class EventData : BaseData
 	{
-		public int type_;
 		public int msgIndex_;
 		public int msgNum_;
 
@@ -10,14 +9,10 @@ namespace data
 		{
 		}
 
-		// id, name, flag, type, msgIndex(first line in evtmsgs.txt), msgNum
+		// id, name, flag, state, msgIndex(first line in evtmsgs.txt), msgNum
 		public EventData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			type_ = ReadInt();
 			msgIndex_ = ReadInt();
 			msgNum_ = ReadInt();
 		}

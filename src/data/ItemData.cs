@@ -5,8 +5,6 @@ namespace data
 {
 	public class ItemData : BaseData
 	{
-		public const int TYPE_CRAFT = 0;
-		public const int TYPE_EQUIP = 1;
 		public const int TYPE_ORE = 2;
 
 		public const int FLAG_SUIT = 1;
@@ -37,10 +35,6 @@ namespace data
 		public ItemData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			type_ = ReadInt();
 			icon_ = ReadInt();
 			rank_ = ReadInt();

@@ -10,10 +10,6 @@ namespace data
 		public PowerSpotData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 		}
 	}
 }

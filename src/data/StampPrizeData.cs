@@ -22,10 +22,6 @@ namespace data
 		public StampPrizeData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			type_ = ReadInt();
 			dataId_ = ReadInt();
 			num_ = ReadInt();

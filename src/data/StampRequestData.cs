@@ -5,8 +5,6 @@ namespace data
 {
 	public class StampRequestData : BaseData
 	{
-		public const int DEF_STAMPREQ_STATE_NONE = 0;
-		public const int DEF_STAMPREQ_STATE_APPEAR = 1;
 		public const int DEF_STAMPREQ_STATE_FINISHED = 2;
 
 		public const int STAMPREQFLAG_MERCHANT = 1;
@@ -83,10 +81,6 @@ namespace data
 		public StampRequestData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			typeGraphic_ = ReadInt();
 			typeCharaId_ = ReadInt();
 			typeCharaName_ = ReadStr();

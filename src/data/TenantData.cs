@@ -102,10 +102,6 @@ namespace data
 		public TenantData(string line)
 		{
 			ReadStart(line);
-			id_ = ReadInt();
-			name_ = ReadStr();
-			flag_ = ReadInt();
-			state_ = ReadInt();
 			category_ = ReadInt();
 			storeType_ = ReadInt();
 			useType_ = ReadInt();

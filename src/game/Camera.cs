@@ -13,7 +13,6 @@ namespace game
 		public const int R_H = 16;
 		public const int TR_H = T_H + R_H;
 
-		public const int CAMERASTATE_NORMAL = 0;
 		public const int CAMERASTATE_MOVE_PTYPE = 1;
 
 		public static bool CAMERA_LIMIT = true;

@@ -125,12 +125,6 @@ namespace main
 
 		private const int SYS_STR_NUM = 16;
 
-		private const int SAVE_INT_NUM = 32;
-
-		private const int SAVE_LNG_NUM = 8;
-
-		private const int SAVE_STR_NUM = 8;
-
 		private const int SAVE_EVENTFLG_INDEX = 16;
 
 		public const int MONEY_DEFAULT = 0;
