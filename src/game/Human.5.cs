@@ -69,7 +69,7 @@ namespace game
 		public const int FLAG_STOP = 2;
 		public const int FLAG_DISP_OFF = 64;
 		// also the tenant "elevator" flag
-		public const int FLAG_GOHOME_AIR = 128;
+		public const int FLAG_GOHOME_AIR = 16384;
 		// tenant "entrance" flag and the connect bit "leave by the entrance"
 		public const int FLAG_NOTDISP_HUMMER = 256;
 		public const int FLAG_TENANT_TYPE_STOCK_STONE = 512;
