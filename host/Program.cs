@@ -35,6 +35,9 @@ namespace host
 			get { return !formMan_.IsEmpty(); }
 		}
 
+		// PYRAMID_FAST=1: frames run unpaced
+		private readonly bool fast_ = Environment.GetEnvironmentVariable("PYRAMID_FAST") == "1";
+
 		public void Frame(int keys)
 		{
 			long start = Environment.TickCount64;
@@ -43,7 +46,7 @@ namespace host
 			g_.BeginFrame();
 			formMan_.Draw(g_);
 			int rest = (int)(FRAME_MS - (Environment.TickCount64 - start));
-			if (rest > 0)
+			if (rest > 0 && !fast_)
 			{
 				Thread.Sleep(rest);
 			}
@@ -70,6 +73,11 @@ namespace host
 			if (words[0] == "screen")
 			{
 				return Screen();
+			}
+			if (words[0] == "text")
+			{
+				bririlin.unity.ui.Canvas.TypeText(line.Trim().Substring(4).Trim());
+				return null;
 			}
 			if (words[0] == "wait")
 			{

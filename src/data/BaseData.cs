@@ -10,6 +10,9 @@ namespace data
 		public int state_;
 		public bool new_;
 
+		// the table line that the record was read from: a new game reads it again
+		public string line_ { get; private set; }
+
 		private string[] cols_;
 		private int col_;
 
@@ -25,6 +28,7 @@ namespace data
 		// every table's line begins with id, name, flag, state
 		protected void ReadStart(string line)
 		{
+			line_ = line;
 			cols_ = line.TrimEnd('\r', '\n').Split('\t');
 			col_ = 0;
 			id_ = ReadInt();

@@ -170,9 +170,14 @@ namespace data
 			tenantBuildMode = mode;
 		}
 
+		// 建設済み(開店)のテナントをすぐに置く
 		public static Tenant Build(int[] address, int tenantDataId, int inversion)
 		{
-			throw new NotImplementedException();
+			Tenant tenant = new Tenant();
+			tenant.Init(tenantDataId, address);
+			tenant.ChangeState(1);
+			UserData.GetInstance().tenantList_.AddElement(tenant);
+			return tenant;
 		}
 
 		public static void BuildStair(int[] address, int tenantDataId, int inversion, bool free, bool noEffect)

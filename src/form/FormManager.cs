@@ -13,6 +13,16 @@ namespace form
 			return instance_;
 		}
 
+		public bool RemoveForms(System.Predicate<bririlin.unity.form.FormBase> match)
+		{
+			foreach (bririlin.unity.form.FormBase form in forms_.FindAll(match))
+			{
+				forms_.Remove(form);
+				form.Finish();
+			}
+			return true;
+		}
+
 		// Draw already draws every form each frame, so a waiting form has nothing more to ask for.
 		public void DrawAllForms()
 		{

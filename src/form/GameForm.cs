@@ -1,8 +1,11 @@
 namespace form
 {
 	using System;
+	using bririlin.common.cfg;
 	using bririlin.unity.ui;
+	using bririlin.unity.util;
 	using data;
+	using game;
 	using main;
 
 	public class GameForm : GameFormBase
@@ -26,17 +29,17 @@ namespace form
 
 		public static int SHOW_DRAWNUM = 0;
 
-		// soft labels per state: {left, right} as indexes of AppData.softLabels_ (guesses: menu/info, build: decide/cancel)
+		// soft labels per state: {left, right} as indexes of AppData.softLabels_ (guesses: menu; build and picking: decide/cancel; others: back)
 		public static readonly int[][] softLabels_ = new int[][]
 		{
-			new int[] { 2, 12 },
-			new int[] { 1, 10 },
-			new int[] { 2, 12 },
+			new int[] { 2, 0 },
+			new int[] { 1, 4 },
 			new int[] { 0, 3 },
 			new int[] { 0, 3 },
 			new int[] { 0, 3 },
-			new int[] { 1, 10 },
-			new int[] { 1, 10 }
+			new int[] { 0, 3 },
+			new int[] { 1, 4 },
+			new int[] { 1, 4 }
 		};
 
 		public int state_;
@@ -51,23 +54,127 @@ namespace form
 
 		private long chProcStart_;
 
+		// the cursor's mapchip address {x, floor}
+		public int[] cursor_ = new int[2];
+
+		private UserData udat_;
+
 		public GameForm() : base(0)
 		{
 		}
 
+		// the state that NewGame/LoadGame or the build list set stays; its soft labels are put up
 		public override bool Init()
 		{
-			throw new NotImplementedException();
+			base.Init();
+			udat_ = UserData.GetInstance();
+			ChangeState(state_);
+			PlayMainBGM();
+			return true;
 		}
 
 		public override bool Update()
 		{
-			throw new NotImplementedException();
+			base.Update();
+			try
+			{
+				udat_.Update();
+				if (canvas_.CheckKeyRepeat(65536))
+				{
+					MoveCursor(-1, 0);
+				}
+				else if (canvas_.CheckKeyRepeat(262144))
+				{
+					MoveCursor(1, 0);
+				}
+				else if (canvas_.CheckKeyRepeat(131072))
+				{
+					MoveCursor(0, 1);
+				}
+				else if (canvas_.CheckKeyRepeat(524288))
+				{
+					MoveCursor(0, -1);
+				}
+				if (state_ != STATE_MOVE)
+				{
+					if (apdat_.IsPushSoftLabel(softLabels_[state_][1]))
+					{
+						if (state_ == STATE_BUILDMODE)
+						{
+							ClearTenantRect();
+						}
+						ChangeState(STATE_MOVE);
+					}
+					return true;
+				}
+				if (canvas_.CheckKeyPulse(1048576))
+				{
+					Tenant tenant = Mapchip.GetMapchip(cursor_[0], cursor_[1]).GetTenant();
+					if (tenant != null && tenant.state_ != Tenant.TENANT_STATE_BUILD)
+					{
+						SubForm info = new SubForm(tenant.GetTenantData().storeType_ == 3 ? SubForm.TYPE_TENANT_INFO_CLERKROOM : SubForm.TYPE_TENANT_INFO);
+						info.tenant_ = tenant;
+						info.tenantData_ = tenant.GetTenantData();
+						return Push(info);
+					}
+				}
+				else if (apdat_.IsPushSoftLabel(2))
+				{
+					return Push(new SubForm(2));
+				}
+				else if (Config.DEBUG_CMD && canvas_.CheckKeyPulse(1024))
+				{
+					return Push(new DebugForm());
+				}
+			}
+			catch (Exception e)
+			{
+				Log.Info(e);
+			}
+			return true;
+		}
+
+		// the cursor on an address, the camera on the cursor
+		public void SetCursor(int[] address)
+		{
+			cursor_[0] = AppData.Clamp(address[0], 0, Map.MAP_W - 1);
+			cursor_[1] = AppData.Clamp(address[1], 0, Map.MAP_H - 1);
+			Camera.ConvertAddressToGlobal(cursor_, Camera.cursor_pos);
+			Camera.cursor_pos.x_ += Camera.T_W / 2;
+			Camera.pos.Set(Camera.cursor_pos);
+			Camera.GetInstance().SetCameraRect();
+		}
+
+		private void MoveCursor(int dx, int dy)
+		{
+			SetCursor(new int[] { cursor_[0] + dx, cursor_[1] + dy });
 		}
 
 		public override void Draw(Graphics g)
 		{
-			throw new NotImplementedException();
+			apdat_.ClearZSortObjects(3);
+			for (int i = 0; i < udat_.tenantList_.Size(); i++)
+			{
+				((Tenant)udat_.tenantList_.ElementAt(i)).Draw(g, i);
+			}
+			for (int i = 0; i < udat_.stairList_.Size(); i++)
+			{
+				((Stair)udat_.stairList_.ElementAt(i)).Draw(g, i);
+			}
+			apdat_.Zsort(3);
+			apdat_.DrawZSortObjects(g, 3u);
+			int[] date = apdat_.save_.ints;
+			g.DrawString(LT("<0>年 <1>月 <2>週", date[1] + 1, date[2] + 1, date[3] + 1), 4f, 2f);
+			g.DrawString(AppData.CommaSeparate(apdat_.save_.lngs[0]) + (GameDefines.IsForeign == 0 ? "币" : "G"), 236f, 2f, 4);
+			g.DrawString(apdat_.save_.strs[0] + " " + udat_.GetUserName(), 4f, 18f);
+			g.DrawString("♥" + udat_.heartPoint_, 236f, 18f, 4);
+			Tenant tenant = Mapchip.GetMapchip(cursor_[0], cursor_[1]).GetTenant();
+			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant == null ? string.Empty : tenant.GetTenantData().name_), 4f, 208f);
+			if (udat_.rbWindowList_.Size() > 0)
+			{
+				g.DrawString(UserData.RBWIN_TYPE_NAME[((int[])udat_.rbWindowList_.ElementAt(0))[1]], 236f, 190f, 4);
+			}
+			base.Draw(g);
 		}
 
 		public void ChangeState(int state)
@@ -105,7 +212,7 @@ namespace form
 
 		public void ClearTenantRect()
 		{
-			throw new NotImplementedException();
+			drawsNewSpaceRect_ = false;
 		}
 
 		public game.Tenant ProcBuild(int[] address, int inversion, int stoneNum)

@@ -91,7 +91,17 @@ namespace form
 			{
 				if (sub.result_ == 0)
 				{
-					throw new NotImplementedException();
+					try
+					{
+						apdat_.LoadGame(select_);
+					}
+					catch (Exception e)
+					{
+						Log.Info(e);
+						apdat_.save_ = null;
+						return Push(SubForm.MakeDialog("データの読み込みに失敗しました"));
+					}
+					return formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 				}
 				if (sub.result_ == 1)
 				{
@@ -106,9 +116,16 @@ namespace form
 			return true;
 		}
 
+		// opens the device's text entry on the name; what is typed (at most maxLength characters) becomes the name, nothing typed keeps it
 		public void SetName(string caption, string name, int maxLength)
 		{
-			newGameName_ = name.Length > maxLength ? name.Substring(0, maxLength) : name;
+			Canvas.OpenTextEntry(caption, name, text =>
+			{
+				if (text.Length > 0)
+				{
+					newGameName_ = text.Length > maxLength ? text.Substring(0, maxLength) : text;
+				}
+			});
 		}
 
 		public int GetSelectSave()

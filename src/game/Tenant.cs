@@ -98,6 +98,87 @@ namespace game
 			lineRegi_ = new Vector();
 		}
 
+		// 基点から sizeW_ × sizeH_ のマップチップを占有する
+		public void Init(int tenantDataId, int[] baseAddress)
+		{
+			TenantData tenantData = apdat_.tenantData_[tenantDataId];
+			tenantDataId_ = tenantDataId;
+			baseAddress_[0] = baseAddress[0];
+			baseAddress_[1] = baseAddress[1];
+			for (int i = 0; i < udat_.tenantList_.Size(); i++)
+			{
+				uid_ = Math.Max(uid_, ((Tenant)udat_.tenantList_.ElementAt(i)).uid_ + 1);
+			}
+			mapchips_ = new Mapchip[tenantData.sizeW_ * tenantData.sizeH_];
+			for (int i = 0; i < mapchips_.Length; i++)
+			{
+				mapchips_[i] = apdat_.mapchip_[baseAddress_[1] + i / tenantData.sizeW_][baseAddress_[0] + i % tenantData.sizeW_];
+			}
+			SetAddTenantParam(TENANT_STATE_BUILD, tenantData.param_);
+			UpdateTenantParam();
+			digPower_ = digPowerMax_ = tenantData.param_[3];
+			if (BitUtil.Check(tenantData.flag_, Human.FLAG_GOHOME_AIR))
+			{
+				elevator_ = new Elevator(this);
+			}
+		}
+
+		// 値、占有マップチップ、並んでいる人(humans_ の番号)、エレベーター
+		public void Serialize(java.io.OutputStream os)
+		{
+			AppData.WriteFields(os, this);
+			StreamUtil.WriteInt(os, mapchips_.Length);
+			for (int i = 0; i < mapchips_.Length; i++)
+			{
+				StreamUtil.WriteShort(os, mapchips_[i].address_[0]);
+				StreamUtil.WriteShort(os, mapchips_[i].address_[1]);
+			}
+			foreach (Vector line in new Vector[] { lineTenant_, lineGoods_, lineRegi_, digList_ })
+			{
+				StreamUtil.WriteInt(os, line.Size());
+				for (int i = 0; i < line.Size(); i++)
+				{
+					StreamUtil.WriteInt(os, udat_.humans_.IndexOf(line.ElementAt(i)));
+				}
+			}
+			StreamUtil.WriteInt(os, elevator_ == null ? 0 : 1);
+			if (elevator_ != null)
+			{
+				elevator_.Serialize(os);
+			}
+		}
+
+		public void Deserialize(java.io.InputStream stream)
+		{
+			AppData.ReadFields(stream, this);
+			mapchips_ = new Mapchip[StreamUtil.ReadInt(stream)];
+			for (int i = 0; i < mapchips_.Length; i++)
+			{
+				int x = StreamUtil.ReadShort(stream);
+				mapchips_[i] = apdat_.mapchip_[StreamUtil.ReadShort(stream)][x];
+			}
+			foreach (Vector line in new Vector[] { lineTenant_, lineGoods_, lineRegi_, digList_ })
+			{
+				for (int num = StreamUtil.ReadInt(stream); num > 0; num--)
+				{
+					line.AddElement(udat_.humans_.ElementAt(StreamUtil.ReadInt(stream)));
+				}
+			}
+			if (StreamUtil.ReadInt(stream) == 1)
+			{
+				elevator_ = new Elevator();
+				elevator_.Deserialize(stream);
+			}
+		}
+
+		public void Draw(Graphics g, int index)
+		{
+			TenantData tenantData = GetTenantData();
+			int[] cpos = new int[2];
+			Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[baseAddress_[1]][baseAddress_[0]], cpos);
+			apdat_.InsertGameObject(3, 1, index, cpos[1] + AppData.DEPTH_OFF[4], tenantData.img_, tenantData.seb_, stateCnt_ % 4, cpos[0], cpos[1] - Camera.TR_H * tenantData.sizeH_);
+		}
+
 		public TenantData GetTenantData()
 		{
 			return apdat_.tenantData_[tenantDataId_];

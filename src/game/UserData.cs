@@ -3,6 +3,7 @@ namespace game
 	using System;
 	using java.util;
 	using bririlin.unity.ui;
+	using bririlin.unity.util;
 	using main;
 	using data;
 
@@ -15,6 +16,16 @@ namespace game
 		public const int EF_SPECIALEVENT1 = 65536;
 		public const int EF_SPECIALEVENT2 = 131072;
 		public const int EF_VEHICLE_FORKLIFT = 262144;
+
+		// 1月のフレーム数(SubForm.4: tradeData_[1] / 10800 が月数)、1週
+		public const int MONTH_CNT = 10800;
+		public const int WEEK_CNT = MONTH_CNT / 4;
+
+		// 毎月トラックが運んでくる石（推定）
+		public const int TRUCK_STONE_MONTH = 30;
+
+		// 右下の簡易獲得画面の表示時間（推定）
+		public const int RBWIN_TIME = 90;
 
 		// 月内カウント(1月 = 10800)の時刻
 		public const int CUSTOMER_TIME_STOPUSETENANT = 8100;
@@ -119,6 +130,8 @@ namespace game
 		public int tradeFalseNum_;
 		public int userNameId_;
 		public int userNameIdCopy_;
+		public int pyramidCharm_;
+		public int pyramidPPower_;
 
 		public static UserData GetInstance()
 		{
@@ -126,6 +139,13 @@ namespace game
 			{
 				instance_ = new UserData();
 			}
+			return instance_;
+		}
+
+		// 新しいゲーム・ロード: まっさらなユーザーデータ
+		public static UserData NewInstance()
+		{
+			instance_ = new UserData();
 			return instance_;
 		}
 
@@ -327,6 +347,200 @@ namespace game
 			}
 		}
 
+		// 毎フレーム: 人、階段、エレベーター、エフェクト、右下の画面、月の経過
+		public void Update()
+		{
+			AppData apdat = AppData.GetInstance();
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				if (((Human)humans_.ElementAt(i)).Update())
+				{
+					humans_.RemoveElementAt(i--);
+				}
+			}
+			for (int i = 0; i < stairList_.Size(); i++)
+			{
+				((Stair)stairList_.ElementAt(i)).Update();
+			}
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				if (tenant.elevator_ != null)
+				{
+					tenant.elevator_.Update();
+				}
+			}
+			apdat.UpdateEffect();
+			if (rbWindowList_.Size() > 0)
+			{
+				int[] rbWindow = (int[])rbWindowList_.ElementAt(0);
+				if (++rbWindow[0] >= RBWIN_TIME)
+				{
+					rbWindowList_.RemoveElementAt(0);
+				}
+			}
+			monthCnt_++;
+			apdat.save_.ints[3] = AppData.ClampMax(monthCnt_ / WEEK_CNT, 3);
+			if (monthCnt_ >= MONTH_CNT)
+			{
+				Update_month();
+			}
+		}
+
+		// 月末: 日付を進め、毎月の処理
+		public void Update_month()
+		{
+			int[] date = AppData.GetInstance().save_.ints;
+			monthCnt_ = 0;
+			date[3] = 0;
+			date[2]++;
+			if (date[2] >= 12)
+			{
+				date[2] = 0;
+				date[1]++;
+			}
+			UpdateTruck();
+			Update_calNeedData();
+			SetPyramidCharmAndPPower();
+			ChCustomerAppear();
+			ChCreateStampRequest(false);
+			Update_requestAchive();
+		}
+
+		// セーブ: 値、人、階段、テナント、依頼、遅延イベント、その他のリスト
+		public void Serialize(java.io.OutputStream os)
+		{
+			AppData.WriteFields(os, this);
+			StreamUtil.WriteInt(os, humans_.Size());
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				((Human)humans_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteInt(os, stairList_.Size());
+			for (int i = 0; i < stairList_.Size(); i++)
+			{
+				((Stair)stairList_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteInt(os, tenantList_.Size());
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				((Tenant)tenantList_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteInt(os, stampRequestList_.Size());
+			for (int i = 0; i < stampRequestList_.Size(); i++)
+			{
+				((Request)stampRequestList_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteInt(os, dList_.Size());
+			for (int i = 0; i < dList_.Size(); i++)
+			{
+				((DelayEvent)dList_.ElementAt(i)).Serialize(os);
+			}
+			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_ })
+			{
+				StreamUtil.WriteInt(os, list.Size());
+				for (int i = 0; i < list.Size(); i++)
+				{
+					object o = list.ElementAt(i);
+					if (o is BusinessData)
+					{
+						StreamUtil.WriteInt(os, 0);
+						StreamUtil.WriteInt(os, ((BusinessData)o).id_);
+					}
+					else if (o is java.lang.JInteger)
+					{
+						StreamUtil.WriteInt(os, 1);
+						StreamUtil.WriteInt(os, ((java.lang.JInteger)o).IntValue());
+					}
+					else
+					{
+						int[] ints = (int[])o;
+						StreamUtil.WriteInt(os, 2 + ints.Length);
+						for (int j = 0; j < ints.Length; j++)
+						{
+							StreamUtil.WriteInt(os, ints[j]);
+						}
+					}
+				}
+			}
+		}
+
+		public void Deserialize(java.io.InputStream stream)
+		{
+			AppData apdat = AppData.GetInstance();
+			AppData.ReadFields(stream, this);
+			for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+			{
+				Human human = new Human();
+				human.Deserialize(stream);
+				humans_.AddElement(human);
+			}
+			for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+			{
+				Stair stair = new Stair();
+				stair.Deserialize(stream);
+				stairList_.AddElement(stair);
+			}
+			for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+			{
+				Tenant tenant = new Tenant();
+				tenant.Deserialize(stream);
+				tenantList_.AddElement(tenant);
+			}
+			for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+			{
+				Request request = new Request();
+				request.Deserialize(stream);
+				stampRequestList_.AddElement(request);
+			}
+			for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+			{
+				DelayEvent delayEvent = new DelayEvent();
+				delayEvent.Deserialize(stream);
+				dList_.AddElement(delayEvent);
+			}
+			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_ })
+			{
+				for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
+				{
+					int kind = StreamUtil.ReadInt(stream);
+					if (kind == 0)
+					{
+						list.AddElement(apdat.businessData_[StreamUtil.ReadInt(stream)]);
+					}
+					else if (kind == 1)
+					{
+						list.AddElement(new java.lang.JInteger(StreamUtil.ReadInt(stream)));
+					}
+					else
+					{
+						int[] ints = new int[kind - 2];
+						for (int j = 0; j < ints.Length; j++)
+						{
+							ints[j] = StreamUtil.ReadInt(stream);
+						}
+						list.AddElement(ints);
+					}
+				}
+			}
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				((Human)humans_.ElementAt(i)).Deserialize2();
+			}
+			for (int i = 0; i < stairList_.Size(); i++)
+			{
+				((Stair)stairList_.ElementAt(i)).Deserialize2();
+			}
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				if (tenant.elevator_ != null)
+				{
+					tenant.elevator_.DeserializeFinal();
+				}
+			}
+		}
+
 		public static void SetDispPlayerData(int seb, int imgId, int anime, int direct, int frame, int type)
 		{
 			dispPlayerData_[0] = seb;
@@ -367,9 +581,26 @@ namespace game
 			throw new NotImplementedException();
 		}
 
+		// ピラミッドの魅力: 開店しているお店の魅力(利用の重み)の合計、パワー: 階数×10、それぞれに特別な加算
 		public void SetPyramidCharmAndPPower()
 		{
-			throw new NotImplementedException();
+			int charm = 0;
+			int floor = 0;
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				if (tenant.state_ == 0)
+				{
+					continue;
+				}
+				if (tenant.GetTenantData().storeType_ == 1)
+				{
+					charm += tenant.tenantParam_[3];
+				}
+				floor = Math.Max(floor, tenant.baseAddress_[1] + 1);
+			}
+			pyramidCharm_ = charm + spPyramidParam_[0];
+			pyramidPPower_ = floor * 10 + spPyramidParam_[1];
 		}
 
 		public void UpdateCapstoneSetableNum()
@@ -377,14 +608,32 @@ namespace game
 			throw new NotImplementedException();
 		}
 
+		// 毎月トラックが石を運んでくる
 		public void UpdateTruck()
 		{
-			throw new NotImplementedException();
+			AddStone(TRUCK_STONE_MONTH);
 		}
 
+		// 開店しているテナントのボーナス(tbType_, tbValue_)を種類ごとに合計、上限 TB_VALUEMAX
 		public void Update_calNeedData()
 		{
-			throw new NotImplementedException();
+			for (int i = 0; i < tbNeedData_.Length; i++)
+			{
+				tbNeedData_[i] = 0;
+			}
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				TenantData tenantData = tenant.GetTenantData();
+				if (tenant.state_ != 0 && tenantData.tbType_ > 0)
+				{
+					tbNeedData_[tenantData.tbType_] += tenantData.tbValue_;
+				}
+			}
+			for (int i = 0; i < tbNeedData_.Length; i++)
+			{
+				tbNeedData_[i] = DEBUG_CALNEED_MAX == 1 ? TenantData.TB_VALUEMAX[i] : Math.Min(tbNeedData_[i], TenantData.TB_VALUEMAX[i]);
+			}
 		}
 
 		public void Update_nodeEdge()

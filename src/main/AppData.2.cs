@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using bririlin.unity.ui;
 using bririlin.unity.form;
 using bririlin.unity.io;
 using bririlin.unity.util;
 using data;
+using game;
 using FormManager = form.FormManager;
 using SubForm = form.SubForm;
 namespace main
@@ -126,6 +129,21 @@ namespace main
 		private const int SYS_STR_NUM = 16;
 
 		private const int SAVE_EVENTFLG_INDEX = 16;
+
+		// save_: ints[1] year, [2] month, [3] week, from SAVE_EVENTFLG_INDEX the seen events (a bit each); lngs[0] money; strs[0] the pyramid's name
+		private const int SAVE_INT_NUM = SAVE_EVENTFLG_INDEX + 32;
+
+		private const int SAVE_LNG_NUM = 4;
+
+		private const int SAVE_STR_NUM = 4;
+
+		// guess: the money of a new game
+		public const long MONEY_START = 5000L;
+
+		// the entrance of a new game, under the camera's first place; rocks on the ground floor ({x, y, tenantDataId})
+		public static readonly int[] ENTRANCE_ADDRESS = { 13, 0 };
+
+		public static readonly int[][] NEWGAME_ROCKS = { new int[] { 8, 0, 9 }, new int[] { 9, 0, 9 }, new int[] { 18, 0, 9 }, new int[] { 19, 0, 9 }, new int[] { 21, 0, 18 } };
 
 		public const int MONEY_DEFAULT = 0;
 
@@ -303,6 +321,9 @@ namespace main
 		public SaveData save_;
 
 		public int saveLine_;
+
+		// the game slot (0-3) of the running game
+		public int saveSlot_;
 
 		public string platform_ = "pc";
 
@@ -495,12 +516,235 @@ namespace main
 
 		public void NewGame(int slot, string name)
 		{
-			throw new NotImplementedException();
+			int userNameId = UserData.GetInstance().userNameId_;
+			StartGame(slot, new SaveData(SAVE_INT_NUM, SAVE_LNG_NUM, SAVE_STR_NUM));
+			save_.strs[0] = name;
+			save_.lngs[0] = MONEY_START;
+			UserData udat = UserData.GetInstance();
+			udat.userNameId_ = userNameId;
+			udat.userNameIdCopy_ = userNameId;
+			TenantData entrance = Array.Find(tenantData_, td => td.img_ == 280);
+			TenantData.Build(ENTRANCE_ADDRESS, entrance.id_, 0);
+			foreach (int[] rock in NEWGAME_ROCKS)
+			{
+				TenantData.Build(rock, rock[2], 0);
+			}
 		}
 
+		// a game in the slot, from the tables' own values: the save, the map, UserData, the game screen on the entrance
+		private void StartGame(int slot, SaveData save)
+		{
+			tenantData_ = RenewTable(tenantData_);
+			countryData_ = RenewTable(countryData_);
+			customerData_ = RenewTable(customerData_);
+			clerkData_ = RenewTable(clerkData_);
+			powerSpotData_ = RenewTable(powerSpotData_);
+			businessData_ = RenewTable(businessData_);
+			itemData_ = RenewTable(itemData_);
+			stampPrizeData_ = RenewTable(stampPrizeData_);
+			stampRequestData_ = RenewTable(stampRequestData_);
+			eventData_ = RenewTable(eventData_);
+			saveSlot_ = slot;
+			save_ = save;
+			mapchip_ = null;
+			popupMessages_.RemoveAllElements();
+			effects_.RemoveAllElements();
+			UserData.NewInstance().Setting();
+			frmGame_.ChangeState(form.GameFormBase.STATE_MOVE);
+			frmGame_.SetCursor(ENTRANCE_ADDRESS);
+		}
+
+		private static T[] RenewTable<T>(T[] table) where T : BaseData
+		{
+			return Array.ConvertAll(table, d => d == null ? null : (T)Activator.CreateInstance(typeof(T), d.line_));
+		}
+
+		private BaseData[][] DataTables()
+		{
+			return new BaseData[][] { tenantData_, countryData_, customerData_, clerkData_, powerSpotData_, businessData_, itemData_, stampPrizeData_, stampRequestData_, eventData_ };
+		}
+
+		// the game slot's record: save_, then UserData with its people, tenants, stairs and requests, the map, and the tables' records
 		public void SaveGame()
 		{
-			throw new NotImplementedException();
+			saveLine_ = 0;
+			BytesOutputStream os = new BytesOutputStream();
+			os.Write(save_.ToBytes());
+			saveLine_ = 1;
+			UserData.GetInstance().Serialize(os);
+			saveLine_ = 2;
+			foreach (game.Mapchip[] row in mapchip_)
+			{
+				foreach (game.Mapchip mapchip in row)
+				{
+					WriteFields(os, mapchip);
+				}
+			}
+			saveLine_ = 3;
+			foreach (BaseData[] table in DataTables())
+			{
+				foreach (BaseData d in table)
+				{
+					if (d != null)
+					{
+						WriteFields(os, d);
+					}
+				}
+			}
+			saveLine_ = 4;
+			RecordStore rs = RecordStore.OpenRecordStore(0);
+			try
+			{
+				rs.SetRecord(form.TitleForm.SAVE_RECORD_TOP + saveSlot_, os.ToArray());
+			}
+			finally
+			{
+				rs.CloseRecordStore();
+			}
+			saveLine_ = 5;
+		}
+
+		// the game that SaveGame wrote into the slot, as it was
+		public void LoadGame(int slot)
+		{
+			byte[] bytes = RecordStore.ReadRecord(0, form.TitleForm.SAVE_RECORD_TOP + slot);
+			SaveData save = new SaveData(SAVE_INT_NUM, SAVE_LNG_NUM, SAVE_STR_NUM);
+			if (!save.FromBytes(bytes))
+			{
+				throw new IOException("no game in slot " + slot);
+			}
+			java.io.InputStream stream = new java.io.ByteArrayInputStream(bytes);
+			stream.Read(new byte[save.ToBytes().Length]);
+			StartGame(slot, save);
+			UserData.GetInstance().Deserialize(stream);
+			foreach (game.Mapchip[] row in mapchip_)
+			{
+				foreach (game.Mapchip mapchip in row)
+				{
+					ReadFields(stream, mapchip);
+				}
+			}
+			foreach (BaseData[] table in DataTables())
+			{
+				foreach (BaseData d in table)
+				{
+					if (d != null)
+					{
+						ReadFields(stream, d);
+					}
+				}
+			}
+		}
+
+		private class BytesOutputStream : java.io.OutputStream
+		{
+			private readonly MemoryStream ms_ = new MemoryStream();
+
+			public override void Write(int b)
+			{
+				ms_.WriteByte((byte)b);
+			}
+
+			public byte[] ToArray()
+			{
+				return ms_.ToArray();
+			}
+		}
+
+		// an object's own numbers, flags, texts and their arrays, in their declared order (what the tables, UserData, Tenant and Mapchip save)
+		private static IEnumerable<FieldInfo> SavedFields(object o)
+		{
+			foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).OrderBy(f => f.MetadataToken))
+			{
+				Type t = f.FieldType;
+				while (t.IsArray)
+				{
+					t = t.GetElementType();
+				}
+				if (t == typeof(int) || t == typeof(long) || t == typeof(bool) || t == typeof(float) || t == typeof(string))
+				{
+					yield return f;
+				}
+			}
+		}
+
+		public static void WriteFields(java.io.OutputStream os, object o)
+		{
+			foreach (FieldInfo f in SavedFields(o))
+			{
+				WriteValue(os, f.FieldType, f.GetValue(o));
+			}
+		}
+
+		public static void ReadFields(java.io.InputStream stream, object o)
+		{
+			foreach (FieldInfo f in SavedFields(o))
+			{
+				f.SetValue(o, ReadValue(stream, f.FieldType));
+			}
+		}
+
+		private static void WriteValue(java.io.OutputStream os, Type t, object v)
+		{
+			if (t.IsArray)
+			{
+				Array a = (Array)v;
+				StreamUtil.WriteInt(os, a == null ? -1 : a.Length);
+				for (int i = 0; a != null && i < a.Length; i++)
+				{
+					WriteValue(os, t.GetElementType(), a.GetValue(i));
+				}
+			}
+			else if (t == typeof(string))
+			{
+				StreamUtil.WriteString(os, (string)v);
+			}
+			else if (t == typeof(long))
+			{
+				StreamUtil.WriteInt(os, (int)((long)v >> 32));
+				StreamUtil.WriteInt(os, (int)(long)v);
+			}
+			else if (t == typeof(float))
+			{
+				StreamUtil.WriteInt(os, BitConverter.SingleToInt32Bits((float)v));
+			}
+			else
+			{
+				StreamUtil.WriteInt(os, t == typeof(bool) ? ((bool)v ? 1 : 0) : (int)v);
+			}
+		}
+
+		private static object ReadValue(java.io.InputStream stream, Type t)
+		{
+			if (t.IsArray)
+			{
+				int n = StreamUtil.ReadInt(stream);
+				if (n < 0)
+				{
+					return null;
+				}
+				Array a = Array.CreateInstance(t.GetElementType(), n);
+				for (int i = 0; i < n; i++)
+				{
+					a.SetValue(ReadValue(stream, t.GetElementType()), i);
+				}
+				return a;
+			}
+			if (t == typeof(string))
+			{
+				return StreamUtil.ReadString(stream);
+			}
+			if (t == typeof(long))
+			{
+				long hi = StreamUtil.ReadInt(stream);
+				return (hi << 32) | (uint)StreamUtil.ReadInt(stream);
+			}
+			int v = StreamUtil.ReadInt(stream);
+			if (t == typeof(float))
+			{
+				return BitConverter.Int32BitsToSingle(v);
+			}
+			return t == typeof(bool) ? (object)(v != 0) : v;
 		}
 
 		private byte[] Connect(string url, byte[] post)
@@ -593,14 +837,10 @@ namespace main
 				|| (canvas.CheckKeyPulse(SOFT2) && top.rightSoftLabel_ == softLabels_[n]);
 		}
 
+		// the menus (SubForm.IsMenu) leave the stack; a screen that a menu opened stays
 		public bool RemoveAllMenuForms()
 		{
-			FormManager formMan = FormManager.GetInstance();
-			while (formMan.GetTopForm() != null && formMan.GetTopForm() != formMan.GetCurrentForm())
-			{
-				formMan.Pop();
-			}
-			return true;
+			return FormManager.GetInstance().RemoveForms(f => f is SubForm && ((SubForm)f).IsMenu());
 		}
 
 		public bool CheckAlreadyEvent(int id)

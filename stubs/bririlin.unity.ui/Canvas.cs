@@ -1,4 +1,5 @@
-// Stand-in for the framework's Canvas: key state per frame (held, pulse, repeat) set by the host's SetKeys, shared by every Canvas object.
+// Stand-in for the framework's Canvas: key state per frame (held, pulse, repeat) set by the host's SetKeys, shared by every Canvas object;
+// the device's text entry, typed into by the host.
 namespace bririlin.unity.ui
 {
 	public class Canvas
@@ -84,6 +85,35 @@ namespace bririlin.unity.ui
 		public void SetKeyDoubleInterval(int frames)
 		{
 			doubleInterval_ = frames;
+		}
+
+		private static System.Action<string> textEntry_;
+		private static string typedText_;
+
+		// The device's text entry: the game opens it with a caption and the current text; what is typed goes to done.
+		public static void OpenTextEntry(string caption, string text, System.Action<string> done)
+		{
+			textEntry_ = done;
+			DeliverText();
+		}
+
+		// The host types into the text entry; the text waits there until the game has one open.
+		public static void TypeText(string text)
+		{
+			typedText_ = text;
+			DeliverText();
+		}
+
+		private static void DeliverText()
+		{
+			if (textEntry_ != null && typedText_ != null)
+			{
+				System.Action<string> done = textEntry_;
+				string text = typedText_;
+				textEntry_ = null;
+				typedText_ = null;
+				done(text);
+			}
 		}
 
 		public static void OpenBrowser(string url)
