@@ -7,14 +7,15 @@ using Xunit;
 
 namespace tests
 {
-	// Boots the game as the host does, in a temporary save folder.
-	public class BootTests : IDisposable
+	// Each test runs the game in a temporary save folder, with unpaced frames.
+	public class SaveFolder : IDisposable
 	{
 		private readonly string save_ = Path.Combine(Path.GetTempPath(), "pyramid-test-" + Guid.NewGuid().ToString("N"));
 
-		public BootTests()
+		public SaveFolder()
 		{
 			Environment.SetEnvironmentVariable("PYRAMID_SAVE", save_);
+			Environment.SetEnvironmentVariable("PYRAMID_FAST", "1");
 		}
 
 		public void Dispose()
@@ -39,6 +40,21 @@ namespace tests
 			throw new Xunit.Sdk.XunitException("never drawn: " + text + "\n" + h.Screen());
 		}
 
+		// runs the lines of a key script, as the host's start does
+		public static string Run(host.Host h, params string[] lines)
+		{
+			string screen = null;
+			foreach (string line in lines)
+			{
+				screen = h.Command(line) ?? screen;
+			}
+			return screen;
+		}
+	}
+
+	// Boots the game as the host does.
+	public class BootTests : SaveFolder
+	{
 		[Fact]
 		public void BootReachesTitle()
 		{

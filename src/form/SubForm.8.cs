@@ -477,9 +477,11 @@ namespace form
 			}
 			if (IsMenu() && menus_ != null)
 			{
+				int dy = (int)(MENU_SCALE * 23);
+				int top = System.Math.Min(y_ + 40, 220 - dy * menus_.Length);
 				for (int i = 0; i < menus_.Length; i++)
 				{
-					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, y_ + 40 + (int)(MENU_SCALE * 23) * i, i == select_, false, i);
+					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, top + dy * i, i == select_, false, i);
 				}
 			}
 		}

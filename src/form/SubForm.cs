@@ -131,6 +131,7 @@ namespace form
 				{
 					AddMenu(37, 1);
 				}
+				AddMenu(41, 1);
 			}
 			// manual
 			else if (type_ == 12)
