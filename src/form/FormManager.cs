@@ -13,6 +13,20 @@ namespace form
 			return instance_;
 		}
 
+		// a form leaves the stack; the form under it resumes when it was the top one
+		public bool Pop(bririlin.unity.form.FormBase form)
+		{
+			if (GetTopForm() == form)
+			{
+				return Pop();
+			}
+			if (forms_.Remove(form))
+			{
+				form.Finish();
+			}
+			return true;
+		}
+
 		public bool RemoveForms(System.Predicate<bririlin.unity.form.FormBase> match)
 		{
 			foreach (bririlin.unity.form.FormBase form in forms_.FindAll(match))

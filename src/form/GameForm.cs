@@ -59,6 +59,10 @@ namespace form
 
 		private UserData udat_;
 
+		private TenantData buildTenantData_;
+
+		private string buildRefusal_;
+
 		public GameForm() : base(0)
 		{
 		}
@@ -94,6 +98,26 @@ namespace form
 				else if (canvas_.CheckKeyRepeat(524288))
 				{
 					MoveCursor(0, -1);
+				}
+				if (state_ == STATE_BUILDMODE && drawsNewSpaceRect_)
+				{
+					if (canvas_.CheckKeyPulse(2048))
+					{
+						TenantData.tenantBuildInversion = 1 - TenantData.tenantBuildInversion;
+					}
+					if (canvas_.CheckKeyPulse(1048576))
+					{
+						int[] rect = GetBuildRect();
+						buildRefusal_ = GetBuildRefusal(rect);
+						if (buildRefusal_ == null)
+						{
+							TenantData.tenantBuildAddress[0] = rect[0];
+							TenantData.tenantBuildAddress[1] = rect[1];
+							SubForm info = new SubForm(SubForm.TYPE_TENANT_BUILDINFO);
+							info.tenantData_ = buildTenantData_;
+							return Push(info);
+						}
+					}
 				}
 				if (state_ != STATE_MOVE)
 				{
@@ -150,6 +174,35 @@ namespace form
 			SetCursor(new int[] { cursor_[0] + dx, cursor_[1] + dy });
 		}
 
+		// the rectangle {x, y, w, h} of the tenant being placed: its base on the cursor, or to the left of it when turned
+		private int[] GetBuildRect()
+		{
+			int w = buildTenantData_.sizeW_;
+			return new int[] { cursor_[0] - (TenantData.tenantBuildInversion == 1 ? w - 1 : 0), cursor_[1], w, buildTenantData_.sizeH_ };
+		}
+
+		// why the rectangle cannot be built on, or null: inside the map, on free mapchips, on the ground or on a tenant
+		private string GetBuildRefusal(int[] rect)
+		{
+			if (rect[0] < 0 || rect[0] + rect[2] > Map.MAP_W || rect[1] + rect[3] > Map.MAP_H)
+			{
+				return "ﾏｯﾌﾟの外です";
+			}
+			for (int y = rect[1]; y < rect[1] + rect[3]; y++)
+			{
+				for (int x = rect[0]; x < rect[0] + rect[2]; x++)
+				{
+					Mapchip mapchip = Mapchip.GetMapchip(x, y);
+					if (mapchip.GetTenant() != null || mapchip.GetStair() != null)
+					{
+						return "ほかの建物があります";
+					}
+				}
+			}
+			Stair.apdat_ = apdat_;
+			return Stair.IsBuildable(buildTenantData_, new int[] { rect[0], rect[1] }) ? null : "下に建物がありません";
+		}
+
 		public override void Draw(Graphics g)
 		{
 			apdat_.ClearZSortObjects(3);
@@ -170,6 +223,15 @@ namespace form
 			g.DrawString("♥" + udat_.heartPoint_, 236f, 18f, 4);
 			Tenant tenant = Mapchip.GetMapchip(cursor_[0], cursor_[1]).GetTenant();
 			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant == null ? string.Empty : tenant.GetTenantData().name_), 4f, 208f);
+			if (state_ == STATE_BUILDMODE && drawsNewSpaceRect_)
+			{
+				string refusal = GetBuildRefusal(GetBuildRect());
+				g.DrawString(buildTenantData_.name_ + " " + (refusal == null ? "建設できます" : refusal), 4f, 190f);
+				if (buildRefusal_ != null)
+				{
+					g.DrawString(LT("ここには建てられません: <0>", buildRefusal_), 4f, 174f);
+				}
+			}
 			if (udat_.rbWindowList_.Size() > 0)
 			{
 				g.DrawString(UserData.RBWIN_TYPE_NAME[((int[])udat_.rbWindowList_.ElementAt(0))[1]], 236f, 190f, 4);
@@ -205,19 +267,28 @@ namespace form
 			chProcTime_ += Environment.TickCount64 - chProcStart_;
 		}
 
+		// the tenant's rectangle follows the cursor until SEL places it
 		public void SetBuildTenantRect(TenantData td)
 		{
-			throw new NotImplementedException();
+			buildTenantData_ = td;
+			buildRefusal_ = null;
+			drawsNewSpaceRect_ = true;
 		}
 
 		public void ClearTenantRect()
 		{
 			drawsNewSpaceRect_ = false;
+			buildRefusal_ = null;
 		}
 
+		// the paid tenant on its place, under construction until its stones are in
 		public game.Tenant ProcBuild(int[] address, int inversion, int stoneNum)
 		{
-			throw new NotImplementedException();
+			Tenant tenant = TenantData.Build(address, TenantData.tenantBuildId, inversion);
+			tenant.ChangeState(Tenant.TENANT_STATE_BUILD);
+			tenant.buildStoneNum_ = stoneNum;
+			SetAllDraw();
+			return tenant;
 		}
 
 		public bool ChActBusiness(int mode, int[] address, bool check)

@@ -89,9 +89,10 @@ namespace form
 			return formMan_.Push(form);
 		}
 
+		// the form takes itself off the stack, also when it has just pushed another over itself
 		public bool Pop()
 		{
-			return formMan_.Pop();
+			return formMan_.Pop(this);
 		}
 
 		public static string LT(string text, params object[] args)

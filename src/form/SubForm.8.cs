@@ -80,6 +80,16 @@ namespace form
 		public const int LEFT_X = -12;
 		public const float MENU_SCALE = 1f;
 		public const int TBMODE_HELPMSG_ALLWAYS = 1;
+
+		// build info (67/68): points a row, money and hearts a point, stones a mapchip (guesses)
+		public const int BUILDPOINT_MAX = 10;
+		public const int BUILDPOINT_COST = 20;
+		public const int BUILDPOINT_HEART = 2;
+		public const int STONE_PER_CELL = 5;
+
+		// the build info rows: the tenantParam_ index each row raises, and its name
+		public static readonly int[] BUILDINFO_PARAM = new int[] { 0, 4, 2 };
+		public static readonly string[] BUILDINFO_NAME = new string[] { "値段", "集客", "追加購入" };
 		public const int CONFIG_SPEED = 2;
 		public const int CONFIG_ORIENTATION = 3;
 
@@ -402,8 +412,24 @@ namespace form
 			{
 				throw new NotImplementedException();
 			}
+			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
+			{
+				// rows {cur, min, max, bonus, base, outMin, outMax}: the points of each row give the tenant's value between its table value and twice that
+				if (tenantData_ == null)
+				{
+					tenantData_ = tenant_ == null ? apdat_.tenantData_[TenantData.tenantBuildId] : tenant_.GetTenantData();
+				}
+				ary1 = new Vector();
+				for (int i = 0; i < BUILDINFO_PARAM.Length; i++)
+				{
+					int p = BUILDINFO_PARAM[i];
+					int value = p < tenantData_.param_.Length ? tenantData_.param_[p] : 0;
+					int cur = tenant_ == null ? 0 : tenant_.buildPoint_[i];
+					ary1.AddElement(new int[] { cur, cur, BUILDPOINT_MAX, 0, tenant_ == null ? value : tenant_.tenantParam_[p], value, value * 2 });
+				}
+			}
 			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT
-				|| type_ == TYPE_TENANT_SELECT_EQUIPITEM || type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL
+				|| type_ == TYPE_TENANT_SELECT_EQUIPITEM
 				|| type_ == TYPE_INFO_TENANTBONUS || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
 				throw new NotImplementedException();
@@ -466,6 +492,43 @@ namespace form
 				Draw_btmMsg(g, "ピラミッド名 " + apdat_.frmTitle_.newGameName_, 24, 80, select_ == 0, false, 0);
 				Draw_btmMsg(g, "称号 " + UserData.USER_NAME[udat_.userNameId_], 24, 100, select_ == 1, false, 1);
 				Draw_btmMsg(g, "ゲーム開始", 24, 120, select_ == 2, false, 2);
+			}
+			else if (type_ == 21)
+			{
+				g.DrawString(LT("建設 <0>/<1>", page_ + 1, buildList_.Length), 24, 24);
+				Vector list = buildList_[page_];
+				for (int i = scrollValue_ * 2; i < list.Size() && i < (scrollValue_ + 3) * 2; i++)
+				{
+					int id = ((JInteger)list.ElementAt(i)).IntValue();
+					string name = id >= 0 ? apdat_.tenantData_[id].name_ + " " + apdat_.tenantData_[id].buildCost_ : id == -1 ? "地面" : id == -2 ? "移動用地面 " + TYPE_CAMEL_GET : id == -3 ? "品物の追加" : "-";
+					Draw_btmMsg(g, name, 16 + (i % 2) * 112, 48 + (i / 2 - scrollValue_) * 24, i == select_, false, i);
+				}
+			}
+			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
+			{
+				g.DrawString(tenantData_.name_ + (type_ == TYPE_TENANT_BUILDINFO ? " 建設" : " 改装"), 24, 24);
+				for (int i = 0; i < ary1.Size(); i++)
+				{
+					int[] row = (int[])ary1.ElementAt(i);
+					Draw_btmMsg(g, LT("<0> <1>/<2> (<3>)", BUILDINFO_NAME[i], row[0], row[2], GameUtil.RateConvert(row[0], 0, row[2], row[5], row[6], true)), 24, 48 + 20 * i, i == select_, false, i);
+				}
+				if (type_ == TYPE_TENANT_BUILDINFO)
+				{
+					g.DrawString(LT("費用 <0>", AppData.CommaSeparate(GetBuildInfoEva(0, false, false))), 24, 120);
+				}
+				else
+				{
+					g.DrawString(LT("ﾊｰﾄ <0>", GetBuildInfoEva(1, false, true)), 24, 120);
+				}
+				g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, false, false)), 24, 140);
+			}
+			else if (type_ == TYPE_TENANT_BUILD_START)
+			{
+				DrawText(g, "建設を開始しました\nｽﾀｯﾌが石を運んで建てます", 24, 80);
+			}
+			else if (type_ == TYPE_TENANT_BUILD_END)
+			{
+				DrawText(g, page_ == 0 ? LT("<0>が完成しました!", tenant_.GetTenantData().name_) : LT("ﾋﾟﾗﾐｯﾄﾞの魅力 <0>", udat_.pyramidCharm_), 24, 80);
 			}
 			else if (type_ == TYPE_INFO_ALLMAP || type_ == TYPE_PYRAMID_CONTEST)
 			{
@@ -704,9 +767,24 @@ namespace form
 			}
 		}
 
+		// the build info's 0: money (the tenant's cost and the points), 1: hearts of a renewal, 2: stones to bring (the mapchips and the points)
 		public int GetBuildInfoEva(int kind, bool isDecide, bool isNotChInversion)
 		{
-			throw new NotImplementedException();
+			int points = 0;
+			for (int i = 0; i < ary1.Size(); i++)
+			{
+				int[] row = (int[])ary1.ElementAt(i);
+				points += row[0] - row[1];
+			}
+			if (kind == 0)
+			{
+				return tenantData_.buildCost_ + points * BUILDPOINT_COST;
+			}
+			if (kind == 1)
+			{
+				return points * BUILDPOINT_HEART;
+			}
+			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL + points;
 		}
 
 		public void UpdateHelpMsg(int mode)

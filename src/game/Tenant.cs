@@ -114,7 +114,6 @@ namespace game
 			{
 				mapchips_[i] = apdat_.mapchip_[baseAddress_[1] + i / tenantData.sizeW_][baseAddress_[0] + i % tenantData.sizeW_];
 			}
-			SetAddTenantParam(TENANT_STATE_BUILD, tenantData.param_);
 			UpdateTenantParam();
 			digPower_ = digPowerMax_ = tenantData.param_[3];
 			if (BitUtil.Check(tenantData.flag_, Human.FLAG_GOHOME_AIR))
@@ -264,11 +263,30 @@ namespace game
 			}
 		}
 
+		// the table's values and what building and renewals added
 		public void UpdateTenantParam()
 		{
+			int[] param = GetTenantData().param_;
 			for (int i = 0; i < tenantParam_.Length; i++)
 			{
-				tenantParam_[i] = AppData.ClampMin(addTenantParam_[i], 0);
+				tenantParam_[i] = AppData.ClampMin((i < param.Length ? param[i] : 0) + addTenantParam_[i], 0);
+			}
+		}
+
+		// 建設中: 石がそろい建設時間が過ぎたら開店
+		public void Update()
+		{
+			stateCnt_++;
+			if (state_ == TENANT_STATE_BUILD && stoneNum_ >= buildStoneNum_ && stateCnt_ >= GetTenantData().buildTime_)
+			{
+				ChangeState(1);
+				flag_ = BitUtil.Off(flag_, DEF_TENANT_FLAG_RENEWAL);
+				udat_.Update_calNeedData();
+				udat_.SetPyramidCharmAndPPower();
+				udat_.RegistRBWindow(new int[] { 0, 3, 0, tenantDataId_, 0 });
+				form.SubForm end = new form.SubForm(form.SubForm.TYPE_TENANT_BUILD_END);
+				end.tenant_ = this;
+				apdat_.Push(end);
 			}
 		}
 

@@ -365,6 +365,7 @@ namespace game
 			for (int i = 0; i < tenantList_.Size(); i++)
 			{
 				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				tenant.Update();
 				if (tenant.elevator_ != null)
 				{
 					tenant.elevator_.Update();
@@ -603,9 +604,19 @@ namespace game
 			pyramidPPower_ = floor * 10 + spPyramidParam_[1];
 		}
 
+		// 冠石のテナントを置ける数 = 持っている冠石の数
 		public void UpdateCapstoneSetableNum()
 		{
-			throw new NotImplementedException();
+			TenantData capStone = TenantData.tenantData_capStone;
+			capStone.haveNum_ = 0;
+			for (int i = 0; i < capstoneHaveNum_.Length; i++)
+			{
+				capStone.haveNum_ += capstoneHaveNum_[i];
+			}
+			if (capStone.haveNum_ > 0)
+			{
+				TenantData.DiscoverTenant(capStone);
+			}
 		}
 
 		// 毎月トラックが石を運んでくる

@@ -848,9 +848,23 @@ namespace main
 			return save_ != null && (save_.ints[SAVE_EVENTFLG_INDEX + id / 32] & (1 << (id % 32))) != 0;
 		}
 
+		// event id: its lines of evtmsgs as a talk over the current form, <0>, <1>… from the args; seen from now on
 		public SubForm ExecEvent(int id, string arg = null, string arg2 = null)
 		{
-			throw new NotImplementedException();
+			EventData ev = eventData_[id];
+			string args = arg2 == null ? arg : arg + "\t" + arg2;
+			SubForm talk = new SubForm(0);
+			talk.textAry_ = new string[ev.msgNum_];
+			for (int i = 0; i < ev.msgNum_; i++)
+			{
+				talk.textAry_[i] = LT(eventMsgs_[ev.msgIndex_ + i], args);
+			}
+			if (save_ != null)
+			{
+				save_.ints[SAVE_EVENTFLG_INDEX + id / 32] |= 1 << (id % 32);
+			}
+			FormManager.GetInstance().Push(talk);
+			return talk;
 		}
 
 		public void AddMoney(long value, int kind)
