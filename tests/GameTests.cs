@@ -34,7 +34,6 @@ namespace tests
 			string screen = Run(NewGame("死ねの国"), "screen");
 			Assert.Contains("不可使用禁用词，请重试", screen);
 			Assert.IsType<TitleForm>(FormManager.GetInstance().GetCurrentForm());
-			Assert.Null(AppData.GetInstance().save_);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using bririlin.unity.util;
 using game;
 using java.util;
 
@@ -180,14 +181,27 @@ namespace data
 			return tenant;
 		}
 
+		// 階段: free なら出来上がり、そうでなければ建設時間のあと使える
 		public static void BuildStair(int[] address, int tenantDataId, int inversion, bool free, bool noEffect)
 		{
-			throw new NotImplementedException();
+			Stair stair = new Stair();
+			stair.Init(tenantDataId, address);
+			stair.mapchips_ = new Mapchip[] { Mapchip.GetMapchip(address[0], address[1]) };
+			if (!free)
+			{
+				stair.ChangeState(Stair.STATE_BUILD);
+			}
+			UserData.GetInstance().stairList_.AddElement(stair);
 		}
 
+		// 掘り終えた岩がなくなる
 		public static void DestructRock(int[] address)
 		{
-			throw new NotImplementedException();
+			Tenant rock = Mapchip.GetMapchip(address[0], address[1]).GetTenant();
+			if (rock != null && BitUtil.Check(rock.GetTenantData().flag_, 2048))
+			{
+				UserData.GetInstance().tenantList_.RemoveElement(rock);
+			}
 		}
 	}
 }

@@ -284,6 +284,12 @@ namespace form
 		// the paid tenant on its place, under construction until its stones are in
 		public game.Tenant ProcBuild(int[] address, int inversion, int stoneNum)
 		{
+			if (TenantData.tenantBuildMode == 1)
+			{
+				TenantData.BuildStair(address, TenantData.tenantBuildId, inversion, false, false);
+				SetAllDraw();
+				return null;
+			}
 			Tenant tenant = TenantData.Build(address, TenantData.tenantBuildId, inversion);
 			tenant.ChangeState(Tenant.TENANT_STATE_BUILD);
 			tenant.buildStoneNum_ = stoneNum;

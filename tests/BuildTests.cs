@@ -1,0 +1,51 @@
+using form;
+using game;
+using main;
+using Xunit;
+
+namespace tests
+{
+	// Building from the main menu's build list, placing on the map and paying, as a player does.
+	public class BuildTests : SaveFolder
+	{
+		// a new game, its build list on the shops' page with the bakery chosen: the game screen in build mode
+		private static host.Host PlaceBakery()
+		{
+			host.Host h = new host.Host();
+			WaitFor(h, "ﾃﾞｰﾀ1");
+			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");
+			return h;
+		}
+
+		[Fact]
+		public void ShopIsPaidBuiltAndOpens()
+		{
+			host.Host h = PlaceBakery();
+			Assert.Contains("ﾊﾟﾝ屋 建設できます", Run(h, "RIGHT", "RIGHT", "screen"));
+			Assert.Contains("費用 200", Run(h, "SEL", "screen"));
+			Assert.Contains("4,800币", Run(h, "SEL", "screen"));
+			Tenant bakery = Mapchip.GetMapchip(15, 0).GetTenant();
+			Assert.Equal(Tenant.TENANT_STATE_BUILD, bakery.state_);
+			Assert.Equal(SubForm.STONE_PER_CELL, bakery.buildStoneNum_);
+			Run(h, "SEL", "SEL", "SEL");
+			Assert.IsType<GameForm>(FormManager.GetInstance().GetTopForm());
+			Run(h, "wait " + bakery.GetTenantData().buildTime_);
+			Assert.Equal(Tenant.TENANT_STATE_BUILD, bakery.state_);
+			bakery.stoneNum_ = bakery.buildStoneNum_;
+			Assert.Contains("ﾊﾟﾝ屋が完成しました!", Run(h, "wait 2", "screen"));
+			Assert.Equal(1, bakery.state_);
+		}
+
+		[Fact]
+		public void RefusedPlaceBuildsNothing()
+		{
+			host.Host h = PlaceBakery();
+			int tenants = UserData.GetInstance().tenantList_.Size();
+			Assert.Contains("ここには建てられません: ほかの建物があります", Run(h, "SEL", "screen"));
+			Assert.Contains("下に建物がありません", Run(h, "RIGHT", "RIGHT", "UP", "SEL", "screen"));
+			Assert.Contains("ﾒﾆｭｰ", Run(h, "SOFT2", "screen"));
+			Assert.Equal(tenants, UserData.GetInstance().tenantList_.Size());
+			Assert.Equal(AppData.MONEY_START, AppData.GetInstance().save_.lngs[0]);
+		}
+	}
+}
