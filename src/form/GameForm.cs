@@ -297,9 +297,22 @@ namespace form
 			return tenant;
 		}
 
+		// while a business picks its people (states 6, 7): whether a clerk (mode 1) or a customer (else) stands at the address
 		public bool ChActBusiness(int mode, int[] address, bool check)
 		{
-			throw new NotImplementedException();
+			if (state_ != 6 && state_ != 7)
+			{
+				return false;
+			}
+			for (int i = 0; i < udat_.humans_.Size(); i++)
+			{
+				Human human = (Human)udat_.humans_.ElementAt(i);
+				if (human.objType_ == (mode == 1 ? Human.OBJ_TYPE_CLERK : Human.OBJ_TYPE_CUSTOMER) && human.address_[0] == address[0] && human.address_[1] == address[1])
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 	}
 }

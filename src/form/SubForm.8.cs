@@ -410,7 +410,22 @@ namespace form
 			}
 			else if ((type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM) && !isTenantConfirm_)
 			{
-				throw new NotImplementedException();
+				// one page: the tenant on the map
+				tenantData_ = tenant_.GetTenantData();
+				ary1 = new Vector();
+				ary1.AddElement(tenant_);
+			}
+			else if (type_ == TYPE_TENANT_SELECT_EQUIPITEM)
+			{
+				// the equipment that the player has
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
+				{
+					if (apdat_.itemData_[i].type_ == 1 && apdat_.itemData_[i].haveNum_ > 0)
+					{
+						ary1.AddElement(new JInteger(apdat_.itemData_[i].id_));
+					}
+				}
 			}
 			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
 			{
@@ -429,7 +444,6 @@ namespace form
 				}
 			}
 			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT
-				|| type_ == TYPE_TENANT_SELECT_EQUIPITEM
 				|| type_ == TYPE_INFO_TENANTBONUS || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
 				throw new NotImplementedException();
@@ -521,6 +535,31 @@ namespace form
 					g.DrawString(LT("ﾊｰﾄ <0>", GetBuildInfoEva(1, false, true)), 24, 120);
 				}
 				g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, false, false)), 24, 140);
+			}
+			else if (type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM)
+			{
+				g.DrawString(tenantData_.name_, 24, 24);
+				if (isTenantConfirm_)
+				{
+					DrawText(g, LT("建設費 <0>\n大きさ <1>×<2>\n建設時間 <3>", tenantData_.buildCost_, tenantData_.sizeW_, tenantData_.sizeH_, tenantData_.buildTime_), 24, 48);
+				}
+				else
+				{
+					ClerkData clerk = tenant_.GetUserClerk();
+					DrawText(g, LT("<0>\n値段 <1>  集客 <2>  追加購入 <3>\n売上 <4>", tenant_.state_ == Tenant.TENANT_STATE_BUILD ? LT("建設中 石 <0>/<1>", tenant_.stoneNum_, tenant_.buildStoneNum_) : "営業中",
+						tenant_.tenantParam_[0], tenant_.tenantParam_[4], tenant_.tenantParam_[2], AppData.CommaSeparate(tenant_.sumMoney_)), 24, 48);
+					g.DrawString(type_ == TYPE_TENANT_INFO_CLERKROOM ? "ｽﾀｯﾌ " + (clerk == null ? "なし" : clerk.name_) : "装備 " + (tenant_.equipItemId_ < 0 ? "なし" : apdat_.itemData_[tenant_.equipItemId_].name_), 24, 112);
+				}
+			}
+			else if (type_ == TYPE_TENANT_CHANGE_CLERK || type_ == TYPE_TENANT_SELECT_EQUIPITEM)
+			{
+				g.DrawString(type_ == TYPE_TENANT_CHANGE_CLERK ? "ｽﾀｯﾌ選択" : "装備選択", 24, 24);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					object o = ary1.ElementAt(i);
+					string name = o is ClerkData ? ((ClerkData)o).name_ : apdat_.itemData_[((JInteger)o).IntValue()].name_ + " " + apdat_.itemData_[((JInteger)o).IntValue()].haveNum_;
+					Draw_btmMsg(g, name, 24, 48 + 20 * (i - scrollValue_), i == select_, false, i);
+				}
 			}
 			else if (type_ == TYPE_TENANT_BUILD_START)
 			{
