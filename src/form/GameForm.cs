@@ -214,8 +214,20 @@ namespace form
 			{
 				((Stair)udat_.stairList_.ElementAt(i)).Draw(g, i);
 			}
+			for (int i = 0; i < udat_.humans_.Size(); i++)
+			{
+				((Human)udat_.humans_.ElementAt(i)).Draw(g, i);
+			}
 			apdat_.Zsort(3);
 			apdat_.DrawZSortObjects(g, 3u);
+			for (int i = 0; i < udat_.humans_.Size(); i++)
+			{
+				Human human = (Human)udat_.humans_.ElementAt(i);
+				if (!BitUtil.Check(human.flag_, Human.FLAG_DISP_OFF))
+				{
+					human.DrawEffect(g, human.camera_pos[0], human.camera_pos[1]);
+				}
+			}
 			int[] date = apdat_.save_.ints;
 			g.DrawString(LT("<0>年 <1>月 <2>週", date[1] + 1, date[2] + 1, date[3] + 1), 4f, 2f);
 			g.DrawString(AppData.CommaSeparate(apdat_.save_.lngs[0]) + (GameDefines.IsForeign == 0 ? "币" : "G"), 236f, 2f, 4);
@@ -287,12 +299,14 @@ namespace form
 			if (TenantData.tenantBuildMode == 1)
 			{
 				TenantData.BuildStair(address, TenantData.tenantBuildId, inversion, false, false);
+				udat_.Update_nodeEdge();
 				SetAllDraw();
 				return null;
 			}
 			Tenant tenant = TenantData.Build(address, TenantData.tenantBuildId, inversion);
 			tenant.ChangeState(Tenant.TENANT_STATE_BUILD);
 			tenant.buildStoneNum_ = stoneNum;
+			udat_.Update_nodeEdge();
 			SetAllDraw();
 			return tenant;
 		}

@@ -87,6 +87,10 @@ namespace game
 		public const int DIGVALUE_MAX = 50;
 		public const int CONFET = 8;
 		public const int FUKIDASHI_TIME = 60;
+		// 挨拶、ガム、驚きの長さ（推定）
+		public const int GREETING_TIME = 60;
+		public const int CHEW_TIME = 90;
+		public const int AMAZE_TIME = 45;
 
 		public static readonly string[] OBJTYPE_NAME = new string[] { "従業員", "お客" };
 		public static readonly string[] SEB_NAME = new string[] { "歩き", "購入", "挨拶", "作業", "睡眠", "採掘", "驚き", "ガム", "製作", "手を振る", "喜び", "落ち込み", "食事" };
@@ -507,24 +511,86 @@ namespace game
 			return true;
 		}
 
+		// 挨拶: 挨拶の絵で GREETING_TIME、終わりに同じマスのお客が店員の挨拶の値の分ハートを得る; 店員は次の仕事、お客は次のお店へ
 		public bool Proc_greeting()
 		{
-			throw new NotImplementedException();
+			if (seb_ != 2)
+			{
+				ChangeSeb(2);
+				RegistFukidashi(objType_ == OBJ_TYPE_CLERK ? 14 : 29);
+			}
+			if (sebCnt_ < GREETING_TIME)
+			{
+				return false;
+			}
+			if (objType_ == OBJ_TYPE_CLERK)
+			{
+				int value = GetGreetingValue();
+				for (int i = 0; i < udat_.humans_.Size(); i++)
+				{
+					Human other = (Human)udat_.humans_.ElementAt(i);
+					if (other.objType_ == OBJ_TYPE_CUSTOMER && other.address_[0] == address_[0] && other.address_[1] == address_[1])
+					{
+						other.GetCustomerData().AddHeart(value / 10);
+						other.RegistFukidashi(18);
+					}
+				}
+			}
+			return EndAct();
 		}
 
+		// ガムを噛む(お客): ガムの絵で CHEW_TIME、次のお店へ
 		public bool Proc_chew()
 		{
-			throw new NotImplementedException();
+			if (seb_ != 7)
+			{
+				ChangeSeb(7);
+				RegistFukidashi(30 + GameUtil.Random(2));
+			}
+			return sebCnt_ >= CHEW_TIME && EndAct();
 		}
 
+		// 驚く: 驚きの絵で AMAZE_TIME
 		public bool Proc_amaze()
 		{
-			throw new NotImplementedException();
+			if (seb_ != 6)
+			{
+				ChangeSeb(6);
+				RegistFukidashi(34);
+			}
+			return sebCnt_ >= AMAZE_TIME && EndAct();
 		}
 
+		private bool EndAct()
+		{
+			ChangeSeb(0);
+			if (objType_ == OBJ_TYPE_CLERK)
+			{
+				AddCommandDecideWork();
+			}
+			else
+			{
+				AddCommandGoTenant(0);
+			}
+			return true;
+		}
+
+		// お客の買い物の気分: 0 買えた(+value)、1 買えなかった(-value)、2 帰る時に気分がハートになる
 		public void AddBuyMotive(int type, int value)
 		{
-			throw new NotImplementedException();
+			if (type == 0)
+			{
+				motive_ += value;
+			}
+			else if (type == 1)
+			{
+				motive_ -= value;
+			}
+			else
+			{
+				GetCustomerData().AddHeart(Math.Sign(motive_));
+				motive_ = 0;
+			}
 		}
 
 		// guessed: customers by their heart, clerks in the middle
@@ -575,6 +641,17 @@ namespace game
 				}
 			}
 			return nearest;
+		}
+
+		// 人の絵(体の画像、アニメのコマ)を奥行き順の描画に入れる
+		public void Draw(Graphics g, int index)
+		{
+			if (BitUtil.Check(flag_, FLAG_DISP_OFF))
+			{
+				return;
+			}
+			Camera.ConvertScreenToCamera(screen_pos_, camera_pos);
+			apdat_.InsertGameObject(3, 2, index, camera_pos[1] + AppData.DEPTH_OFF[6], bodyImg_, seb_, animeIndex_, camera_pos[0], camera_pos[1]);
 		}
 
 		public void Draw_fukidashiIcon(Graphics g, int x, int y, int typeIndex, int value)

@@ -341,6 +341,7 @@ namespace game
 		public static void SetBrokenRock(Tenant rock, Human human)
 		{
 			TenantData.DestructRock(rock.baseAddress_);
+			UserData.GetInstance().Update_nodeEdge();
 			AppData.GetInstance().frmGame_.SetAllDraw();
 		}
 

@@ -24,6 +24,19 @@ namespace game
 		// 毎月トラックが運んでくる石（推定）
 		public const int TRUCK_STONE_MONTH = 30;
 
+		// 経路のコスト: 床1マス、階段、エレベーター1階分（推定）
+		public const int EDGE_COST_FLOOR = 10;
+		public const int EDGE_COST_STAIR = 30;
+		public const int EDGE_COST_ELEVATOR = 15;
+
+		// 帰った店員がまた来るまで（推定）
+		public const int CLERK_APPEAR_CYCLE = 600;
+
+		// 毎月のお客の人数: 最低、魅力この値ごとに1人、最大（推定）
+		public const int CUSTOMER_NUM_MIN = 2;
+		public const int CUSTOMER_CHARM_UNIT = 100;
+		public const int CUSTOMER_NUM_MAX = 20;
+
 		// 右下の簡易獲得画面の表示時間（推定）
 		public const int RBWIN_TIME = 90;
 
@@ -381,6 +394,10 @@ namespace game
 				}
 			}
 			monthCnt_++;
+			if (monthCnt_ % CLERK_APPEAR_CYCLE == 0 && monthCnt_ < CLERK_TIME_STOP_WORK)
+			{
+				ChClerkAppear();
+			}
 			apdat.save_.ints[3] = AppData.ClampMax(monthCnt_ / WEEK_CNT, 3);
 			if (monthCnt_ >= MONTH_CNT)
 			{
@@ -403,6 +420,7 @@ namespace game
 			UpdateTruck();
 			Update_calNeedData();
 			SetPyramidCharmAndPPower();
+			ChClerkAppear();
 			ChCustomerAppear();
 			ChCreateStampRequest(false);
 			Update_requestAchive();
@@ -567,9 +585,23 @@ namespace game
 			throw new NotImplementedException();
 		}
 
+		// お客: 来店するようになったお客から、ピラミッドの魅力に応じた人数が、月の前半に少しずつ入口から来る
 		public void ChCustomerAppear()
 		{
-			throw new NotImplementedException();
+			if (HUMAN_APPEAR == 0)
+			{
+				return;
+			}
+			CustomerData[] customers = Array.FindAll(AppData.GetInstance().customerData_, cd => cd != null && cd.state_ == CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE && !BitUtil.Check(cd.flag_, CustomerData.DEF_CUSTOMERDATA_FLAG_DUMMY));
+			if (customers.Length == 0)
+			{
+				return;
+			}
+			int num = AppData.Clamp(CUSTOMER_NUM_MIN + pyramidCharm_ / CUSTOMER_CHARM_UNIT, 0, CUSTOMER_NUM_MAX);
+			for (int i = 0; i < num; i++)
+			{
+				AddHuman(Human.OBJ_TYPE_CUSTOMER, customers[GameUtil.Random(customers.Length)].id_, i * CUSTOMER_TIME_STOPUSETENANT / 2 / num);
+			}
 		}
 
 		public void SetClearPoint()
@@ -647,9 +679,135 @@ namespace game
 			}
 		}
 
+		// 経路: 床(1階はどこでも、上の階はテナントか階段のある所)の左右、階段の上下、エレベーターの上下; 入口から行けるテナントの印
 		public void Update_nodeEdge()
 		{
-			throw new NotImplementedException();
+			Mapchip[][] map = AppData.GetInstance().mapchip_;
+			for (int y = 0; y < map.Length; y++)
+			{
+				for (int x = 0; x < map[y].Length; x++)
+				{
+					Mapchip mapchip = map[y][x];
+					mapchip.node_ = new MoveNode(x, y);
+					mapchip.isRoute_ = y == 0 || mapchip.GetTenant() != null || mapchip.GetStair() != null;
+				}
+			}
+			for (int y = 0; y < map.Length; y++)
+			{
+				for (int x = 0; x < map[y].Length; x++)
+				{
+					Mapchip mapchip = map[y][x];
+					if (!mapchip.isRoute_)
+					{
+						continue;
+					}
+					if (x + 1 < map[y].Length && map[y][x + 1].isRoute_)
+					{
+						AddEdge(mapchip, map[y][x + 1], Human.FLAG_FIRSTCUSTOMER, EDGE_COST_FLOOR);
+						AddEdge(map[y][x + 1], mapchip, Human.FLAG_FIRSTCUSTOMER, EDGE_COST_FLOOR);
+					}
+					if (y + 1 < map.Length && IsElevator(mapchip) && IsElevator(map[y + 1][x]))
+					{
+						AddEdge(mapchip, map[y + 1][x], 1, EDGE_COST_ELEVATOR);
+						AddEdge(map[y + 1][x], mapchip, 1, EDGE_COST_ELEVATOR);
+					}
+				}
+			}
+			for (int i = 0; i < stairList_.Size(); i++)
+			{
+				int[] b = ((Stair)stairList_.ElementAt(i)).baseAddress_;
+				if (b[1] + 1 < map.Length && map[b[1] + 1][b[0]].isRoute_)
+				{
+					AddEdge(map[b[1]][b[0]], map[b[1] + 1][b[0]], 8, EDGE_COST_STAIR);
+					AddEdge(map[b[1] + 1][b[0]], map[b[1]][b[0]], 16, EDGE_COST_STAIR);
+				}
+			}
+			RouteSearch.GetInstance().SetTenantRoute();
+		}
+
+		private static bool IsElevator(Mapchip mapchip)
+		{
+			Tenant tenant = mapchip.GetTenant();
+			return tenant != null && BitUtil.Check(tenant.GetTenantData().flag_, Human.FLAG_GOHOME_AIR);
+		}
+
+		private static void AddEdge(Mapchip from, Mapchip to, int type, int cost)
+		{
+			from.node_.edgesTo_.AddElement(to.node_);
+			from.node_.edgesType_.AddElement(new java.lang.JInteger(type));
+			from.node_.edgesCost_.AddElement(new java.lang.JInteger(cost));
+		}
+
+		// 入口(建設済み)から人が入る: 店員は仕事を決め、お客はお店へ; wait の間は入口の前で見えない
+		public Human AddHuman(int objType, int dataId, int wait)
+		{
+			Tenant entrance = null;
+			int uid = 0;
+			for (int i = 0; i < tenantList_.Size(); i++)
+			{
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				if (entrance == null && tenant.state_ != 0 && BitUtil.Check(tenant.GetTenantData().flag_, Human.FLAG_NOTDISP_HUMMER))
+				{
+					entrance = tenant;
+				}
+			}
+			if (entrance == null)
+			{
+				return null;
+			}
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				uid = Math.Max(uid, ((Human)humans_.ElementAt(i)).uid_ + 1);
+			}
+			AppData apdat = AppData.GetInstance();
+			Human human = new Human();
+			human.objType_ = objType;
+			human.dataId_ = dataId;
+			human.uid_ = uid;
+			human.bodyImg_ = objType == Human.OBJ_TYPE_CLERK ? apdat.clerkData_[dataId].imgId_ : apdat.customerData_[dataId].imgId_;
+			human.address_[0] = entrance.baseAddress_[0];
+			human.address_[1] = entrance.baseAddress_[1];
+			Camera.ConvertAddressToGlobal(human.address_, human.pos_);
+			human.pos_.x_ += Camera.T_W / 2;
+			human.pos_.z_ = Tenant.SPMOVE_POS[2][0][2];
+			if (wait > 0)
+			{
+				human.AddCommandWait(wait, true);
+			}
+			human.AddCommandEntranceIn();
+			if (objType == Human.OBJ_TYPE_CLERK)
+			{
+				human.AddCommandDecideWork();
+			}
+			else
+			{
+				human.AddCommandGoTenant(0);
+			}
+			humans_.AddElement(human);
+			return human;
+		}
+
+		// 雇っている店員(state 2)でまだピラミッドにいない人が入口から来る
+		public void ChClerkAppear()
+		{
+			ClerkData[] clerks = AppData.GetInstance().clerkData_;
+			for (int i = 0; i < clerks.Length; i++)
+			{
+				if (clerks[i].state_ != 2)
+				{
+					continue;
+				}
+				bool exist = false;
+				for (int j = 0; j < humans_.Size(); j++)
+				{
+					Human human = (Human)humans_.ElementAt(j);
+					exist |= human.objType_ == Human.OBJ_TYPE_CLERK && human.dataId_ == clerks[i].id_;
+				}
+				if (!exist)
+				{
+					AddHuman(Human.OBJ_TYPE_CLERK, clerks[i].id_, i * 30);
+				}
+			}
 		}
 
 		public void Update_requestAchive()

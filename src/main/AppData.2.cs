@@ -529,6 +529,10 @@ namespace main
 			{
 				TenantData.Build(rock, rock[2], 0);
 			}
+			udat.Update_nodeEdge();
+			udat.UpdateTruck();
+			udat.SetPyramidCharmAndPPower();
+			udat.ChClerkAppear();
 		}
 
 		// a game in the slot, from the tables' own values: the save, the map, UserData, the game screen on the entrance
@@ -634,6 +638,7 @@ namespace main
 					}
 				}
 			}
+			UserData.GetInstance().Update_nodeEdge();
 		}
 
 		private class BytesOutputStream : java.io.OutputStream
@@ -972,9 +977,10 @@ namespace main
 		{
 			foreach (int[] o in zsortObjects_)
 			{
-				if (((uint)o[0] & groups) != 0 && o[1] == 1)
+				if (((uint)o[0] & groups) != 0 && (o[1] == 1 || o[1] == 2))
 				{
-					DrawSeb(g, o[7], o[8], resTest_.seb[o[5]], resTest_.img[o[4]], o[6]);
+					ResourceManager res = o[1] == 1 ? resTest_ : resHuman_;
+					DrawSeb(g, o[7], o[8], res.seb[o[5]], res.img[o[4]], o[6]);
 				}
 			}
 		}
