@@ -20,6 +20,7 @@ namespace tests
 
 		public void Dispose()
 		{
+			game.UserData.HUMAN_APPEAR = 1;
 			if (Directory.Exists(save_))
 			{
 				Directory.Delete(save_, true);

@@ -11,6 +11,7 @@ namespace tests
 		// a new game, its build list on the shops' page with the bakery chosen: the game screen in build mode
 		private static host.Host PlaceBakery()
 		{
+			UserData.HUMAN_APPEAR = 0;
 			host.Host h = new host.Host();
 			WaitFor(h, "ﾃﾞｰﾀ1");
 			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");

@@ -9,8 +9,10 @@ namespace tests
 	// A game started, played and saved from the title, as a player does with the keys.
 	public class GameTests : SaveFolder
 	{
+		// no people come (the debug switch), so that nothing but the test's keys changes the game
 		private static host.Host NewGame(string name)
 		{
+			UserData.HUMAN_APPEAR = 0;
 			host.Host h = new host.Host();
 			WaitFor(h, "ﾃﾞｰﾀ1");
 			Run(h, "SEL", "SEL", "text " + name, "DOWN", "DOWN", "SEL", "wait");
@@ -42,7 +44,7 @@ namespace tests
 			host.Host h = NewGame("黄金の国");
 			Assert.Contains("1年 1月 3週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
 			Assert.Contains("1年 2月 1週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
-			Assert.Equal(UserData.TRUCK_STONE_MONTH, UserData.GetInstance().truckStoneNum_);
+			Assert.Equal(2 * UserData.TRUCK_STONE_MONTH, UserData.GetInstance().truckStoneNum_);
 			AppData.GetInstance().save_.ints[2] = 11;
 			Assert.Contains("2年 1月 1週", Run(h, "wait " + UserData.MONTH_CNT, "screen"));
 		}

@@ -260,6 +260,8 @@ namespace game
 			stateCnt_++;
 			sebCnt_++;
 			Camera.ConvertGlobalToScreen(pos_, screen_pos_);
+			// the floor follows the position also when a stair or an elevator moved it up or down
+			Camera.ConvertGlobalToAddress(pos_, address_);
 			bool remove = Script();
 			animeIndex_ = GetAnimeIndex(seb_, sebCnt_);
 			UpdateEffect();

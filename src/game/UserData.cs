@@ -159,6 +159,7 @@ namespace game
 		public static UserData NewInstance()
 		{
 			instance_ = new UserData();
+			RouteSearch.GetInstance().udat_ = instance_;
 			return instance_;
 		}
 
@@ -588,10 +589,6 @@ namespace game
 		// お客: 来店するようになったお客から、ピラミッドの魅力に応じた人数が、月の前半に少しずつ入口から来る
 		public void ChCustomerAppear()
 		{
-			if (HUMAN_APPEAR == 0)
-			{
-				return;
-			}
 			CustomerData[] customers = Array.FindAll(AppData.GetInstance().customerData_, cd => cd != null && cd.state_ == CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE && !BitUtil.Check(cd.flag_, CustomerData.DEF_CUSTOMERDATA_FLAG_DUMMY));
 			if (customers.Length == 0)
 			{
@@ -738,9 +735,13 @@ namespace game
 			from.node_.edgesCost_.AddElement(new java.lang.JInteger(cost));
 		}
 
-		// 入口(建設済み)から人が入る: 店員は仕事を決め、お客はお店へ; wait の間は入口の前で見えない
+		// 入口(建設済み)から人が入る (HUMAN_APPEAR の間): 店員は仕事を決め、お客はお店へ; wait の間は入口の前で見えない
 		public Human AddHuman(int objType, int dataId, int wait)
 		{
+			if (HUMAN_APPEAR == 0)
+			{
+				return null;
+			}
 			Tenant entrance = null;
 			int uid = 0;
 			for (int i = 0; i < tenantList_.Size(); i++)
