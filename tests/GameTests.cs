@@ -44,7 +44,7 @@ namespace tests
 			host.Host h = NewGame("黄金の国");
 			Assert.Contains("1年 1月 3週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
 			Assert.Contains("1年 2月 1週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
-			Assert.Equal(2 * UserData.TRUCK_STONE_MONTH, UserData.GetInstance().truckStoneNum_);
+			Assert.Equal(4 * UserData.TRUCK_STONE, UserData.GetInstance().truckStoneNum_);
 			AppData.GetInstance().save_.ints[2] = 11;
 			Assert.Contains("2年 1月 1週", Run(h, "wait " + UserData.MONTH_CNT, "screen"));
 		}

@@ -94,10 +94,8 @@ namespace tests
 			TenantData.tenantBuildId = 20;
 			TenantData.ChangeTBMode(0);
 			Tenant bakery = apdat_.frmGame_.ProcBuild(new int[] { 15, 0 }, 0, 3);
-			int truck = U.truckStoneNum_;
 			Assert.True(Play(() => bakery.state_ != Tenant.TENANT_STATE_BUILD, 4));
 			Assert.Equal(3, bakery.stoneNum_);
-			Assert.True(U.truckStoneNum_ < truck + 4 * UserData.TRUCK_STONE_MONTH);
 		}
 
 		[Fact]

@@ -99,7 +99,7 @@ namespace form
 				{
 					MoveCursor(0, -1);
 				}
-				if (state_ == STATE_BUILDMODE && drawsNewSpaceRect_)
+				if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 				{
 					if (canvas_.CheckKeyPulse(2048))
 					{
@@ -235,7 +235,7 @@ namespace form
 			g.DrawString("♥" + udat_.heartPoint_, 236f, 18f, 4);
 			Tenant tenant = Mapchip.GetMapchip(cursor_[0], cursor_[1]).GetTenant();
 			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant == null ? string.Empty : tenant.GetTenantData().name_), 4f, 208f);
-			if (state_ == STATE_BUILDMODE && drawsNewSpaceRect_)
+			if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 			{
 				string refusal = GetBuildRefusal(GetBuildRect());
 				g.DrawString(buildTenantData_.name_ + " " + (refusal == null ? "建設できます" : refusal), 4f, 190f);
@@ -284,12 +284,11 @@ namespace form
 		{
 			buildTenantData_ = td;
 			buildRefusal_ = null;
-			drawsNewSpaceRect_ = true;
 		}
 
 		public void ClearTenantRect()
 		{
-			drawsNewSpaceRect_ = false;
+			buildTenantData_ = null;
 			buildRefusal_ = null;
 		}
 

@@ -21,8 +21,9 @@ namespace game
 		public const int MONTH_CNT = 10800;
 		public const int WEEK_CNT = MONTH_CNT / 4;
 
-		// 毎月トラックが運んでくる石（推定）
-		public const int TRUCK_STONE_MONTH = 30;
+		// 回収トラックが石を運んでくる間隔と数（推定）
+		public const int TRUCK_CYCLE = MONTH_CNT / 3;
+		public const int TRUCK_STONE = 10;
 
 		// 経路のコスト: 床1マス、階段、エレベーター1階分（推定）
 		public const int EDGE_COST_FLOOR = 10;
@@ -121,6 +122,7 @@ namespace game
 
 		public int[] truckAddress_ = { 2, 0 };
 		public int truckStoneNum_;
+		public int truckCnt_;
 		public int monthCnt_;
 		public int digItemNum_;
 
@@ -386,6 +388,7 @@ namespace game
 				}
 			}
 			apdat.UpdateEffect();
+			UpdateTruck();
 			if (rbWindowList_.Size() > 0)
 			{
 				int[] rbWindow = (int[])rbWindowList_.ElementAt(0);
@@ -418,7 +421,6 @@ namespace game
 				date[2] = 0;
 				date[1]++;
 			}
-			UpdateTruck();
 			Update_calNeedData();
 			SetPyramidCharmAndPPower();
 			ChClerkAppear();
@@ -648,10 +650,13 @@ namespace game
 			}
 		}
 
-		// 毎月トラックが石を運んでくる
+		// 回収トラック(毎フレーム、スペースを知らせる間も): TRUCK_CYCLE ごとに石を運んでくる
 		public void UpdateTruck()
 		{
-			AddStone(TRUCK_STONE_MONTH);
+			if (truckCnt_++ % TRUCK_CYCLE == 0)
+			{
+				AddStone(TRUCK_STONE);
+			}
 		}
 
 		// 開店しているテナントのボーナス(tbType_, tbValue_)を種類ごとに合計、上限 TB_VALUEMAX

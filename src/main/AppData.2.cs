@@ -530,7 +530,6 @@ namespace main
 				TenantData.Build(rock, rock[2], 0);
 			}
 			udat.Update_nodeEdge();
-			udat.UpdateTruck();
 			udat.SetPyramidCharmAndPPower();
 			udat.ChClerkAppear();
 		}
