@@ -37,6 +37,39 @@ namespace tests
 			Assert.Equal(1, bakery.state_);
 		}
 
+		// the route from the entrance to an upper floor, after GameForm.ProcBuild put a stair or elevators there
+		private static int ArrivalOnFloor1(int x)
+		{
+			RouteSearch.GetInstance().RouteSearchMain(Mapchip.GetMapchip(13, 0), RouteSearch.SEARCHMODE_MAPCHIP);
+			return Mapchip.GetMapchip(x, 1).cost == int.MaxValue ? -1 : Mapchip.GetMapchip(x, 1).type;
+		}
+
+		[Fact]
+		public void StairsAndElevatorsJoinTheRoutes()
+		{
+			host.Host h = PlaceBakery();
+			Run(h, "SOFT2");
+			GameForm game = AppData.GetInstance().frmGame_;
+			data.TenantData.Build(new int[] { 15, 1 }, 0, 0);
+			Assert.Equal(-1, ArrivalOnFloor1(15));
+			data.TenantData.ChangeTBMode(1);
+			data.TenantData.tenantBuildId = data.TenantData.tenantData_stair.id_;
+			game.ProcBuild(new int[] { 15, 0 }, 0, 0);
+			Assert.Equal(8, ArrivalOnFloor1(15));
+
+			data.TenantData.ChangeTBMode(0);
+			data.TenantData.tenantBuildId = data.TenantData.tenantData_elevator.id_;
+			Tenant[] doors = { game.ProcBuild(new int[] { 17, 0 }, 0, 1), game.ProcBuild(new int[] { 17, 1 }, 0, 1) };
+			Assert.Equal(-1, ArrivalOnFloor1(17));
+			foreach (Tenant door in doors)
+			{
+				door.stoneNum_ = door.buildStoneNum_;
+			}
+			Run(h, "wait " + data.TenantData.tenantData_elevator.buildTime_, "SEL", "SEL", "SEL", "SEL");
+			Assert.NotNull(doors[0].elevator_);
+			Assert.Equal(1, ArrivalOnFloor1(17));
+		}
+
 		[Fact]
 		public void RefusedPlaceBuildsNothing()
 		{

@@ -99,6 +99,10 @@ namespace form
 				{
 					MoveCursor(0, -1);
 				}
+				if (state_ == STATE_BUILDMODE && buildTenantData_ == null && TenantData.tenantBuildMode == 5)
+				{
+					SetBuildTenantRect(TenantData.tenantData_empty);
+				}
 				if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 				{
 					if (canvas_.CheckKeyPulse(2048))
@@ -109,7 +113,18 @@ namespace form
 					{
 						int[] rect = GetBuildRect();
 						buildRefusal_ = GetBuildRefusal(rect);
-						if (buildRefusal_ == null)
+						if (buildRefusal_ == null && TenantData.tenantBuildMode == 5)
+						{
+							// ground: a block of the pyramid's body, free, one after another
+							Mapchip.GetMapchip(rect[0], rect[1]).isExistObj_ = true;
+							Tenant.Update_outTriangle();
+							SetAllDraw();
+						}
+						else if (buildRefusal_ == null && TenantData.tenantBuildMode == 13)
+						{
+							PlaceCapStone(rect);
+						}
+						else if (buildRefusal_ == null)
 						{
 							TenantData.tenantBuildAddress[0] = rect[0];
 							TenantData.tenantBuildAddress[1] = rect[1];
@@ -181,9 +196,37 @@ namespace form
 			return new int[] { cursor_[0] - (TenantData.tenantBuildInversion == 1 ? w - 1 : 0), cursor_[1], w, buildTenantData_.sizeH_ };
 		}
 
-		// why the rectangle cannot be built on, or null: inside the map, on free mapchips, on the ground or on a tenant
+		// the capstone chosen in SubForm 98 on the top of the pyramid, over the width of the top floor under it
+		private void PlaceCapStone(int[] rect)
+		{
+			int id = udat_.capStoneSelectId_;
+			int left = rect[0];
+			int right = rect[0];
+			while (left > 0 && Tenant.IsPyramidBody(Mapchip.GetMapchip(left - 1, rect[1] - 1)))
+			{
+				left--;
+			}
+			while (right + 1 < Map.MAP_W && Tenant.IsPyramidBody(Mapchip.GetMapchip(right + 1, rect[1] - 1)))
+			{
+				right++;
+			}
+			udat_.capStoneList_.AddElement(new int[] { rect[0], rect[1], right - left + 1, id });
+			udat_.capstoneHaveNum_[id]--;
+			udat_.UpdateCapstoneSetableNum();
+			Tenant.Update_outTriangle();
+			apdat_.AddPopupMessage(AppData.MESSAGE_KIND_CAPSTONE, UserData.CAPSTONE_POPUP_NAME[id]);
+			ClearTenantRect();
+			ChangeState(STATE_MOVE);
+		}
+
+		// why the rectangle cannot be built on, or null: inside the map, on free mapchips, on the ground, a tenant or the pyramid's body;
+		// a capstone only on the top, ground only where there is none
 		private string GetBuildRefusal(int[] rect)
 		{
+			if (TenantData.tenantBuildMode == 13)
+			{
+				return Mapchip.GetMapchip(rect[0], rect[1]).flg_build_ ? null : "冠石は一番上に置きます";
+			}
 			if (rect[0] < 0 || rect[0] + rect[2] > Map.MAP_W || rect[1] + rect[3] > Map.MAP_H)
 			{
 				return "ﾏｯﾌﾟの外です";
@@ -193,13 +236,20 @@ namespace form
 				for (int x = rect[0]; x < rect[0] + rect[2]; x++)
 				{
 					Mapchip mapchip = Mapchip.GetMapchip(x, y);
-					if (mapchip.GetTenant() != null || mapchip.GetStair() != null)
+					if (mapchip.GetTenant() != null || mapchip.GetStair() != null || (mapchip.isExistObj_ && TenantData.tenantBuildMode == 5))
 					{
 						return "ほかの建物があります";
 					}
 				}
 			}
 			Stair.apdat_ = apdat_;
+			for (int x = rect[0]; x < rect[0] + rect[2] && rect[1] > 0; x++)
+			{
+				if (Mapchip.GetMapchip(x, rect[1] - 1).isExistObj_)
+				{
+					return null;
+				}
+			}
 			return Stair.IsBuildable(buildTenantData_, new int[] { rect[0], rect[1] }) ? null : "下に建物がありません";
 		}
 
@@ -233,8 +283,9 @@ namespace form
 			g.DrawString(AppData.CommaSeparate(apdat_.save_.lngs[0]) + (GameDefines.IsForeign == 0 ? "币" : "G"), 236f, 2f, 4);
 			g.DrawString(apdat_.save_.strs[0] + " " + udat_.GetUserName(), 4f, 18f);
 			g.DrawString("♥" + udat_.heartPoint_, 236f, 18f, 4);
-			Tenant tenant = Mapchip.GetMapchip(cursor_[0], cursor_[1]).GetTenant();
-			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant == null ? string.Empty : tenant.GetTenantData().name_), 4f, 208f);
+			Mapchip cursor = Mapchip.GetMapchip(cursor_[0], cursor_[1]);
+			Tenant tenant = cursor.GetTenant();
+			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant != null ? tenant.GetTenantData().name_ : cursor.isExistObj_ ? "地面" : string.Empty), 4f, 208f);
 			if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 			{
 				string refusal = GetBuildRefusal(GetBuildRect());
@@ -305,6 +356,7 @@ namespace form
 			Tenant tenant = TenantData.Build(address, TenantData.tenantBuildId, inversion);
 			tenant.ChangeState(Tenant.TENANT_STATE_BUILD);
 			tenant.buildStoneNum_ = stoneNum;
+			Tenant.Update_outTriangle();
 			udat_.Update_nodeEdge();
 			SetAllDraw();
 			return tenant;

@@ -281,6 +281,7 @@ namespace game
 			{
 				ChangeState(1);
 				flag_ = BitUtil.Off(flag_, DEF_TENANT_FLAG_RENEWAL);
+				udat_.Update_nodeEdge();
 				udat_.Update_calNeedData();
 				udat_.SetPyramidCharmAndPPower();
 				udat_.RegistRBWindow(new int[] { 0, 3, 0, tenantDataId_, 0 });
@@ -341,6 +342,7 @@ namespace game
 		public static void SetBrokenRock(Tenant rock, Human human)
 		{
 			TenantData.DestructRock(rock.baseAddress_);
+			Update_outTriangle();
 			UserData.GetInstance().Update_nodeEdge();
 			AppData.GetInstance().frmGame_.SetAllDraw();
 		}
@@ -365,9 +367,55 @@ namespace game
 			throw new NotImplementedException();
 		}
 
+		// ピラミッドの外側: 各段の体(岩でないテナントか地面)の並びの左右の端に斜面、一番上の段の上は冠石を置ける所、置いた冠石の印
 		public static void Update_outTriangle()
 		{
-			throw new NotImplementedException();
+			Mapchip[][] map = AppData.GetInstance().mapchip_;
+			int top = -1;
+			for (int y = 0; y < map.Length; y++)
+			{
+				for (int x = 0; x < map[y].Length; x++)
+				{
+					map[y][x].outTriangle_ = new int[] { -1, -1, -1, -1 };
+					map[y][x].flg_build_ = false;
+					top = IsPyramidBody(map[y][x]) ? y : top;
+				}
+			}
+			for (int y = 0; y < map.Length; y++)
+			{
+				for (int x = 0; x < map[y].Length; x++)
+				{
+					if (!IsPyramidBody(map[y][x]))
+					{
+						continue;
+					}
+					if (x == 0 || !IsPyramidBody(map[y][x - 1]))
+					{
+						map[y][x].outTriangle_[3] = 0;
+					}
+					if (x + 1 == map[y].Length || !IsPyramidBody(map[y][x + 1]))
+					{
+						map[y][x].outTriangle_[1] = 0;
+					}
+					if (y == top && y + 1 < map.Length)
+					{
+						map[y + 1][x].flg_build_ = true;
+					}
+				}
+			}
+			Vector capStones = UserData.GetInstance().capStoneList_;
+			for (int i = 0; i < capStones.Size(); i++)
+			{
+				int[] cap = (int[])capStones.ElementAt(i);
+				map[cap[1]][cap[0]].outTriangle_[0] = 80 + cap[3];
+				map[cap[1]][cap[0]].flg_build_ = false;
+			}
+		}
+
+		public static bool IsPyramidBody(Mapchip mapchip)
+		{
+			Tenant tenant = mapchip.GetTenant();
+			return mapchip.isExistObj_ || (tenant != null && tenant.GetTenantData().storeType_ != 2);
 		}
 	}
 }

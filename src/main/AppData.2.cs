@@ -529,6 +529,7 @@ namespace main
 			{
 				TenantData.Build(rock, rock[2], 0);
 			}
+			Tenant.Update_outTriangle();
 			udat.Update_nodeEdge();
 			udat.SetPyramidCharmAndPPower();
 			udat.ChClerkAppear();
