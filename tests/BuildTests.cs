@@ -71,6 +71,32 @@ namespace tests
 		}
 
 		[Fact]
+		public void CapstoneGoesOnTheTop()
+		{
+			host.Host h = PlaceBakery();
+			UserData udat = UserData.GetInstance();
+			udat.AddCapstone(0);
+			Run(h, "SOFT2", "SOFT1", "SEL", "wait 4", "SOFT2", "SOFT1", "SEL", "wait 4", "LEFT", "LEFT", "SEL", "SEL", "SEL", "SEL");
+			Assert.Contains("冠石は一番上に置きます", Run(h, "SEL", "screen"));
+			Run(h, "UP", "SEL");
+			Assert.Equal(1, udat.capStoneList_.Size());
+			Assert.Equal(0, udat.capstoneHaveNum_[0]);
+			Assert.Equal(80, Mapchip.GetMapchip(13, 1).outTriangle_[0]);
+		}
+
+		[Fact]
+		public void GroundIsLaidBlockOnBlock()
+		{
+			host.Host h = PlaceBakery();
+			Run(h, "SOFT2", "SOFT1", "SEL", "wait 4", "RIGHT", "SEL", "LEFT", "SEL", "UP", "SEL");
+			Assert.Contains("下に建物がありません", Run(h, "LEFT", "SEL", "screen"));
+			Run(h, "SOFT2");
+			Assert.True(Mapchip.GetMapchip(12, 0).isExistObj_ && Mapchip.GetMapchip(12, 1).isExistObj_);
+			Assert.False(Mapchip.GetMapchip(11, 1).isExistObj_);
+			Assert.Equal(AppData.MONEY_START, AppData.GetInstance().save_.lngs[0]);
+		}
+
+		[Fact]
 		public void RefusedPlaceBuildsNothing()
 		{
 			host.Host h = PlaceBakery();
