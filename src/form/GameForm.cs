@@ -285,7 +285,8 @@ namespace form
 			g.DrawString("♥" + udat_.heartPoint_, 236f, 18f, 4);
 			Mapchip cursor = Mapchip.GetMapchip(cursor_[0], cursor_[1]);
 			Tenant tenant = cursor.GetTenant();
-			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant != null ? tenant.GetTenantData().name_ : cursor.isExistObj_ ? "地面" : string.Empty), 4f, 208f);
+			Stair stair = cursor.GetStair();
+			g.DrawString(LT("(<0>,<1>) <2>", cursor_[0], cursor_[1] + 1, tenant != null ? tenant.GetTenantData().name_ : stair != null ? stair.GetTenantData().name_ : cursor.isExistObj_ ? "地面" : string.Empty), 4f, 208f);
 			if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 			{
 				string refusal = GetBuildRefusal(GetBuildRect());
