@@ -42,6 +42,13 @@ namespace form
 			new int[] { 1, 4 }
 		};
 
+		// AddPopupMessage's messages show one after another, each POPUP_TIME frames, with the name of their kind (MESSAGE_KIND_*)
+		public const int POPUP_TIME = 90;
+
+		public static readonly string[] POPUP_KIND_NAME = { "建物", "従業員", "お客さん", "アイテム", "ビジネス", "ビジネス", "冠石", "ハート", "景品", "国", "交易", "ピラミッド", "改装", "", "特殊フロア", "", "フィーバー", "乗り物" };
+
+		private int popupCnt_;
+
 		public int state_;
 
 		public bool allDraw_;
@@ -82,6 +89,11 @@ namespace form
 			base.Update();
 			try
 			{
+				if (apdat_.popupMessages_.Size() > 0 && ++popupCnt_ >= POPUP_TIME)
+				{
+					apdat_.popupMessages_.RemoveElementAt(0);
+					popupCnt_ = 0;
+				}
 				udat_.Update();
 				if (canvas_.CheckKeyRepeat(65536))
 				{
@@ -295,6 +307,11 @@ namespace form
 				{
 					g.DrawString(LT("ここには建てられません: <0>", buildRefusal_), 4f, 174f);
 				}
+			}
+			if (apdat_.popupMessages_.Size() > 0)
+			{
+				object[] popup = (object[])apdat_.popupMessages_.ElementAt(0);
+				g.DrawString(LT("【<0>】<1>", POPUP_KIND_NAME[(int)popup[0]], popup[1] ?? string.Empty), 120f, 40f, 2);
 			}
 			if (udat_.rbWindowList_.Size() > 0)
 			{

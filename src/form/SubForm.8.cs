@@ -90,6 +90,7 @@ namespace form
 		// the build info rows: the tenantParam_ index each row raises, and its name
 		public static readonly int[] BUILDINFO_PARAM = new int[] { 0, 4, 2 };
 		public static readonly string[] BUILDINFO_NAME = new string[] { "値段", "集客", "追加購入" };
+		public static readonly string[] TENANTLIST_COLUMN = new string[] { "値段", "集客", "追加購入", "売上", "階" };
 		public const int CONFIG_SPEED = 2;
 		public const int CONFIG_ORIENTATION = 3;
 
@@ -285,6 +286,7 @@ namespace form
 			t[64] = new int[] { 22, 3 };
 			t[66] = new int[] { 19, 3 };
 			t[67] = new int[] { 52, 3 };
+			t[80] = new int[] { 16, 3 };
 			return t;
 		}
 
@@ -443,8 +445,19 @@ namespace form
 					ary1.AddElement(new int[] { cur, cur, BUILDPOINT_MAX, 0, tenant_ == null ? value : tenant_.tenantParam_[p], value, value * 2 });
 				}
 			}
-			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT
-				|| type_ == TYPE_INFO_TENANTBONUS || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
+			else if (type_ == TYPE_INFO_TENANTBONUS)
+			{
+				// {bonus type, value} of the bonuses that the open tenants give (Update_calNeedData)
+				ary1 = new Vector();
+				for (int i = 1; i < udat_.tbNeedData_.Length; i++)
+				{
+					if (udat_.tbNeedData_[i] > 0)
+					{
+						ary1.AddElement(new int[] { i, udat_.tbNeedData_[i] });
+					}
+				}
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
 				throw new NotImplementedException();
 			}
@@ -569,6 +582,165 @@ namespace form
 			{
 				DrawText(g, page_ == 0 ? LT("<0>が完成しました!", tenant_.GetTenantData().name_) : LT("ﾋﾟﾗﾐｯﾄﾞの魅力 <0>", udat_.pyramidCharm_), 24, 80);
 			}
+			else if (type_ == 10)
+			{
+				g.DrawString(LT("［絵 <0>］", eventIds_[page_]), 120, 80, 2);
+			}
+			else if (type_ == 16)
+			{
+				DrawText(g, LT("ｴﾝﾃﾞｨﾝｸﾞ\n<0>の<1>年\nｸﾘｱﾎﾟｲﾝﾄ <2>\nﾊｲｽｺｱ <3>", apdat_.save_.strs[0], apdat_.save_.ints[1], AppData.CommaSeparate(udat_.clearPoint_), AppData.CommaSeparate(apdat_.GetHighScore())), 24, 48);
+			}
+			else if (type_ == 24)
+			{
+				CustomerData cd = customerData_;
+				DrawText(g, LT("<0>\nﾊｰﾄ <1>/<2>\n満足度 <3>\n<4>から", cd.name_, cd.heart_, CustomerData.HEART_MAX, cd.satisfactPoint_, apdat_.countryData_[cd.fromCountry_].name_), 24, 24);
+				textLay_.Draw(g, 24, 120);
+			}
+			else if (type_ == 25 || type_ == 26)
+			{
+				ClerkData cd = clerkData_;
+				Tenant room = cd.GetClerkRoom();
+				g.DrawString(LT("<0> (<1>)", cd.name_, ClerkData.POLICY_NAME[cd.policy_]), 24, 24);
+				for (int i = 0; i < 4; i++)
+				{
+					g.DrawString(page_ == 0 ? LT("<0> <1>", ClerkData.BP_NAME[i], cd.GetBaseParam(i)) : LT("<0> Lv<1>", ClerkData.SKILL_NAME[i], cd.GetSkillLv(i, cd.skill_[i])), 24, 48 + 20 * i);
+				}
+				g.DrawString(LT("部屋 <0>  製作 <1>", room == null ? "なし" : room.GetTenantData().name_, cd.craft_[0] < 0 ? "なし" : apdat_.itemData_[cd.craft_[0]].name_), 24, 136);
+			}
+			else if (type_ == 27)
+			{
+				Vector list = page_ == 2 ? ary2 : ary1;
+				string[] rows = new string[list.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int id = ((JInteger)list.ElementAt(i)).IntValue();
+					rows[i] = page_ == 2 ? LT("<0> <1>人", ClerkData.POLICY_NAME[id], ((Vector)ary3.ElementAt(i)).Size())
+						: id == -1 ? "全員の方針" : LT("<0> <1>", apdat_.clerkData_[id].name_, page_ == 0 ? ClerkData.POLICY_NAME[apdat_.clerkData_[id].policy_] : "Lv" + apdat_.clerkData_[id].GetSkillLv(0, apdat_.clerkData_[id].skill_[0]));
+				}
+				DrawRows(g, "スタッフ", rows, page_ == 2 ? -1 : select_, scrollValue_, page_ == 2 ? 6 : 5);
+			}
+			else if (type_ == 28 || type_ == 29)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int ip = ((JInteger)ary1.ElementAt(i)).IntValue();
+					rows[i] = ip == -1 ? "全員得意" : type_ == 28 ? ClerkData.POLICYALL_NAME[ip] : LT("<0> <1>人", ClerkData.POLICY_NAME[ip], ((Vector)ary3.ElementAt(i)).Size());
+				}
+				DrawRows(g, type_ == 28 ? "全員の方針" : "方針ごとの人数", rows, type_ == 28 ? select_ : -1, scrollValue_, 5);
+			}
+			else if (type_ == 30 || type_ == 32 || type_ == TYPE_INFO_CLERK || type_ == TYPE_AS_EVENT_AFTER)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					ClerkData cd = (ClerkData)ary1.ElementAt(i);
+					int p = page_ % 4;
+					rows[i] = LT("<0> <1>", cd.name_, type_ == 32 ? "調子 " + cd.condition_value_ : ClerkData.BP_NAME[p] + " " + cd.GetBaseParam(p));
+				}
+				DrawRows(g, type_ == 32 ? "訓練するスタッフ" : "スタッフ", rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 31)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					ItemData item = (ItemData)ary1.ElementAt(i);
+					rows[i] = page_ == 0 ? LT("<0> 知識<1>", item.name_, ItemData.NEED_KNOWLEDGE[item.needLv_]) : LT("<0> <1>人", item.name_, ((Vector)ary2.ElementAt(i)).Size());
+				}
+				DrawRows(g, LT("<0>の製作", clerkData_.name_), rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 33)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int skill = ((JInteger)ary1.ElementAt(i)).IntValue();
+					rows[i] = LT("<0> Lv<1>", ClerkData.SKILL_NAME[skill], clerkData_.GetSkillLv(skill, clerkData_.skill_[skill]));
+				}
+				DrawRows(g, LT("<0>の訓練 ﾊｰﾄ20", clerkData_.name_), rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 34)
+			{
+				int[][] skill = (int[][])ary1.ElementAt(0);
+				int[][] bp = (int[][])ary2.ElementAt(0);
+				g.DrawString(COACH_FUKIDASHI[page_ == 0 ? 0 : 1][coachFukidashi_[page_ == 0 ? 0 : 1]], 24, 24);
+				g.DrawString(LT("<0> <1>→<2> (+<3>)", ClerkData.SKILL_NAME[value1_], skill[0][1], skill[0][2], skill[0][3]), 24, 48);
+				for (int i = 0; page_ == 2 && i < bp.Length; i++)
+				{
+					g.DrawString(LT("<0> <1>→<2> (+<3>)", ClerkData.BP_NAME[i], bp[i][1], bp[i][2], bp[i][3]), 24, 72 + 20 * i);
+				}
+			}
+			else if (type_ == TYPE_SPFLOOR_DICTIONARY)
+			{
+				BaseData spot = (BaseData)ary1.ElementAt(page_);
+				DrawText(g, LT("特殊ﾌﾛｱ図鑑 <0>/<1>\n<2>", page_ + 1, ary1.Size(), spot.state_ == 0 ? "？？？" : spot.name_), 24, 24);
+			}
+			else if (type_ == TYPE_INFO_PYRAMID)
+			{
+				DrawText(g, LT("<0> <1>\nﾗﾝｸ <2>\n魅力 <3>  ﾊﾟﾜｰ <4>\n<5>階  ﾃﾅﾝﾄ <6>", apdat_.save_.strs[0], udat_.GetUserName(), UserData.PRANK_NAME[udat_.pyramidRank_],
+					udat_.pyramidCharm_, udat_.pyramidPPower_, udat_.pyramidPPower_ / 10, udat_.tenantList_.Size()), 24, 24);
+				string[] rows = new string[] { "スタンプカード", "アイテム", "全体マップ" };
+				for (int i = 0; i < rows.Length; i++)
+				{
+					Draw_btmMsg(g, rows[i], 24, 112 + 20 * i, i == select_, false, i);
+				}
+			}
+			else if (type_ == TYPE_INFO_INCOME)
+			{
+				g.DrawString(LT("収入 <0>/2", page_ + 1), 24, 24);
+				for (int i = 0; i < 6; i++)
+				{
+					g.DrawString(LT("<0>月 <1>", page_ * 6 + i + 1, AppData.CommaSeparate(udat_.incomeMonth_[page_ * 6 + i])), 24, 48 + 20 * i);
+				}
+			}
+			else if (type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY)
+			{
+				CountryData country = (CountryData)((object[])ary1.ElementAt(type_ == TYPE_INFO_COUNTRY ? page_ : select_))[0];
+				DrawText(g, LT("<0> <1>/<2>\n国交 <3>  ﾊｰﾄ <4>\n移動 <5>か月  費用 <6>", country.state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER ? country.name_ : "？？？",
+					(type_ == TYPE_INFO_COUNTRY ? page_ : select_) + 1, ary1.Size(), country.country_, country.heart_, country.moveTime_, country.tradeCost_), 24, 24);
+			}
+			else if (type_ == TYPE_INFO_CUSTOMER_GROUP || type_ == TYPE_INFO_CUSTOMER)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					CustomerData cd = (CustomerData)ary1.ElementAt(i);
+					rows[i] = cd.state_ == CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE ? LT("<0> ﾊｰﾄ<1>", cd.name_, cd.heart_) : "？？？";
+				}
+				DrawRows(g, type_ == TYPE_INFO_CUSTOMER ? "お客さん" : countryData_.name_ + "のお客さん", rows, select_, scrollValue_, type_ == TYPE_INFO_CUSTOMER ? 4 : 5);
+			}
+			else if (type_ == TYPE_INFO_ITEM)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					ItemData item = (ItemData)ary1.ElementAt(i);
+					rows[i] = LT("<0> <1>個", item.name_, item.haveNum_);
+				}
+				DrawRows(g, "アイテム", rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 80)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					Tenant t = (Tenant)ary1.ElementAt(i);
+					int[] values = { t.tenantParam_[0], t.tenantParam_[4], t.tenantParam_[2], t.sumMoney_, t.baseAddress_[1] + 1 };
+					rows[i] = LT("<0> <1>", t.GetTenantData().name_, values[page_]);
+				}
+				DrawRows(g, LT("テナント一覧 <0>", TENANTLIST_COLUMN[page_]), rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == TYPE_INFO_TENANTBONUS)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int[] bonus = (int[])ary1.ElementAt(i);
+					rows[i] = LT(TenantData.TB_MSG_NONCOLOR[bonus[0]][0] + TenantData.TB_MSG_NONCOLOR[bonus[0]][1], bonus[1]);
+				}
+				DrawRows(g, rows.Length == 0 ? "ボーナスはありません" : "テナントボーナス", rows, select_, scrollValue_, 5);
+			}
 			else if (type_ == TYPE_INFO_ALLMAP || type_ == TYPE_PYRAMID_CONTEST)
 			{
 				DrawCommonAllMap(g, type_);
@@ -585,6 +757,16 @@ namespace form
 				{
 					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, top + dy * i, i == select_, false, i);
 				}
+			}
+		}
+
+		// a screen of rows: the title, view rows from scroll, the selected one marked
+		private static void DrawRows(Graphics g, string title, string[] rows, int select, int scroll, int view)
+		{
+			g.DrawString(title, 24, 24);
+			for (int i = scroll; i < rows.Length && i < scroll + view; i++)
+			{
+				Draw_btmMsg(g, rows[i], 24, 48 + 20 * (i - scroll), i == select, false, i);
 			}
 		}
 
@@ -734,14 +916,26 @@ namespace form
 			return FULLMOON_ANIME;
 		}
 
+		// training (34, page 1): the skill rises from its old to its new value over COACH_ANIME_SKILLUP; a level passed between the frames shows
 		public void ChCoachSkillLvUp(int fromFrame, int toFrame)
 		{
-			throw new NotImplementedException();
+			int[][] skill = (int[][])ary1.ElementAt(0);
+			int from = GameUtil.RateConvert(fromFrame, COACH_ANIME_SKILLUP[0], COACH_ANIME_SKILLUP[1], skill[0][1], skill[0][2], true);
+			int to = GameUtil.RateConvert(toFrame, COACH_ANIME_SKILLUP[0], COACH_ANIME_SKILLUP[1], skill[0][1], skill[0][2], true);
+			if (clerkData_.GetSkillLv(value1_, to) > clerkData_.GetSkillLv(value1_, from))
+			{
+				AddEffectAnime(0, 120, 60, clerkData_.GetSkillLv(value1_, to), 0);
+				apdat_.PlaySe(AppData.SE_JINGLE2);
+			}
 		}
 
+		// the ending: SEL after the clear point is shown ends the game and goes back to the title
 		public void Update_clearPoint()
 		{
-			throw new NotImplementedException();
+			if (frame_ > EFFECT_TIME && canvas_.CheckKeyPulse(1048576))
+			{
+				formMan_.ChangeCurrentForm(apdat_.frmTitle_, false);
+			}
 		}
 
 		public void UpdateEffect()

@@ -214,9 +214,11 @@ namespace game
 			stone_stockNum_ = AppData.Clamp(stone_stockNum_ + num, 0, STOCK_STONE_MAX);
 		}
 
+		// the tenant's takings, and the month's income of the pyramid
 		public void RecordAddMoney(int money)
 		{
 			sumMoney_ += money;
+			udat_.incomeMonth_[apdat_.save_.ints[2]] += money;
 		}
 
 		public ClerkData GetUserClerk()

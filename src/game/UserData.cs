@@ -30,6 +30,14 @@ namespace game
 		public const int EDGE_COST_STAIR = 30;
 		public const int EDGE_COST_ELEVATOR = 15;
 
+		// ゲームの終わり: DebugForm の「エンディング」が 16年3月4週(ints 15, 2, 3) にする、その月末
+		public const int GAME_END_MONTH = 15 * 12 + 3;
+
+		// クリアポイント: お金、ハート、テナント、ランクの重み（推定）
+		public const int CLEARPOINT_HEART = 100;
+		public const int CLEARPOINT_TENANT = 1000;
+		public const int CLEARPOINT_RANK = 10000;
+
 		// 帰った店員がまた来るまで（推定）
 		public const int CLERK_APPEAR_CYCLE = 600;
 
@@ -145,6 +153,8 @@ namespace game
 		public int tradeFalseNum_;
 		public int userNameId_;
 		public int userNameIdCopy_;
+		public long[] incomeMonth_ = new long[12];
+		public long clearPoint_;
 		public int pyramidCharm_;
 		public int pyramidPPower_;
 
@@ -409,10 +419,11 @@ namespace game
 			}
 		}
 
-		// 月末: 日付を進め、毎月の処理
+		// 月末: 日付を進め(新しい月の収入は 0 から)、毎月の処理; GAME_END_MONTH でエンディング
 		public void Update_month()
 		{
-			int[] date = AppData.GetInstance().save_.ints;
+			AppData apdat = AppData.GetInstance();
+			int[] date = apdat.save_.ints;
 			monthCnt_ = 0;
 			date[3] = 0;
 			date[2]++;
@@ -420,6 +431,11 @@ namespace game
 			{
 				date[2] = 0;
 				date[1]++;
+			}
+			incomeMonth_[date[2]] = 0;
+			if (date[1] * 12 + date[2] == GAME_END_MONTH)
+			{
+				apdat.Push(new form.SubForm(16));
 			}
 			Update_calNeedData();
 			SetPyramidCharmAndPPower();
@@ -603,9 +619,16 @@ namespace game
 			}
 		}
 
+		// エンディングのクリアポイント(お金、ハート、テナント、ランク); ハイスコアを超えたら記録
 		public void SetClearPoint()
 		{
-			throw new NotImplementedException();
+			AppData apdat = AppData.GetInstance();
+			clearPoint_ = apdat.save_.lngs[0] + heartPoint_ * CLEARPOINT_HEART + tenantList_.Size() * CLEARPOINT_TENANT + pyramidRank_ * CLEARPOINT_RANK;
+			if (clearPoint_ > apdat.GetHighScore())
+			{
+				apdat.SetHighScore(clearPoint_);
+				apdat.SaveSystem();
+			}
 		}
 
 		public void SetCreateNewStampCard()

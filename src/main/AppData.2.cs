@@ -130,6 +130,9 @@ namespace main
 
 		private const int SAVE_EVENTFLG_INDEX = 16;
 
+		// events.txt flag: the event is pictures (SubForm 10), not a talk
+		public const int EVENTFLAG_PICTURE = 1;
+
 		// save_: ints[1] year, [2] month, [3] week, from SAVE_EVENTFLG_INDEX the seen events (a bit each); lngs[0] money; strs[0] the pyramid's name
 		private const int SAVE_INT_NUM = SAVE_EVENTFLG_INDEX + 32;
 
@@ -853,15 +856,18 @@ namespace main
 			return save_ != null && (save_.ints[SAVE_EVENTFLG_INDEX + id / 32] & (1 << (id % 32))) != 0;
 		}
 
-		// event id: its lines of evtmsgs as a talk over the current form, <0>, <1>… from the args; seen from now on
+		// event id: its lines of evtmsgs as a talk over the current form, <0>, <1>… from the args, or with EVENTFLAG_PICTURE
+		// the pictures msgIndex_… (SubForm 10); seen from now on
 		public SubForm ExecEvent(int id, string arg = null, string arg2 = null)
 		{
 			EventData ev = eventData_[id];
 			string args = arg2 == null ? arg : arg + "\t" + arg2;
-			SubForm talk = new SubForm(0);
+			SubForm talk = new SubForm((ev.flag_ & EVENTFLAG_PICTURE) != 0 ? 10 : 0);
 			talk.textAry_ = new string[ev.msgNum_];
+			talk.eventIds_ = new int[ev.msgNum_];
 			for (int i = 0; i < ev.msgNum_; i++)
 			{
+				talk.eventIds_[i] = ev.msgIndex_ + i;
 				talk.textAry_[i] = LT(eventMsgs_[ev.msgIndex_ + i], args);
 			}
 			if (save_ != null)
