@@ -467,6 +467,26 @@ namespace form
 		public override void Draw(Graphics g)
 		{
 			base.Draw(g);
+			// the window paints over the forms under it: a menu its column, a talk or a dialog its box, a screen the whole view
+			int dy = (int)(MENU_SCALE * 23);
+			int top = menus_ == null ? 0 : System.Math.Min(y_ + 40, 220 - dy * menus_.Length);
+			g.SetColor(SC_WINDOW_SELECT);
+			if (IsMenu() && menus_ != null)
+			{
+				g.FillRect(x_ + 8, top - 4, 120, dy * menus_.Length + 8);
+			}
+			else if (type_ == 0)
+			{
+				g.FillRect(16, 150, 208, 74);
+			}
+			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END)
+			{
+				g.FillRect(16, 72, 208, 120);
+			}
+			else if (type_ < TYPE_PYRAMID_ASSOCIATION)
+			{
+				g.FillRect(0, 20, 240, 204);
+			}
 			g.SetColor(SC_WINDOW_BLACK);
 			if (type_ == 0)
 			{
@@ -751,8 +771,6 @@ namespace form
 			}
 			if (IsMenu() && menus_ != null)
 			{
-				int dy = (int)(MENU_SCALE * 23);
-				int top = System.Math.Min(y_ + 40, 220 - dy * menus_.Length);
 				for (int i = 0; i < menus_.Length; i++)
 				{
 					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, top + dy * i, i == select_, false, i);

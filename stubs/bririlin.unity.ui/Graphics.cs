@@ -1,4 +1,5 @@
-// Stand-in for the framework's renderer: keeps the strings drawn in the frame and their positions (what `screen` prints); images, lines, rects, arcs and clips are not painted.
+// Stand-in for the framework's renderer: keeps the strings drawn in the frame and their positions (what `screen` prints); a filled
+// rectangle paints over the strings drawn under it before; images, lines, arcs and clips are not painted.
 namespace bririlin.unity.ui
 {
 	using System.Collections.Generic;
@@ -105,6 +106,9 @@ namespace bririlin.unity.ui
 
 		public void FillRect(float x, float y, float w, float h)
 		{
+			int left = (int)x + originX_;
+			int top = (int)y + originY_;
+			strings_.RemoveAll(s => s.x >= left && s.x < left + (int)w && s.y >= top && s.y < top + (int)h);
 		}
 
 		public void DrawArc(int x, int y, int w, int h, int start, int angle, int width)
