@@ -1,0 +1,81 @@
+using data;
+using form;
+using game;
+using main;
+using Xunit;
+
+namespace tests
+{
+	// The menus and screens of a running game, opened from the main menu as a player does.
+	public class MenuTests : SaveFolder
+	{
+		private readonly host.Host h_;
+		private readonly AppData apdat_ = AppData.GetInstance();
+
+		public MenuTests()
+		{
+			UserData.HUMAN_APPEAR = 0;
+			h_ = new host.Host();
+			WaitFor(h_, "ﾃﾞｰﾀ1");
+			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+		}
+
+		[Fact]
+		public void FirstBuildShowsItsEventOnce()
+		{
+			Assert.False(apdat_.CheckAlreadyEvent(27));
+			Assert.Contains("ここでは建物を建てられます。", Run(h_, "SOFT1", "SEL", "wait 4", "SOFT2", "screen"));
+			Assert.True(apdat_.CheckAlreadyEvent(27));
+			for (int i = 0; i < 6 && !(FormManager.GetInstance().GetTopForm() is GameForm); i++)
+			{
+				Run(h_, "SEL");
+			}
+			Assert.IsType<GameForm>(FormManager.GetInstance().GetTopForm());
+			Assert.DoesNotContain("ここでは建物を建てられます。", Run(h_, "SOFT1", "SEL", "wait 4", "SOFT2", "screen"));
+		}
+
+		[Fact]
+		public void MoneyShortageShowsItsEvent()
+		{
+			apdat_.SubMoney(AppData.MONEY_START - 100, AppData.MONEY_DEFAULT);
+			Run(h_, "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL", "RIGHT", "RIGHT", "SEL");
+			Assert.Contains("お金が足りません。", Run(h_, "SEL", "screen"));
+			Assert.Equal(100, apdat_.save_.lngs[0]);
+			Assert.Null(Mapchip.GetMapchip(15, 0).GetTenant());
+		}
+
+		[Fact]
+		public void StatusMenuShowsThePyramid()
+		{
+			string screen = Run(h_, "SOFT1", "UP", "UP", "SEL", "SEL", "screen");
+			Assert.Contains("ﾃﾅﾝﾄ " + UserData.GetInstance().tenantList_.Size(), screen);
+			Assert.Contains("ﾗﾝｸ 見習い", screen);
+			Assert.Contains("▶入口 0", Run(h_, "SOFT2", "SOFT1", "UP", "UP", "SEL", "DOWN", "DOWN", "SEL", "screen"));
+		}
+
+		[Fact]
+		public void PolicyChangeReachesTheClerk()
+		{
+			ClerkData clerk = apdat_.clerkData_[0];
+			Assert.Equal(0, clerk.policy_);
+			Assert.Contains("▶ｱﾒﾝ 採掘重視", Run(h_, "SOFT1", "DOWN", "SEL", "SEL", "RIGHT", "screen"));
+			Assert.Equal(1, clerk.policy_);
+		}
+
+		[Fact]
+		public void TrainingCostsHeartsAndRaisesTheSkill()
+		{
+			UserData udat = UserData.GetInstance();
+			udat.OnEventFlg2(16);
+			udat.AddHeartPoint(30);
+			ClerkData clerk = apdat_.clerkData_[0];
+			int skill = clerk.skill_[0];
+			Run(h_, "SOFT1", "DOWN", "SEL", "DOWN", "SEL", "SEL", "SEL");
+			Assert.Equal(10, udat.heartPoint_);
+			Run(h_, "wait " + SubForm.COACH_ANIME_ALL[0], "SEL", "SEL", "SEL", "SEL", "SEL");
+			Assert.True(clerk.skill_[0] > skill);
+			Assert.Equal(ClerkData.DEF_CLERKDATA_CONDITION_MAX / 2 - 20, clerk.condition_value_);
+			Assert.Contains("ﾊｰﾄが足りません。", Run(h_, "SOFT1", "DOWN", "SEL", "DOWN", "SEL", "SEL", "SEL", "screen"));
+		}
+	}
+}
