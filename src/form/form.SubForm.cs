@@ -155,7 +155,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		}
 		
 		y=225;
-		for(int i1=0; i1<3; i1++)
+		for(int i1=0; i1<3 && i1<dispClerkList_.Size(); i1++)
 		{
 			ClerkData clerk = (ClerkData)dispClerkList_.ElementAt(i1);
 			x = 80+40*i1;

@@ -589,9 +589,11 @@ namespace game
 			dispPlayerData_[5] = type;
 		}
 
+		// SetDispPlayerData の人を描く: 体の画像、アニメのコマ
 		public static void DrawDispPlayer(Graphics g, int x, int y, int anime)
 		{
-			throw new NotImplementedException();
+			AppData apdat = AppData.GetInstance();
+			apdat.DrawSeb(g, x, y, apdat.resHuman_.seb[dispPlayerData_[0]], apdat.resHuman_.img[dispPlayerData_[1]], Human.GetAnimeIndex(dispPlayerData_[0], dispPlayerData_[4]) + anime);
 		}
 
 		public void AddStampParam(int type, int value, ClerkData clerkData)
