@@ -70,6 +70,8 @@ namespace form
 
 		private string buildRefusal_;
 
+		private CustomerData pickedCustomer_;
+
 		public GameForm() : base(0)
 		{
 		}
@@ -145,6 +147,16 @@ namespace form
 							return Push(info);
 						}
 					}
+				}
+				if ((state_ == STATE_BUILDMODE || state_ == 7) && (TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK || TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE2_CUSTOMER)
+					&& canvas_.CheckKeyPulse(1048576) && ChActBusiness(TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK ? 1 : 2, cursor_, false))
+				{
+					// a clerk to send on a trade: the countries; a customer: the items to offer her
+					SubForm next = new SubForm(TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK ? SubForm.TYPE_BUSINESS_COUNTRYSELECT3 : SubForm.TYPE_BUSINESS_TRADE_ITEM);
+					next.customerData_ = pickedCustomer_;
+					next.countryData_ = pickedCustomer_ == null ? null : apdat_.countryData_[pickedCustomer_.fromCountry_];
+					ChangeState(STATE_MOVE);
+					return Push(next);
 				}
 				if (state_ != STATE_MOVE)
 				{
@@ -380,10 +392,11 @@ namespace form
 			return tenant;
 		}
 
-		// while a business picks its people (states 6, 7): whether a clerk (mode 1) or a customer (else) stands at the address
+		// while a business picks its people (states 1, 6, 7): whether a clerk (mode 1) or a customer (else) stands at the address;
+		// unless check, that one is taken: the clerk goes on the trade, the customer gets the offer
 		public bool ChActBusiness(int mode, int[] address, bool check)
 		{
-			if (state_ != 6 && state_ != 7)
+			if (state_ != STATE_BUILDMODE && state_ != 6 && state_ != 7)
 			{
 				return false;
 			}
@@ -392,6 +405,14 @@ namespace form
 				Human human = (Human)udat_.humans_.ElementAt(i);
 				if (human.objType_ == (mode == 1 ? Human.OBJ_TYPE_CLERK : Human.OBJ_TYPE_CUSTOMER) && human.address_[0] == address[0] && human.address_[1] == address[1])
 				{
+					if (!check && mode == 1)
+					{
+						udat_.tradeData_[5] = human.dataId_;
+					}
+					if (!check)
+					{
+						pickedCustomer_ = mode == 1 ? null : human.GetCustomerData();
+					}
 					return true;
 				}
 			}

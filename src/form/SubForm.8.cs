@@ -90,6 +90,10 @@ namespace form
 		// the build info rows: the tenantParam_ index each row raises, and its name
 		public static readonly int[] BUILDINFO_PARAM = new int[] { 0, 4, 2 };
 		public static readonly string[] BUILDINFO_NAME = new string[] { "値段", "集客", "追加購入" };
+		// a trade's clerk: base parameters up by the result (failed, success, great success); guesses
+		public static readonly int[] TRADE_PUP_VALUE = new int[] { 2, 5, 10 };
+		public const int HELPMSG_TIME = 60;
+		public string helpMsg_ = string.Empty;
 		public static readonly string[] TENANTLIST_COLUMN = new string[] { "値段", "集客", "追加購入", "売上", "階" };
 		public const int CONFIG_SPEED = 2;
 		public const int CONFIG_ORIENTATION = 3;
@@ -457,6 +461,42 @@ namespace form
 					}
 				}
 			}
+			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP)
+			{
+				// the country's relations and hearts go up by what SetTradeResult gave: rows {idx, before, after, diff}
+				CountryData country = apdat_.countryData_[udat_.tradeData_[2]];
+				int[][] rows = new int[][] { new int[] { 0, country.country_, country.country_ + udat_.tradeData_[3], udat_.tradeData_[3] }, new int[] { 1, country.heart_, country.heart_ + udat_.tradeData_[4], udat_.tradeData_[4] } };
+				country.country_ = rows[0][2];
+				country.heart_ = rows[1][2];
+				ary1 = new Vector();
+				ary1.AddElement(rows);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_PUP)
+			{
+				// the clerk's base parameters go up by the trade's result: rows {idx, before, after, diff}, added when the screen closes
+				int[][] rows = new int[4][];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int up = TRADE_PUP_VALUE[udat_.tradeData_[6]];
+					rows[i] = new int[] { i, clerkData_.GetBaseParam(i), System.Math.Min(clerkData_.GetBaseParam(i) + up, ClerkData.BASEPARAM_MAX), up };
+				}
+				ary1 = new Vector();
+				ary1.AddElement(rows);
+			}
+			else if (type_ == TYPE_SHOPPING_ITEMSELECT)
+			{
+				// selling (value1_ 1): the items that the player has; buying (0): the items that can be made
+				ary1 = new Vector();
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
+				{
+					ItemData item = apdat_.itemData_[i];
+					if (value1_ == 1 ? item.haveNum_ > 0 : item.state_ == 1 && item.type_ == 0)
+					{
+						ary1.AddElement(item);
+					}
+				}
+				SetHelpMsgInit(value1_);
+			}
 			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
 				throw new NotImplementedException();
@@ -649,7 +689,97 @@ namespace form
 				}
 				DrawRows(g, type_ == 28 ? "全員の方針" : "方針ごとの人数", rows, type_ == 28 ? select_ : -1, scrollValue_, 5);
 			}
-			else if (type_ == 30 || type_ == 32 || type_ == TYPE_INFO_CLERK || type_ == TYPE_AS_EVENT_AFTER)
+			else if (type_ == TYPE_BUSINESS_PROJECT)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					BusinessData bd = (BusinessData)ary1.ElementAt(i);
+					rows[i] = bd.GetName() + (bd.haveMode_ == BusinessData.DEF_BUSINESSDATA_TYPE_NUM ? " ×" + bd.haveNum_ : string.Empty) + (bd.cost_ > 0 ? " ﾊｰﾄ" + bd.cost_ : string.Empty);
+				}
+				DrawRows(g, "ビジネス", rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == TYPE_BUSINESS_TOUR)
+			{
+				DrawText(g, value1_ == 0 ? LT("<0>のﾂｱｰがやってきました!", customerData_.name_) : LT("<0>のﾂｱｰが帰ります\n売上 <1>", businessData_.GetName(), AppData.CommaSeparate(businessData_.sumIncome_)), 24, 48);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_ITEM || type_ == TYPE_BUSINESS_TRADE_ITEMADD)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					object o = ary1.ElementAt(i);
+					ItemData item = o is ItemData ? (ItemData)o : ((JInteger)o).IntValue() < 0 ? null : apdat_.itemData_[((JInteger)o).IntValue()];
+					rows[i] = item == null ? "品物を追加" : LT("<0> <1>", item.name_, AppData.CommaSeparate(item.price_));
+				}
+				DrawRows(g, type_ == TYPE_BUSINESS_TRADE_ITEM ? LT("送る品物 <0>/<1>", udat_.tradeItemData_.Size(), countryData_ == null ? 0 : countryData_.GetCargMax()) : "品物を選ぶ", rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_START)
+			{
+				ClerkData clerk = apdat_.clerkData_[udat_.tradeData_[5]];
+				g.DrawString(LT("<0>へ 費用 <1>", countryData_.name_, AppData.CommaSeparate(countryData_.tradeCost_)), 24, 24);
+				if (page_ == 0)
+				{
+					string[] rows = new string[] { "スタッフ " + clerk.name_, LT("品物 <0>個", udat_.tradeItemData_.Size()), "出発" };
+					for (int i = 0; i < rows.Length; i++)
+					{
+						Draw_btmMsg(g, rows[i], 24, 48 + 20 * i, i == select_, false, i);
+					}
+				}
+				else
+				{
+					g.DrawString(LT("<0>が出発しました!", clerk.name_), 24, 48);
+				}
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_RETURN)
+			{
+				DrawText(g, page_ == 0 ? LT("<0>から帰ってきました", apdat_.countryData_[udat_.tradeData_[2]].name_) : "貿易 " + UserData.TRADE_RET_MSG[udat_.tradeData_[6]], 24, 48);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_RESULT)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					int[] reward = (int[])ary1.ElementAt(i);
+					rows[i] = reward[0] == TradeResultData.DEF_TRADERESULTDATA_TYPE_GRAM ? AppData.CommaSeparate(reward[2]) + "币"
+						: reward[0] == TradeResultData.DEF_TRADERESULTDATA_TYPE_ITEM ? apdat_.itemData_[reward[2]].name_ : apdat_.businessData_[reward[2]].GetName();
+				}
+				DrawRows(g, "貿易の成果", rows, -1, scrollValue_, 5);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP)
+			{
+				int[][] rows = (int[][])ary1.ElementAt(0);
+				g.DrawString(type_ == TYPE_BUSINESS_TRADE_PUP ? clerkData_.name_ : apdat_.countryData_[udat_.tradeData_[2]].name_, 24, 24);
+				for (int i = 0; i < rows.Length; i++)
+				{
+					string name = type_ == TYPE_BUSINESS_TRADE_PUP ? ClerkData.BP_NAME[i] : i == 0 ? "国交" : "ﾊｰﾄ";
+					g.DrawString(LT("<0> <1>→<2> (+<3>)", name, rows[i][1], rows[i][2], rows[i][3]), 24, 48 + 20 * i);
+				}
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT)
+			{
+				DrawText(g, LT("<0>からの贈り物\n<1>", customerData_ == null ? string.Empty : customerData_.name_, itemData_ != null ? itemData_.name_ : businessData_ != null ? businessData_.GetName() : string.Empty), 24, 48);
+			}
+			else if (type_ == TYPE_AS_EVENT_INFO || type_ == TYPE_AS_EVENT_ANIME)
+			{
+				DrawText(g, type_ == TYPE_AS_EVENT_ANIME ? LT("<0>を行いました!", businessData_.GetName()) : LT("<0>\nﾊｰﾄ <1>", businessData_.GetName(), businessData_.cost_), 24, 48);
+				if (type_ == TYPE_AS_EVENT_INFO)
+				{
+					Draw_btmMsg(g, "はい", 80, 100, select_ == 0, false, 0);
+					Draw_btmMsg(g, "いいえ", 160, 100, select_ == 1, false, 1);
+				}
+			}
+			else if (type_ == TYPE_SHOPPING_ITEMSELECT)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					ItemData item = (ItemData)ary1.ElementAt(i);
+					rows[i] = LT("<0> ×<1> <2>", item.name_, item.haveNum_, AppData.CommaSeparate(item.price_));
+				}
+				DrawRows(g, helpMsg_, rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 30 || type_ == 32 || type_ == TYPE_INFO_CLERK || type_ == TYPE_AS_EVENT_AFTER || type_ == TYPE_BUSINESS_TRADE_CLERK)
 			{
 				string[] rows = new string[ary1.Size()];
 				for (int i = 0; i < rows.Length; i++)
@@ -716,11 +846,11 @@ namespace form
 			}
 			else if (type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY)
 			{
-				CountryData country = (CountryData)((object[])ary1.ElementAt(type_ == TYPE_INFO_COUNTRY ? page_ : select_))[0];
+				CountryData country = (CountryData)((object[])ary1.ElementAt(page_))[0];
 				DrawText(g, LT("<0> <1>/<2>\n国交 <3>  ﾊｰﾄ <4>\n移動 <5>か月  費用 <6>", country.state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER ? country.name_ : "？？？",
-					(type_ == TYPE_INFO_COUNTRY ? page_ : select_) + 1, ary1.Size(), country.country_, country.heart_, country.moveTime_, country.tradeCost_), 24, 24);
+					page_ + 1, ary1.Size(), country.country_, country.heart_, country.moveTime_, country.tradeCost_), 24, 24);
 			}
-			else if (type_ == TYPE_INFO_CUSTOMER_GROUP || type_ == TYPE_INFO_CUSTOMER)
+			else if (type_ == TYPE_INFO_CUSTOMER_GROUP || type_ == TYPE_INFO_CUSTOMER || type_ == TYPE_BUSINESS_TRADE_CUSTOMERSELECT)
 			{
 				string[] rows = new string[ary1.Size()];
 				for (int i = 0; i < rows.Length; i++)
@@ -728,7 +858,7 @@ namespace form
 					CustomerData cd = (CustomerData)ary1.ElementAt(i);
 					rows[i] = cd.state_ == CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE ? LT("<0> ﾊｰﾄ<1>", cd.name_, cd.heart_) : "？？？";
 				}
-				DrawRows(g, type_ == TYPE_INFO_CUSTOMER ? "お客さん" : countryData_.name_ + "のお客さん", rows, select_, scrollValue_, type_ == TYPE_INFO_CUSTOMER ? 4 : 5);
+				DrawRows(g, type_ != TYPE_INFO_CUSTOMER_GROUP ? "お客さん" : countryData_.name_ + "のお客さん", rows, select_, scrollValue_, type_ == TYPE_INFO_CUSTOMER ? 4 : 5);
 			}
 			else if (type_ == TYPE_INFO_ITEM)
 			{
@@ -1038,19 +1168,25 @@ namespace form
 			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL + points;
 		}
 
+		// the shop's help line goes back to its first words after HELPMSG_TIME
 		public void UpdateHelpMsg(int mode)
 		{
-			throw new NotImplementedException();
+			if (shopMode_helpMsgCnt > 0 && --shopMode_helpMsgCnt == 0)
+			{
+				SetHelpMsgInit(mode);
+			}
 		}
 
 		public void SetHelpMsg(int mode, int value)
 		{
-			throw new NotImplementedException();
+			helpMsg_ = LT("<0>で売れました!", AppData.CommaSeparate(value));
+			shopMode_helpMsgCnt = mode == TBMODE_HELPMSG_ALLWAYS ? HELPMSG_TIME : 0;
 		}
 
 		public void SetHelpMsgInit(int mode)
 		{
-			throw new NotImplementedException();
+			helpMsg_ = mode == 1 ? "売る品物を選んでください" : "買う品物を選んでください";
+			shopMode_helpMsgCnt = 0;
 		}
 
 		public int GetContestMedalId()

@@ -38,6 +38,10 @@ namespace game
 		public const int CLEARPOINT_TENANT = 1000;
 		public const int CLEARPOINT_RANK = 10000;
 
+		// ツアーの人数(SubForm 48 の10人)と来る間隔（推定）
+		public const int TOUR_NUM = 10;
+		public const int TOUR_INTERVAL = 60;
+
 		// 帰った店員がまた来るまで（推定）
 		public const int CLERK_APPEAR_CYCLE = 600;
 
@@ -399,6 +403,26 @@ namespace game
 			}
 			apdat.UpdateEffect();
 			UpdateTruck();
+			for (int i = 0; i < businessList_.Size(); i++)
+			{
+				// a tour that the business list started: its group comes in one after another
+				BusinessData tour = (BusinessData)businessList_.ElementAt(i);
+				for (; tour.appearNum_ < TOUR_NUM; tour.appearNum_++)
+				{
+					Human human = AddHuman(Human.OBJ_TYPE_CUSTOMER, tour.dataId_, tour.appearNum_ * TOUR_INTERVAL);
+					if (human != null)
+					{
+						human.businessState_ = 1;
+						human.businessDataId_ = tour.id_;
+					}
+				}
+			}
+			if (tradeData_[0] != 0 && ++tradeData_[1] >= apdat.countryData_[tradeData_[2]].moveTime_ * MONTH_CNT)
+			{
+				// the trade is back: its return, result, country, clerk screens (SubForm.5) show what SetTradeResult decided
+				tradeData_[0] = 0;
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_BUSINESS_TRADE_RETURN));
+			}
 			if (rbWindowList_.Size() > 0)
 			{
 				int[] rbWindow = (int[])rbWindowList_.ElementAt(0);
@@ -818,13 +842,13 @@ namespace game
 			return human;
 		}
 
-		// 雇っている店員(state 2)でまだピラミッドにいない人が入口から来る
+		// 雇っている店員(state 2)でまだピラミッドにいない人(貿易に出ている人は除く)が入口から来る
 		public void ChClerkAppear()
 		{
 			ClerkData[] clerks = AppData.GetInstance().clerkData_;
 			for (int i = 0; i < clerks.Length; i++)
 			{
-				if (clerks[i].state_ != 2)
+				if (clerks[i].state_ != 2 || (tradeData_[0] != 0 && tradeData_[5] == clerks[i].id_))
 				{
 					continue;
 				}
