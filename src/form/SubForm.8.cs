@@ -689,6 +689,10 @@ namespace form
 				}
 				DrawRows(g, type_ == 28 ? "全員の方針" : "方針ごとの人数", rows, type_ == 28 ? select_ : -1, scrollValue_, 5);
 			}
+			else if (type_ >= TYPE_GET_OBJ && type_ <= TYPE_GET_VEHICLE)
+			{
+				DrawText(g, LT("<0>を手に入れた!", type_ == TYPE_GET_VEHICLE ? VehicleManager.VEHICLE_NAME[value1_] : GetObjName()), 24, 80);
+			}
 			else if (type_ == TYPE_BUSINESS_PROJECT)
 			{
 				string[] rows = new string[ary1.Size()];
@@ -905,6 +909,24 @@ namespace form
 				{
 					Draw_btmMsg(g, MENU_NAME[menus_[i][0]], x_ + 16, top + dy * i, i == select_, false, i);
 				}
+			}
+		}
+
+		// what a get-object screen gives (getObjType_: ITEMGETTYPE_NAME), by its value
+		private string GetObjName()
+		{
+			int v = getObjValue_;
+			switch (getObjType_)
+			{
+				case 0: return AppData.CommaSeparate(v) + "币";
+				case 1: return "ﾊｰﾄ" + v;
+				case 2: return apdat_.tenantData_[v].name_;
+				case 3: return UserData.CAPSTONE_NAME[v];
+				case 4: return apdat_.clerkData_[v].name_;
+				case 5: return apdat_.customerData_[v].name_;
+				case 6: return VehicleManager.VEHICLE_NAME[v];
+				case 7: return apdat_.itemData_[v].name_;
+				default: return apdat_.businessData_[v].GetName();
 			}
 		}
 

@@ -403,6 +403,7 @@ namespace game
 			}
 			apdat.UpdateEffect();
 			UpdateTruck();
+			VehicleManager.GetInstance().Update();
 			for (int i = 0; i < businessList_.Size(); i++)
 			{
 				// a tour that the business list started: its group comes in one after another
@@ -498,7 +499,7 @@ namespace game
 			{
 				((DelayEvent)dList_.ElementAt(i)).Serialize(os);
 			}
-			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_ })
+			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_, VehicleManager.GetInstance().vehicleList_ })
 			{
 				StreamUtil.WriteInt(os, list.Size());
 				for (int i = 0; i < list.Size(); i++)
@@ -561,7 +562,7 @@ namespace game
 				delayEvent.Deserialize(stream);
 				dList_.AddElement(delayEvent);
 			}
-			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_ })
+			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_, VehicleManager.GetInstance().vehicleList_ })
 			{
 				for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
 				{

@@ -555,6 +555,7 @@ namespace main
 			save_ = save;
 			mapchip_ = null;
 			popupMessages_.RemoveAllElements();
+			VehicleManager.GetInstance().vehicleList_.RemoveAllElements();
 			effects_.RemoveAllElements();
 			UserData.NewInstance().Setting();
 			frmGame_.ChangeState(form.GameFormBase.STATE_MOVE);
