@@ -21,6 +21,8 @@ namespace data
 		public const int REQTYPE_CRAFT_SELL = 4;
 		public const int REQTYPE_SUIT_EQUIP = 5;
 		public const int REQTYPE_CUSTOMER_BIZOFFER = 6;
+		// the work of clerks and customers (UserData.stampParam_[request_tenant_]: 0 greetings, 1 gum, 2 amazement)
+		public const int REQTYPE_STAMPPARAM = 13;
 
 		public static readonly string[] REQUEST_NAME = new string[] {"実績の依頼", "日替わりの依頼", "お客さんの依頼", "商会の依頼"};
 
@@ -100,14 +102,70 @@ namespace data
 			explain_ = ReadStr();
 		}
 
+		// requests past their month (pubData_) go
 		public static void UpdateStampData()
 		{
-			throw new NotImplementedException();
+			main.AppData apdat = main.AppData.GetInstance();
+			UserData udat = UserData.GetInstance();
+			int month = apdat.save_.ints[1] * 12 + apdat.save_.ints[2];
+			for (int i = udat.stampRequestList_.Size() - 1; i >= 0; i--)
+			{
+				Request request = (Request)udat.stampRequestList_.ElementAt(i);
+				if (request.pubData_ != -1 && month > request.pubData_)
+				{
+					udat.stampRequestList_.RemoveElementAt(i);
+				}
+			}
 		}
 
+		// whether the game's state meets the request, by its type
 		public static bool ChStampAchive(Request request)
 		{
-			throw new NotImplementedException();
+			main.AppData apdat = main.AppData.GetInstance();
+			UserData udat = UserData.GetInstance();
+			int value = 0;
+			switch (request.request_type_)
+			{
+				case REQTYPE_TENANT_BUILD:
+				case REQTYPE_TENANT_OBJNUM:
+					value = TenantData.GetTenantNum(apdat.tenantData_[request.request_tenant_]);
+					break;
+				case REQTYPE_TENANT_SCORE:
+				case REQTYPE_RENEWAL_POINT:
+					for (int i = 0; i < udat.tenantList_.Size(); i++)
+					{
+						Tenant tenant = (Tenant)udat.tenantList_.ElementAt(i);
+						int points = tenant.buildPoint_[0] + tenant.buildPoint_[1] + tenant.buildPoint_[2];
+						if (request.request_type_ == REQTYPE_RENEWAL_POINT)
+						{
+							value += points;
+						}
+						else if (tenant.tenantDataId_ == request.request_tenant_)
+						{
+							value = System.Math.Max(value, points);
+						}
+					}
+					break;
+				case REQTYPE_CUSTOMER_BIZOFFER:
+					value = request.businessActNum[Request.BACTNUM_TOUR];
+					break;
+				case Request.DEF_REQUEST_TYPE_SUPPLY_STONE:
+					value = udat.truckStoneNum_;
+					for (int i = 0; i < udat.tenantList_.Size(); i++)
+					{
+						Tenant tenant = (Tenant)udat.tenantList_.ElementAt(i);
+						value += tenant.GetTenantData().storeType_ == TenantData.DEF_TENANTDATA_TYPE_HARDWARE ? tenant.stone_stockNum_ : 0;
+					}
+					break;
+				case REQTYPE_STAMPPARAM:
+					value = udat.stampParam_[request.request_tenant_];
+					break;
+				default:
+					// the items that the player has: crafts and equipment to deliver, an item to get
+					value = apdat.itemData_[request.request_craft_].haveNum_;
+					break;
+			}
+			return value >= request.request_value_;
 		}
 	}
 }

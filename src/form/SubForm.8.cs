@@ -93,6 +93,8 @@ namespace form
 		// a trade's clerk: base parameters up by the result (failed, success, great success); guesses
 		public static readonly int[] TRADE_PUP_VALUE = new int[] { 2, 5, 10 };
 		public const int HELPMSG_TIME = 60;
+		// stamps on a card (SubForm 40: a full card of 30)
+		public const int STAMP_CARD_NUM = 30;
 		public string helpMsg_ = string.Empty;
 		public static readonly string[] TENANTLIST_COLUMN = new string[] { "値段", "集客", "追加購入", "売上", "階" };
 		public const int CONFIG_SPEED = 2;
@@ -689,6 +691,68 @@ namespace form
 				}
 				DrawRows(g, type_ == 28 ? "全員の方針" : "方針ごとの人数", rows, type_ == 28 ? select_ : -1, scrollValue_, 5);
 			}
+			else if (type_ == TYPE_STAMP_REQUEST)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					Request request = (Request)ary1.ElementAt(i);
+					rows[i] = (request.isAchive_ ? "★" : BitUtil.Check(request.flag_, Request.FLAG_NEW) ? "new " : string.Empty) + request.GetAchiveTermName();
+				}
+				DrawRows(g, "依頼", rows, select_, scrollValue_, 5);
+			}
+			else if (type_ == 43)
+			{
+				Request request = (Request)ary1.ElementAt(page_);
+				int[] reward = request.reward1_;
+				DrawText(g, LT("<0>\n<1>\n<2>\nｽﾀﾝﾌﾟ <3>個  報酬 <4>\n<5>", request.GetRequestName(), request.GetAchiveTermName(), request.GetRequestExplain(), request.stampNum_,
+					reward[0] == Request.DEF_REWARD_TYPE_MONEY ? AppData.CommaSeparate(reward[1]) + "币" : reward[0] == Request.DEF_REWARD_TYPE_HEART ? "ﾊｰﾄ" + reward[1] : apdat_.itemData_[reward[2]].name_,
+					request.isAchive_ ? "達成!" : request.pubData_ == -1 ? string.Empty : LT("期限 <0>年<1>月", request.pubData_ / 12 + 1, request.pubData_ % 12 + 1)), 24, 24);
+			}
+			else if (type_ == TYPE_STAMP_ACHIVE)
+			{
+				DrawText(g, LT("依頼達成!\n<0>", request_.GetRequestName()), 24, 80);
+			}
+			else if (type_ == 35 || type_ == 36 || type_ == 37 || type_ == 40)
+			{
+				int stamps = type_ == 40 ? ary1.Size() : udat_.stamp_list_.Size();
+				int card = type_ == 40 ? value2_ : udat_.stamp_endCardNum_;
+				g.DrawString(LT("スタンプカード <0>枚目  <1>/<2>", card + 1, stamps, STAMP_CARD_NUM), 24, 24);
+				string line = string.Empty;
+				for (int i = 0; i < STAMP_CARD_NUM; i++)
+				{
+					line += i < stamps ? "●" : "○";
+					if (i % 10 == 9)
+					{
+						g.DrawString(line, 24, 48 + 16 * (i / 10));
+						line = string.Empty;
+					}
+				}
+				for (int i = 0, y = 104; prizeList_ != null && i < prizeList_.Size() && y < 200; i++)
+				{
+					int[] p = (int[])((object[])prizeList_.ElementAt(i))[1];
+					if (p[1] > card * STAMP_CARD_NUM && p[1] <= (card + 1) * STAMP_CARD_NUM)
+					{
+						g.DrawString(LT("<0>個目 <1>", p[1] - card * STAMP_CARD_NUM, apdat_.stampPrizeData_[p[0]].name_), 24, y);
+						y += 16;
+					}
+				}
+			}
+			else if (type_ == 41)
+			{
+				int[] p = (int[])stampPrizeData_[1];
+				DrawText(g, LT("景品 <0>を手に入れた!", apdat_.stampPrizeData_[p[0]].name_), 24, 80);
+			}
+			else if (type_ == TYPE_STAMP_PRIZELIST || type_ == 38)
+			{
+				string[] rows = new string[ary1.Size()];
+				for (int i = 0; i < rows.Length; i++)
+				{
+					object o = ary1.ElementAt(i);
+					rows[i] = o is int[] ? LT("種類 <0> <1>", ((int[])o)[0], ((int[])o)[1]) : LT("<0>個目 <1>", ((int[])((object[])o)[1])[1], apdat_.stampPrizeData_[((int[])((object[])o)[1])[0]].name_);
+				}
+				DrawRows(g, "スタンプ景品", rows, select_, scrollValue_, 5);
+			}
 			else if (type_ >= TYPE_GET_OBJ && type_ <= TYPE_GET_VEHICLE)
 			{
 				DrawText(g, LT("<0>を手に入れた!", type_ == TYPE_GET_VEHICLE ? VehicleManager.VEHICLE_NAME[value1_] : GetObjName()), 24, 80);
@@ -1068,9 +1132,17 @@ namespace form
 			}
 		}
 
+		// the prizes of this card and the next: {the prize, {id, the stamp (counted over all cards) that gives it, type, type, data id, number}}
 		public void CreateStampPrizeListAry()
 		{
-			throw new NotImplementedException();
+			prizeList_ = new Vector();
+			for (int card = udat_.stamp_endCardNum_; card <= udat_.stamp_endCardNum_ + 1; card++)
+			{
+				foreach (StampPrizeData prize in apdat_.stampPrizeData_)
+				{
+					prizeList_.AddElement(new object[] { prize, new int[] { prize.id_, card * STAMP_CARD_NUM + prize.cost_, prize.type_, prize.type_, prize.dataId_, prize.num_ } });
+				}
+			}
 		}
 
 		public int[] GetFullMoonAnimeAry(int mode)

@@ -716,6 +716,7 @@ namespace form
 			{
 				// スタンプ釣り用アイテムリスト
 				ary1 = new Vector();
+				CreateStampPrizeListAry(); ary1 = prizeList_;
 
 				if (ary1.Size() == 0)
 				{

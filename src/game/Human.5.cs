@@ -537,6 +537,7 @@ namespace game
 						other.RegistFukidashi(18);
 					}
 				}
+				udat_.AddStampParam(0, 1, GetClerkData());
 			}
 			return EndAct();
 		}
@@ -549,6 +550,10 @@ namespace game
 				ChangeSeb(7);
 				RegistFukidashi(30 + GameUtil.Random(2));
 			}
+			if (sebCnt_ == CHEW_TIME)
+			{
+				udat_.AddStampParam(1, 1, null);
+			}
 			return sebCnt_ >= CHEW_TIME && EndAct();
 		}
 
@@ -559,6 +564,10 @@ namespace game
 			{
 				ChangeSeb(6);
 				RegistFukidashi(34);
+			}
+			if (sebCnt_ == AMAZE_TIME)
+			{
+				udat_.AddStampParam(2, 1, null);
 			}
 			return sebCnt_ >= AMAZE_TIME && EndAct();
 		}

@@ -42,6 +42,9 @@ namespace game
 		public const int TOUR_NUM = 10;
 		public const int TOUR_INTERVAL = 60;
 
+		// 同時に出ている商会の依頼の数（推定）
+		public const int MERCHANT_REQUEST_MAX = 2;
+
 		// 帰った店員がまた来るまで（推定）
 		public const int CLERK_APPEAR_CYCLE = 600;
 
@@ -158,6 +161,8 @@ namespace game
 		public int userNameId_;
 		public int userNameIdCopy_;
 		public long[] incomeMonth_ = new long[12];
+		// スタンプの元になる働き(AddStampParam): 0 挨拶 1 ガム 2 驚き
+		public int[] stampParam_ = new int[3];
 		public long clearPoint_;
 		public int pyramidCharm_;
 		public int pyramidPPower_;
@@ -621,14 +626,44 @@ namespace game
 			apdat.DrawSeb(g, x, y, apdat.resHuman_.seb[dispPlayerData_[0]], apdat.resHuman_.img[dispPlayerData_[1]], Human.GetAnimeIndex(dispPlayerData_[0], dispPlayerData_[4]) + anime);
 		}
 
+		// 店員やお客の働きがスタンプの依頼の条件になる
 		public void AddStampParam(int type, int value, ClerkData clerkData)
 		{
-			throw new NotImplementedException();
+			stampParam_[type] += value;
+			Update_requestAchive();
 		}
 
+		// 依頼: 期限切れを除き、出る月になった決まった依頼(一度だけ)と、商会の依頼(MERCHANT_REQUEST_MAX まで)を出す; force は月も数も問わない
 		public void ChCreateStampRequest(bool force)
 		{
-			throw new NotImplementedException();
+			AppData apdat = AppData.GetInstance();
+			StampRequestData.UpdateStampData();
+			int month = apdat.save_.ints[1] * 12 + apdat.save_.ints[2];
+			int merchants = 0;
+			for (int i = 0; i < stampRequestList_.Size(); i++)
+			{
+				merchants += BitUtil.Check(((Request)stampRequestList_.ElementAt(i)).GetRequestData().flag_, StampRequestData.STAMPREQFLAG_MERCHANT) ? 1 : 0;
+			}
+			foreach (StampRequestData data in apdat.stampRequestData_)
+			{
+				bool merchant = BitUtil.Check(data.flag_, StampRequestData.STAMPREQFLAG_MERCHANT);
+				if (merchant ? (merchants >= MERCHANT_REQUEST_MAX && !force) : (data.state_ != 0 || (data.appearMonth_ > month && !force)))
+				{
+					continue;
+				}
+				Request request = Request.CreateStampRequest(data);
+				if (request == null)
+				{
+					continue;
+				}
+				request.flag_ = BitUtil.On(request.flag_, Request.FLAG_NEW);
+				stampRequestList_.AddElement(request);
+				data.ChangeState(merchant ? data.state_ : 1);
+				merchants += merchant ? 1 : 0;
+				newFlg_ |= NEW_REQUEST;
+				OnEventFlg(1);
+			}
+			Update_requestAchive();
 		}
 
 		// お客: 来店するようになったお客から、ピラミッドの魅力に応じた人数が、月の前半に少しずつ入口から来る
@@ -658,9 +693,13 @@ namespace game
 			}
 		}
 
+		// 新しいスタンプカード: その景品がまた出る
 		public void SetCreateNewStampCard()
 		{
-			throw new NotImplementedException();
+			foreach (StampPrizeData prize in AppData.GetInstance().stampPrizeData_)
+			{
+				prize.ChangeState(0);
+			}
 		}
 
 		// ピラミッドの魅力: 開店しているお店の魅力(利用の重み)の合計、パワー: 階数×10、それぞれに特別な加算
@@ -866,9 +905,19 @@ namespace game
 			}
 		}
 
+		// 依頼の達成を今のゲームの状態で決める; 初めて達成した依頼はお知らせ
 		public void Update_requestAchive()
 		{
-			throw new NotImplementedException();
+			for (int i = 0; i < stampRequestList_.Size(); i++)
+			{
+				Request request = (Request)stampRequestList_.ElementAt(i);
+				request.isAchive_ = StampRequestData.ChStampAchive(request);
+				if (request.isAchive_ && !BitUtil.Check(request.flag_, Request.FLAG_REQUESTOK))
+				{
+					request.flag_ = BitUtil.On(request.flag_, Request.FLAG_REQUESTOK);
+					AppData.GetInstance().AddPopupMessage(AppData.MESSAGE_KIND_PRIZEGET, request.achiveTermName_);
+				}
+			}
 		}
 	}
 }
