@@ -499,9 +499,29 @@ namespace form
 				}
 				SetHelpMsgInit(value1_);
 			}
-			else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP || type_ == TYPE_SHOPPING_ITEMSELECT || type_ == TYPE_PYRAMID_CONTEST || type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
+			else if (type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
-				throw new NotImplementedException();
+				// the customers who start coming: a known country's (enabled when the screen closes), or one who comes for hearts (enabled now)
+				ary1 = new Vector();
+				foreach (CustomerData cd in apdat_.customerData_)
+				{
+					CountryData country = apdat_.countryData_[cd.fromCountry_];
+					if (UserData.IsArrival(cd) && (type_ == TYPE_CUSTOMER_AP_HEART ? ary1.Size() == 0 : country.state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER && (countryData_ == null || countryData_ == country)))
+					{
+						countryData_ = country;
+						customerData_ = cd;
+						ary1.AddElement(cd);
+					}
+				}
+				if (type_ == TYPE_CUSTOMER_AP_HEART)
+				{
+					customerData_.ChangeState(CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE);
+				}
+				SetDispClerkList();
+			}
+			else if (type_ == TYPE_PYRAMID_CONTEST)
+			{
+				SetContestScore();
 			}
 			return true;
 		}
@@ -521,11 +541,11 @@ namespace form
 			{
 				g.FillRect(16, 150, 208, 74);
 			}
-			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END)
+			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END || type_ == TYPE_INFORM_SPACE)
 			{
 				g.FillRect(16, 72, 208, 120);
 			}
-			else if (type_ < TYPE_PYRAMID_ASSOCIATION)
+			else if (type_ < TYPE_PYRAMID_ASSOCIATION && type_ != TYPE_CAMERA_MOVE && type_ != TYPE_CAMERACURSOR_MOVE)
 			{
 				g.FillRect(0, 20, 240, 204);
 			}
@@ -756,6 +776,15 @@ namespace form
 			else if (type_ >= TYPE_GET_OBJ && type_ <= TYPE_GET_VEHICLE)
 			{
 				DrawText(g, LT("<0>を手に入れた!", type_ == TYPE_GET_VEHICLE ? VehicleManager.VEHICLE_NAME[value1_] : GetObjName()), 24, 80);
+			}
+			else if (type_ == TYPE_EVENT_CLERK_APPEAR || type_ == TYPE_FULLMOON)
+			{
+				DrawText(g, type_ == TYPE_FULLMOON ? LT("<0>の夜\n<1>", FULLMOON_MODE_NAME[value1_], page_ == 0 ? string.Empty : LT("ﾋﾟﾗﾐｯﾄﾞの魅力 <0>", udat_.pyramidCharm_))
+					: LT("満月の夜に\n<0>がやってきた!", clerkData_.name_), 24, 80);
+			}
+			else if (type_ == TYPE_INFORM_SPACE)
+			{
+				DrawText(g, "新しいスペースができました!", 24, 80);
 			}
 			else if (type_ == TYPE_BUSINESS_PROJECT)
 			{
@@ -1321,14 +1350,82 @@ namespace form
 			g.DrawString(CONTEST_MEDAL_NAME[medalId], x, y);
 		}
 
-		public Mapchip[] GetPyramidBeautifullMapchips(int baseX, int baseW, int count)
+		// the pyramid judged by the contest (pyramidP_): [0] top floor, [1] base floor, [2]/[3] the top's left and right, [4] width, [5] height,
+		// [6]-[8] shape, shops and beauty (0-100), [9] tenants, [10] customers, [11]-[13] the scores, [14]/[15] the base's left and width
+		private void SetContestScore()
 		{
-			throw new NotImplementedException();
+			Mapchip[][] map = apdat_.mapchip_;
+			int[] left = new int[map.Length];
+			int[] right = new int[map.Length];
+			int top = -1;
+			for (int y = 0; y < map.Length; y++)
+			{
+				left[y] = -1;
+				for (int x = 0; x < map[y].Length; x++)
+				{
+					if (Tenant.IsPyramidBody(map[y][x]))
+					{
+						left[y] = left[y] < 0 ? x : left[y];
+						right[y] = x;
+						top = y;
+					}
+				}
+			}
+			int width = left[0] < 0 ? 0 : right[0] - left[0] + 1;
+			int shops = 0;
+			int steps = 0;
+			for (int i = 0; i < udat_.tenantList_.Size(); i++)
+			{
+				Tenant t = (Tenant)udat_.tenantList_.ElementAt(i);
+				shops += t.state_ != Tenant.TENANT_STATE_BUILD && t.GetTenantData().storeType_ == 1 ? 1 : 0;
+			}
+			for (int y = 1; y <= top; y++)
+			{
+				steps += left[y] >= left[y - 1] && left[y] >= 0 && right[y] <= right[y - 1] ? 1 : 0;
+			}
+			int ideal = System.Math.Max((width + 1) / 2, 1);
+			pyramidP_[0] = System.Math.Max(top, 0);
+			pyramidP_[1] = 0;
+			pyramidP_[2] = top < 0 ? 0 : left[top];
+			pyramidP_[3] = top < 0 ? 0 : right[top];
+			pyramidP_[4] = width;
+			pyramidP_[5] = top + 1;
+			pyramidP_[6] = AppData.Clamp(100 - System.Math.Abs(top + 1 - ideal) * 100 / ideal, 0, 100);
+			pyramidP_[7] = AppData.ClampMax(shops * 10, 100);
+			pyramidP_[8] = top <= 0 ? 0 : steps * 100 / top;
+			pyramidP_[9] = udat_.tenantList_.Size();
+			pyramidP_[10] = 0;
+			for (int i = 0; i < udat_.humans_.Size(); i++)
+			{
+				pyramidP_[10] += ((Human)udat_.humans_.ElementAt(i)).objType_ == Human.OBJ_TYPE_CUSTOMER ? 1 : 0;
+			}
+			pyramidP_[11] = pyramidP_[6];
+			pyramidP_[12] = pyramidP_[7];
+			pyramidP_[13] = pyramidP_[8];
+			pyramidP_[14] = System.Math.Max(left[0], 0);
+			pyramidP_[15] = width;
 		}
 
+		// the two mapchips on the pyramid's outline, count floors up from a base of baseW mapchips at baseX (null past the top)
+		public Mapchip[] GetPyramidBeautifullMapchips(int baseX, int baseW, int count)
+		{
+			Mapchip left = Mapchip.GetMapchip(baseX + count, count);
+			Mapchip right = Mapchip.GetMapchip(baseX + baseW - 1 - count, count);
+			bool inside = count <= (baseW - 1) / 2 && left != null && right != null && Tenant.IsPyramidBody(left) && Tenant.IsPyramidBody(right);
+			return inside ? new Mapchip[] { left, right } : new Mapchip[] { null, null };
+		}
+
+		// where the contest's two butterflies are (all-map dots) on the outline: step num, rate (0-100) on the way to the next step
 		public int[][] GetPCBOutObjPos(int num, int rate)
 		{
-			throw new NotImplementedException();
+			int[][] pos = new int[2][];
+			for (int i = 0; i < 2; i++)
+			{
+				int x0 = i == 0 ? pyramidP_[14] + num : pyramidP_[14] + pyramidP_[15] - 1 - num;
+				int x1 = x0 + (i == 0 ? 1 : -1);
+				pos[i] = new int[] { LEFT_X + 4 + 8 * x0 + (8 * (x1 - x0) * rate) / 100, 142 - 8 * num - (8 * rate) / 100 };
+			}
+			return pos;
 		}
 
 		public void Draw_star(Graphics g, int x, int y, int num, int max, int type)

@@ -57,6 +57,10 @@ namespace form
 				AddMenu(8, 1);
 
 				AddMenu(1, 1);
+				if (!udat_.ChEventFlg(8192))
+				{
+					AddMenu(3, 1);
+				}
 
 				AddMenu(9, 1);
 				AddMenu(10, 1);

@@ -16,6 +16,7 @@ namespace game
 		public const int EF_SPECIALEVENT1 = 65536;
 		public const int EF_SPECIALEVENT2 = 131072;
 		public const int EF_VEHICLE_FORKLIFT = 262144;
+		public const long EF_CAMEL = 1L << 40;
 
 		// 1月のフレーム数(SubForm.4: tradeData_[1] / 10800 が月数)、1週
 		public const int MONTH_CNT = 10800;
@@ -41,6 +42,19 @@ namespace game
 		// ツアーの人数(SubForm 48 の10人)と来る間隔（推定）
 		public const int TOUR_NUM = 10;
 		public const int TOUR_INTERVAL = 60;
+
+		// 月末のイベントが始まるランク: 満月(ランク2で知らされる)、コンテスト(ランク3で)、ミイラ君(5)、ラクダ(6)（推定）
+		public const int FULLMOON_RANK = 2;
+		public const int CONTEST_RANK = 3;
+		public const int MUMMY_RANK = 5;
+		public const int CAMEL_RANK = 6;
+		// 満月の魅力、UFO と墜落の確率(1/n)、店員が来る確率、ハートで来るお客に要るハート（推定）
+		public const int FULLMOON_CHARM = 10;
+		public const int UFO_RATE = 6;
+		public const int UFO_FALL_RATE = 12;
+		public const int CLERK_APPEAR_RATE = 3;
+		public const int AP_HEART_NUM = 100;
+		public const int MUMMY_CLERK_ID = 7;
 
 		// 同時に出ている商会の依頼の数（推定）
 		public const int MERCHANT_REQUEST_MAX = 2;
@@ -470,6 +484,7 @@ namespace game
 			Update_calNeedData();
 			SetPyramidCharmAndPPower();
 			ChClerkAppear();
+			ChMonthEvent();
 			ChCustomerAppear();
 			ChCreateStampRequest(false);
 			Update_requestAchive();
@@ -631,6 +646,78 @@ namespace game
 		{
 			stampParam_[type] += value;
 			Update_requestAchive();
+		}
+
+		// 月末のイベント(出る時をコードが決めていないもの)の画面を開き、その結果を与える; 後に開いたものから見える
+		public void ChMonthEvent()
+		{
+			AppData apdat = AppData.GetInstance();
+			if (apdat.save_.ints[2] == 0 && pyramidRank_ >= CONTEST_RANK)
+			{
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_PYRAMID_CONTEST));
+			}
+			if (pyramidRank_ >= CAMEL_RANK && !ChEventFlg(EF_CAMEL))
+			{
+				OnEventFlg(EF_CAMEL);
+				VehicleManager.GetInstance().RegistVehicle(2, new int[] { 3, 0 });
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_CAMEL_GET));
+			}
+			if (pyramidRank_ >= MUMMY_RANK && apdat.clerkData_[MUMMY_CLERK_ID].state_ != ClerkData.DEF_CLERKDATA_STATE_ENABLE)
+			{
+				form.SubForm mummy = new form.SubForm(form.SubForm.TYPE_MUMMY_CHANGE_CLERK);
+				mummy.clerkData_ = apdat.clerkData_[MUMMY_CLERK_ID];
+				mummy.clerkData_.ChangeState(ClerkData.DEF_CLERKDATA_STATE_ENABLE);
+				apdat.Push(mummy);
+			}
+			if (pyramidRank_ >= FULLMOON_RANK)
+			{
+				// the full moon: the charm goes up; sometimes a UFO flies (its object) or falls, or a new clerk comes with the moon
+				int mode = GameUtil.Random(UFO_FALL_RATE) == 0 ? 2 : GameUtil.Random(UFO_RATE) == 0 ? 1 : 0;
+				ItemData[] ufoItems = Array.FindAll(apdat.itemData_, item => item.ufoItemIndex_ >= 0);
+				ClerkData[] newClerks = Array.FindAll(apdat.clerkData_, c => c.state_ == ClerkData.DEF_CLERKDATA_STATE_NONE && !BitUtil.Check(c.flag_, 2) && c.id_ != MUMMY_CLERK_ID);
+				if (mode == 1 && ufoItems.Length > 0)
+				{
+					form.SubForm ufo = new form.SubForm(form.SubForm.TYPE_UFO);
+					ufo.value1_ = ufoItems[GameUtil.Random(ufoItems.Length)].id_;
+					apdat.Push(ufo);
+				}
+				else if (mode == 2)
+				{
+					apdat.Push(new form.SubForm(form.SubForm.TYPE_UFO_FALL));
+				}
+				else if (newClerks.Length > 0 && GameUtil.Random(CLERK_APPEAR_RATE) == 0)
+				{
+					form.SubForm appear = new form.SubForm(form.SubForm.TYPE_EVENT_CLERK_APPEAR);
+					appear.clerkData_ = newClerks[0];
+					appear.clerkData_.ChangeState(ClerkData.DEF_CLERKDATA_STATE_ENABLE);
+					apdat.Push(appear);
+				}
+				AddSpPyaramidParam(FULLMOON_CHARM);
+				SetPyramidCharmAndPPower();
+				form.SubForm moon = new form.SubForm(form.SubForm.TYPE_FULLMOON);
+				moon.value1_ = mode == 1 ? 1 : 0;
+				apdat.Push(moon);
+			}
+			// arrivals: the first customers after the pyramid opened, a known country's customers, customers who come for hearts
+			if (ChEventFlg(8192) && apdat.countryData_[0].state_ == 0)
+			{
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_APPLY));
+			}
+			else if (Array.Exists(apdat.customerData_, cd => IsArrival(cd) && apdat.countryData_[cd.fromCountry_].state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER))
+			{
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_COUNTRY));
+			}
+			else if (heartPoint_ >= AP_HEART_NUM && Array.Exists(apdat.customerData_, IsArrival))
+			{
+				SubHeartPoint(AP_HEART_NUM);
+				apdat.Push(new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_HEART));
+			}
+		}
+
+		// a customer who has not come yet (not a dummy, not a tour group)
+		public static bool IsArrival(CustomerData cd)
+		{
+			return cd.state_ == 0 && !BitUtil.Check(cd.flag_, CustomerData.DEF_CUSTOMERDATA_FLAG_DUMMY) && cd.spType_ == 0;
 		}
 
 		// 依頼: 期限切れを除き、出る月になった決まった依頼(一度だけ)と、商会の依頼(MERCHANT_REQUEST_MAX まで)を出す; force は月も数も問わない
