@@ -57,7 +57,11 @@ namespace tests
 			Assert.Equal(2, apdat_.itemData_[0].haveNum_);
 			CloseAll();
 			long money = apdat_.save_.lngs[0];
-			Run(h_, "wait " + apdat_.countryData_[0].moveTime_ * UserData.MONTH_CNT);
+			// the months of the trade, reading through what the month ends open meanwhile
+			for (int i = 0; udat.tradeData_[0] != 0 && i < 3 * apdat_.countryData_[0].moveTime_ * UserData.MONTH_CNT; i++)
+			{
+				h_.Frame(FormManager.GetInstance().GetTopForm() is GameForm || i % 2 == 1 ? 0 : host.Host.KEYS["SEL"]);
+			}
 			Assert.Contains("ｴｼﾞﾌﾟﾄから帰ってきました", Run(h_, "screen"));
 			int gram = 0;
 			int items = 0;
