@@ -1,0 +1,123 @@
+using data;
+using form;
+using game;
+using main;
+using Xunit;
+
+namespace tests
+{
+	// The association, the month end's events and arrivals in a game started from the title.
+	public class EventTests : SaveFolder
+	{
+		private readonly host.Host h_;
+		private readonly AppData apdat_ = AppData.GetInstance();
+		private readonly UserData udat_;
+
+		public EventTests()
+		{
+			UserData.HUMAN_APPEAR = 0;
+			h_ = new host.Host();
+			WaitFor(h_, "ﾃﾞｰﾀ1");
+			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			udat_ = UserData.GetInstance();
+		}
+
+		private bool Opened(int type)
+		{
+			return FormManager.GetInstance().GetTopForm() is SubForm sub && sub.type_ == type;
+		}
+
+		// frames up to the month's end, reading the talks that the people's work opens meanwhile
+		private void MonthEnd()
+		{
+			int month = apdat_.save_.ints[2];
+			for (int i = 0; i < 3 * UserData.MONTH_CNT && apdat_.save_.ints[2] == month; i++)
+			{
+				h_.Frame(i % 2 == 0 && FormManager.GetInstance().GetTopForm() is SubForm talk && talk.type_ == 0 ? host.Host.KEYS["SEL"] : 0);
+			}
+		}
+
+		private void CloseAll()
+		{
+			for (int i = 0; i < 100 && !(FormManager.GetInstance().GetTopForm() is GameForm); i++)
+			{
+				Run(h_, "SEL", "wait 30");
+			}
+		}
+
+		[Fact]
+		public void AssociationRanksUpWhenItsTermIsMet()
+		{
+			udat_.pyramidRank_ = 3;
+			udat_.AddCapstone(0);
+			Assert.Contains("冠石を1個手に入れる", Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "screen"));
+			Run(h_, "wait 60", "SEL");
+			Assert.Equal(4, udat_.pyramidRank_);
+			CloseAll();
+			Assert.Equal(1, TenantData.tenantData_magicCarpet.state_);
+		}
+
+		[Fact]
+		public void AssociationGivesAHintWhenItsTermIsNotMet()
+		{
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");
+			Assert.Contains("ﾋﾟﾗﾐｯﾄﾞをOPENしてお客さんを呼びましょう!", Run(h_, "screen"));
+			Assert.Equal(0, udat_.pyramidRank_);
+		}
+
+		[Fact]
+		public void FullMoonComesAtTheMonthEndAndRaisesTheCharm()
+		{
+			udat_.pyramidRank_ = UserData.FULLMOON_RANK;
+			MonthEnd();
+			Assert.True(FormManager.GetInstance().GetTopForm() is SubForm);
+			Assert.Equal(UserData.FULLMOON_CHARM, udat_.spPyramidParam_[0]);
+			Assert.Equal(UserData.FULLMOON_CHARM, udat_.pyramidCharm_);
+			CloseAll();
+		}
+
+		[Fact]
+		public void OpenedPyramidBringsItsFirstCustomers()
+		{
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "SEL");
+			Assert.True(udat_.ChEventFlg(8192));
+			CloseAll();
+			MonthEnd();
+			Assert.True(Opened(SubForm.TYPE_CUSTOMER_AP_APPLY));
+			CloseAll();
+			Assert.Equal(CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE, apdat_.customerData_[apdat_.countryData_[0].firstAppearData_[0]].state_);
+			UserData.HUMAN_APPEAR = 1;
+			MonthEnd();
+			bool customer = false;
+			for (int i = 0; i < udat_.humans_.Size(); i++)
+			{
+				customer |= ((Human)udat_.humans_.ElementAt(i)).objType_ == Human.OBJ_TYPE_CUSTOMER;
+			}
+			Assert.True(customer);
+		}
+
+		[Fact]
+		public void ContestRanksThePyramidEachNewYear()
+		{
+			udat_.pyramidRank_ = UserData.CONTEST_RANK;
+			apdat_.save_.ints[2] = 11;
+			MonthEnd();
+			SubForm contest = null;
+			for (int i = 0; i < 40 && contest == null; i++)
+			{
+				contest = FormManager.GetInstance().GetTopForm() as SubForm;
+				if (contest != null && contest.type_ != SubForm.TYPE_PYRAMID_CONTEST)
+				{
+					contest = null;
+					Run(h_, "SEL", "wait 40");
+				}
+			}
+			Assert.NotNull(contest);
+			int score = contest.pyramidP_[11] + contest.pyramidP_[12] + contest.pyramidP_[13];
+			CloseAll();
+			Assert.True(udat_.ChEventFlg(33554432));
+			Assert.Equal(score, udat_.contestTopScore_);
+			Assert.True(udat_.ChEventFlg(16777216 >> (3 - SubForm.GetContestMedalId(score))));
+		}
+	}
+}
