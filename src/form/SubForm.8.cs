@@ -662,7 +662,7 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_BUILD_END)
 			{
-				DrawText(g, page_ == 0 ? LT("<0>が完成しました!", tenant_.GetTenantData().name_) : LT("ﾋﾟﾗﾐｯﾄﾞの魅力 <0>", udat_.pyramidCharm_), 24, 80);
+				DrawText(g, page_ == 0 ? LT("<0>が完成しました!", (tenant_ == null ? tenantData_ : tenant_.GetTenantData()).name_) : LT("ﾋﾟﾗﾐｯﾄﾞの魅力 <0>", udat_.pyramidCharm_), 24, 80);
 			}
 			else if (type_ == 10)
 			{
@@ -678,7 +678,7 @@ namespace form
 				DrawText(g, LT("<0>\nﾊｰﾄ <1>/<2>\n満足度 <3>\n<4>から", cd.name_, cd.heart_, CustomerData.HEART_MAX, cd.satisfactPoint_, apdat_.countryData_[cd.fromCountry_].name_), 24, 24);
 				textLay_.Draw(g, 24, 120);
 			}
-			else if (type_ == 25 || type_ == 26)
+			else if ((type_ == 25 || type_ == 26) && clerkData_ != null)
 			{
 				ClerkData cd = clerkData_;
 				Tenant room = cd.GetClerkRoom();
@@ -798,7 +798,7 @@ namespace form
 			}
 			else if (type_ == TYPE_BUSINESS_TOUR)
 			{
-				DrawText(g, value1_ == 0 ? LT("<0>のﾂｱｰがやってきました!", customerData_.name_) : LT("<0>のﾂｱｰが帰ります\n売上 <1>", businessData_.GetName(), AppData.CommaSeparate(businessData_.sumIncome_)), 24, 48);
+				DrawText(g, value1_ == 0 || businessData_ == null ? LT("<0>のﾂｱｰがやってきました!", customerData_.name_) : LT("<0>のﾂｱｰが帰ります\n売上 <1>", businessData_.GetName(), AppData.CommaSeparate(businessData_.sumIncome_)), 24, 48);
 			}
 			else if (type_ == TYPE_BUSINESS_TRADE_ITEM || type_ == TYPE_BUSINESS_TRADE_ITEMADD)
 			{
@@ -811,7 +811,7 @@ namespace form
 				}
 				DrawRows(g, type_ == TYPE_BUSINESS_TRADE_ITEM ? LT("送る品物 <0>/<1>", udat_.tradeItemData_.Size(), countryData_ == null ? 0 : countryData_.GetCargMax()) : "品物を選ぶ", rows, select_, scrollValue_, 5);
 			}
-			else if (type_ == TYPE_BUSINESS_TRADE_START)
+			else if (type_ == TYPE_BUSINESS_TRADE_START && countryData_ != null)
 			{
 				ClerkData clerk = apdat_.clerkData_[udat_.tradeData_[5]];
 				g.DrawString(LT("<0>へ 費用 <1>", countryData_.name_, AppData.CommaSeparate(countryData_.tradeCost_)), 24, 24);

@@ -359,14 +359,23 @@ namespace game
 			g.DrawImage(AppData.GetInstance().resTest_.img[tenantData.img_], x, y);
 		}
 
+		// 冠石を置く演出: EF_CS_DATA の animeIndex のコマ(冠石 type の絵)
 		public static void Draw_efSetCapStone(Graphics g, int[] pos, int type, int animeIndex)
 		{
-			throw new NotImplementedException();
+			AppData apdat = AppData.GetInstance();
+			int[] ef = EF_CS_DATA[AppData.Clamp(animeIndex, 0, EF_CS_DATA.Length - 1)];
+			apdat.DrawSeb(g, pos[0], pos[1], apdat.resEffect_.seb[ef[0]], apdat.resComT_.img[UserData.CAPSTONE_DATA[type][2]], ef[1]);
 		}
 
+		// 建物に冠石の光: 建物の幅ぶん EF_CS_DATA の animeIndex のコマ
 		public static void Draw_efSetCapStone_tenant(Graphics g, int[] pos, int animeIndex, TenantData tenantData)
 		{
-			throw new NotImplementedException();
+			AppData apdat = AppData.GetInstance();
+			int[] ef = EF_CS_DATA[AppData.Clamp(animeIndex, 0, EF_CS_DATA.Length - 1)];
+			for (int i = 0; i < tenantData.sizeW_; i++)
+			{
+				apdat.DrawSeb(g, pos[0] + i * Camera.R_W, pos[1], apdat.resEffect_.seb[ef[0]], apdat.resEffect_.img[0], ef[1]);
+			}
 		}
 
 		// ピラミッドの外側: 各段の体(岩でないテナントか地面)の並びの左右の端に斜面、一番上の段の上は冠石を置ける所、置いた冠石の印

@@ -43,10 +43,10 @@ namespace game
 		public const int TOUR_NUM = 10;
 		public const int TOUR_INTERVAL = 60;
 
-		// 月末のイベントが始まるランク: 満月(ランク2で知らされる)、コンテスト(ランク3で)、ミイラ君(5)、ラクダ(6)（推定）
+		// 月末のイベントが始まるランク: 満月(ランク2で知らされる)、コンテスト(ランク3で)、ラクダ(6); ミイラが店員になるまでに好きな建物へ来る回数（推定）
 		public const int FULLMOON_RANK = 2;
 		public const int CONTEST_RANK = 3;
-		public const int MUMMY_RANK = 5;
+		public const int MUMMY_USE_NUM = 3;
 		public const int CAMEL_RANK = 6;
 		// 満月の魅力、UFO と墜落の確率(1/n)、店員が来る確率、ハートで来るお客に要るハート（推定）
 		public const int FULLMOON_CHARM = 10;
@@ -54,7 +54,6 @@ namespace game
 		public const int UFO_FALL_RATE = 12;
 		public const int CLERK_APPEAR_RATE = 3;
 		public const int AP_HEART_NUM = 100;
-		public const int MUMMY_CLERK_ID = 7;
 
 		// 同時に出ている商会の依頼の数（推定）
 		public const int MERCHANT_REQUEST_MAX = 2;
@@ -662,19 +661,24 @@ namespace game
 				VehicleManager.GetInstance().RegistVehicle(2, new int[] { 3, 0 });
 				apdat.Push(new form.SubForm(form.SubForm.TYPE_CAMEL_GET));
 			}
-			if (pyramidRank_ >= MUMMY_RANK && apdat.clerkData_[MUMMY_CLERK_ID].state_ != ClerkData.DEF_CLERKDATA_STATE_ENABLE)
+			foreach (CustomerData cd in apdat.customerData_)
 			{
-				form.SubForm mummy = new form.SubForm(form.SubForm.TYPE_MUMMY_CHANGE_CLERK);
-				mummy.clerkData_ = apdat.clerkData_[MUMMY_CLERK_ID];
-				mummy.clerkData_.ChangeState(ClerkData.DEF_CLERKDATA_STATE_ENABLE);
-				apdat.Push(mummy);
+				// a mummy who has come to his favourite tenant often enough becomes a clerk
+				if (cd.mummyClerkData_ >= 0 && cd.mummyUseNum_ >= MUMMY_USE_NUM && apdat.clerkData_[cd.mummyClerkData_].state_ != ClerkData.DEF_CLERKDATA_STATE_ENABLE)
+				{
+					form.SubForm mummy = new form.SubForm(form.SubForm.TYPE_MUMMY_CHANGE_CLERK);
+					mummy.customerData_ = cd;
+					mummy.clerkData_ = apdat.clerkData_[cd.mummyClerkData_];
+					mummy.clerkData_.ChangeState(ClerkData.DEF_CLERKDATA_STATE_ENABLE);
+					apdat.Push(mummy);
+				}
 			}
 			if (pyramidRank_ >= FULLMOON_RANK)
 			{
 				// the full moon: the charm goes up; sometimes a UFO flies (its object) or falls, or a new clerk comes with the moon
 				int mode = GameUtil.Random(UFO_FALL_RATE) == 0 ? 2 : GameUtil.Random(UFO_RATE) == 0 ? 1 : 0;
 				ItemData[] ufoItems = Array.FindAll(apdat.itemData_, item => item.ufoItemIndex_ >= 0);
-				ClerkData[] newClerks = Array.FindAll(apdat.clerkData_, c => c.state_ == ClerkData.DEF_CLERKDATA_STATE_NONE && !BitUtil.Check(c.flag_, 2) && c.id_ != MUMMY_CLERK_ID);
+				ClerkData[] newClerks = Array.FindAll(apdat.clerkData_, c => c.state_ == ClerkData.DEF_CLERKDATA_STATE_NONE && !BitUtil.Check(c.flag_, 2) && !Array.Exists(apdat.customerData_, cd => cd.mummyClerkData_ == c.id_));
 				if (mode == 1 && ufoItems.Length > 0)
 				{
 					form.SubForm ufo = new form.SubForm(form.SubForm.TYPE_UFO);

@@ -6,7 +6,7 @@ namespace bririlin.common.cfg
 		public static readonly bool TRIAL_VERSION = true;
 		public static readonly bool REGIST_ENABLE = true;
 		public static readonly bool DEBUG = false;
-		public static readonly bool DEBUG_CMD = System.Environment.GetEnvironmentVariable("PYRAMID_DEBUG") == "1";
+		public static bool DEBUG_CMD = System.Environment.GetEnvironmentVariable("PYRAMID_DEBUG") == "1";
 		public static readonly bool PRINT = DEBUG_CMD;
 	}
 }
