@@ -89,6 +89,7 @@ namespace form
 		public override bool Update()
 		{
 			base.Update();
+			frameStart_ = Environment.TickCount64;
 			try
 			{
 				if (apdat_.popupMessages_.Size() > 0 && ++popupCnt_ >= POPUP_TIME)
@@ -277,6 +278,45 @@ namespace form
 			return Stair.IsBuildable(buildTenantData_, new int[] { rect[0], rect[1] }) ? null : "下に建物がありません";
 		}
 
+		private long fpsTime_;
+
+		private int fpsCount_;
+
+		private int fps_;
+
+		// DebugForm's SHOW_* switches: frames a second, memory, the route search's time, the frame's time, what was drawn, the people and tenants
+		private void DrawDebug(Graphics g)
+		{
+			long now = Environment.TickCount64;
+			fpsCount_++;
+			if (now - fpsTime_ >= 1000)
+			{
+				fps_ = fpsCount_;
+				fpsCount_ = 0;
+				fpsTime_ = now;
+			}
+			string[] lines =
+			{
+				SHOW_FPS != 0 ? "FPS " + fps_ : null,
+				SHOW_MEMORY != 0 ? "MEM " + GC.GetTotalMemory(false) / 1024 + "KB" : null,
+				SHOW_PROCTIME != 0 ? "PROC " + chProcTime_ + "ms" : null,
+				SHOW_PDTIME != 0 ? "FRAME " + (now - frameStart_) + "ms" : null,
+				SHOW_DRAWNUM != 0 ? "DRAW " + apdat_.GetZSortNum() : null,
+				SHOW_DEBUGDRAW != 0 ? LT("HUMAN <0> TENANT <1>", udat_.humans_.Size(), udat_.tenantList_.Size()) : null,
+			};
+			int y = 40;
+			foreach (string line in lines)
+			{
+				if (line != null)
+				{
+					g.DrawString(line, 4f, (float)y);
+					y += 14;
+				}
+			}
+		}
+
+		private long frameStart_;
+
 		public override void Draw(Graphics g)
 		{
 			apdat_.ClearZSortObjects(3);
@@ -321,6 +361,7 @@ namespace form
 					g.DrawString(LT("ここには建てられません: <0>", buildRefusal_), 4f, 174f);
 				}
 			}
+			DrawDebug(g);
 			if (apdat_.popupMessages_.Size() > 0)
 			{
 				object[] popup = (object[])apdat_.popupMessages_.ElementAt(0);

@@ -491,7 +491,18 @@ namespace main
 				return false;
 			}
 			sysSave_ = sys;
+			SetSoundVolume();
 			return true;
+		}
+
+		// the volumes of the config screen (ints[3] BGM, ints[4] SE; 0 silent) on the sound device
+		public void SetSoundVolume()
+		{
+			for (int channel = 0; channel < 2; channel++)
+			{
+				SoundPlayer.GetInstance().SetVolume(channel, sysSave_.ints[3 + channel] * 51);
+				SoundPlayer.GetInstance().SetMute(channel, sysSave_.ints[3 + channel] == 0);
+			}
 		}
 
 		public void InitSystemSaveData()
@@ -502,6 +513,7 @@ namespace main
 			sysSave_.ints[4] = 3;
 			sysSave_.ints[5] = 30;
 			sysSave_.lngs[2] = 500L;
+			SetSoundVolume();
 		}
 
 		public void SaveSystem()
@@ -610,6 +622,7 @@ namespace main
 				rs.CloseRecordStore();
 			}
 			saveLine_ = 5;
+			SaveSystem();
 		}
 
 		// the game that SaveGame wrote into the slot, as it was
@@ -958,6 +971,11 @@ namespace main
 		public void InsertGameObject(int group, int type, int index, int depth, int img, int seb, int frame, int x, int y)
 		{
 			zsortObjects_.Add(new int[] { group, type, index, depth, img, seb, frame, x, y });
+		}
+
+		public int GetZSortNum()
+		{
+			return zsortObjects_.Count;
 		}
 
 		public void ClearZSortObjects(int groups)

@@ -1,4 +1,4 @@
-// Stand-in for the framework's sound element (ResourceManager.sound[]): keeps loop, type and play state, makes no noise.
+// Stand-in for the framework's sound element (ResourceManager.sound[]): keeps loop, type, play state and volume, makes no noise.
 namespace bririlin.unity.util
 {
 	public class Sound
@@ -9,6 +9,7 @@ namespace bririlin.unity.util
 		private int loop_;
 		private int type_;
 		private volatile int state_ = STATE_STOP;
+		private int volume_;
 
 		public void SetLoop(int loop)
 		{
@@ -25,8 +26,25 @@ namespace bririlin.unity.util
 			return state_;
 		}
 
-		public void Play()
+		public int GetSoundType()
 		{
+			return type_;
+		}
+
+		public int GetVolume()
+		{
+			return volume_;
+		}
+
+		public void SetVolume(int volume)
+		{
+			volume_ = volume;
+		}
+
+		// a looping sound keeps playing, another one is over at once
+		public void Play(int volume)
+		{
+			volume_ = volume;
 			state_ = loop_ != 0 ? STATE_PLAY : STATE_STOP;
 		}
 
