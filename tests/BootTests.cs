@@ -41,6 +41,24 @@ namespace tests
 			throw new Xunit.Sdk.XunitException("never drawn: " + text + "\n" + h.Screen());
 		}
 
+		// the host started, and a new game in the first slot with its default name, as a player starts one
+		public static host.Host StartGame()
+		{
+			host.Host h = new host.Host();
+			WaitFor(h, "ﾃﾞｰﾀ1");
+			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			return h;
+		}
+
+		// SEL until the game screen is on top again: the screens and talks that the game opened are read through
+		public static void CloseAll(host.Host h)
+		{
+			for (int i = 0; i < 100 && !(form.FormManager.GetInstance().GetTopForm() is form.GameForm); i++)
+			{
+				Run(h, "SEL", "wait 30");
+			}
+		}
+
 		// runs the lines of a key script, as the host's start does
 		public static string Run(host.Host h, params string[] lines)
 		{

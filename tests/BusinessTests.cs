@@ -16,9 +16,7 @@ namespace tests
 		public BusinessTests()
 		{
 			UserData.HUMAN_APPEAR = 0;
-			h_ = new host.Host();
-			WaitFor(h_, "ﾃﾞｰﾀ1");
-			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			h_ = StartGame();
 			apdat_.businessData_[5].state_ = BusinessData.DEF_BUSINESSDATA_STATE_ENABLE;
 			apdat_.countryData_[0].state_ = CountryData.DEF_COUNTRYDATA_STATE_DISCOVER;
 			apdat_.itemData_[0].AddItem(3);
@@ -39,14 +37,6 @@ namespace tests
 			return screen;
 		}
 
-		private void CloseAll()
-		{
-			for (int i = 0; i < 100 && !(FormManager.GetInstance().GetTopForm() is GameForm); i++)
-			{
-				Run(h_, "SEL", "wait 2");
-			}
-		}
-
 		[Fact]
 		public void TradeComesBackWithRewards()
 		{
@@ -55,7 +45,7 @@ namespace tests
 			Assert.Equal(1, udat.tradeData_[0]);
 			Assert.Equal(AppData.MONEY_START - apdat_.countryData_[0].tradeCost_, apdat_.save_.lngs[0]);
 			Assert.Equal(2, apdat_.itemData_[0].haveNum_);
-			CloseAll();
+			CloseAll(h_);
 			long money = apdat_.save_.lngs[0];
 			// the months of the trade, reading through what the month ends open meanwhile
 			for (int i = 0; udat.tradeData_[0] != 0 && i < 3 * apdat_.countryData_[0].moveTime_ * UserData.MONTH_CNT; i++)
@@ -71,7 +61,7 @@ namespace tests
 				items += reward[0] == TradeResultData.DEF_TRADERESULTDATA_TYPE_ITEM ? 1 : 0;
 			}
 			int haveItems = TotalItems();
-			CloseAll();
+			CloseAll(h_);
 			Assert.Equal(money + gram, apdat_.save_.lngs[0]);
 			Assert.Equal(haveItems + items, TotalItems());
 			Assert.Equal(1, apdat_.clerkData_[udat.tradeData_[5]].tradeNum_);

@@ -16,9 +16,7 @@ namespace tests
 		public DebugTests()
 		{
 			UserData.HUMAN_APPEAR = 0;
-			h_ = new host.Host();
-			WaitFor(h_, "ﾃﾞｰﾀ1");
-			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			h_ = StartGame();
 		}
 
 		[Fact]

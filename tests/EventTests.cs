@@ -16,9 +16,7 @@ namespace tests
 		public EventTests()
 		{
 			UserData.HUMAN_APPEAR = 0;
-			h_ = new host.Host();
-			WaitFor(h_, "ﾃﾞｰﾀ1");
-			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			h_ = StartGame();
 			udat_ = UserData.GetInstance();
 		}
 
@@ -37,14 +35,6 @@ namespace tests
 			}
 		}
 
-		private void CloseAll()
-		{
-			for (int i = 0; i < 100 && !(FormManager.GetInstance().GetTopForm() is GameForm); i++)
-			{
-				Run(h_, "SEL", "wait 30");
-			}
-		}
-
 		[Fact]
 		public void AssociationRanksUpWhenItsTermIsMet()
 		{
@@ -53,7 +43,7 @@ namespace tests
 			Assert.Contains("冠石を1個手に入れる", Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "screen"));
 			Run(h_, "wait 60", "SEL");
 			Assert.Equal(4, udat_.pyramidRank_);
-			CloseAll();
+			CloseAll(h_);
 			Assert.Equal(1, TenantData.tenantData_magicCarpet.state_);
 		}
 
@@ -73,7 +63,7 @@ namespace tests
 			Assert.True(FormManager.GetInstance().GetTopForm() is SubForm);
 			Assert.Equal(UserData.FULLMOON_CHARM, udat_.spPyramidParam_[0]);
 			Assert.Equal(UserData.FULLMOON_CHARM, udat_.pyramidCharm_);
-			CloseAll();
+			CloseAll(h_);
 		}
 
 		[Fact]
@@ -81,10 +71,10 @@ namespace tests
 		{
 			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "SEL");
 			Assert.True(udat_.ChEventFlg(8192));
-			CloseAll();
+			CloseAll(h_);
 			MonthEnd();
 			Assert.True(Opened(SubForm.TYPE_CUSTOMER_AP_APPLY));
-			CloseAll();
+			CloseAll(h_);
 			Assert.Equal(CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE, apdat_.customerData_[apdat_.countryData_[0].firstAppearData_[0]].state_);
 			UserData.HUMAN_APPEAR = 1;
 			MonthEnd();
@@ -114,7 +104,7 @@ namespace tests
 			}
 			Assert.NotNull(contest);
 			int score = contest.pyramidP_[11] + contest.pyramidP_[12] + contest.pyramidP_[13];
-			CloseAll();
+			CloseAll(h_);
 			Assert.True(udat_.ChEventFlg(33554432));
 			Assert.Equal(score, udat_.contestTopScore_);
 			Assert.True(udat_.ChEventFlg(16777216 >> (3 - SubForm.GetContestMedalId(score))));

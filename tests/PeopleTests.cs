@@ -15,9 +15,7 @@ namespace tests
 
 		public PeopleTests()
 		{
-			h_ = new host.Host();
-			WaitFor(h_, "ﾃﾞｰﾀ1");
-			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait");
+			h_ = StartGame();
 		}
 
 		// runs frames until done answers true, closing with SEL the talks and screens that the game opens meanwhile

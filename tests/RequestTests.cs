@@ -16,9 +16,8 @@ namespace tests
 		public RequestTests()
 		{
 			UserData.HUMAN_APPEAR = 0;
-			h_ = new host.Host();
-			WaitFor(h_, "ﾃﾞｰﾀ1");
-			Run(h_, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "wait " + UserData.MONTH_CNT);
+			h_ = StartGame();
+			Run(h_, "wait " + UserData.MONTH_CNT);
 			udat_ = UserData.GetInstance();
 		}
 
