@@ -132,7 +132,7 @@ namespace game
 				StreamUtil.WriteShort(os, mapchips_[i].address_[0]);
 				StreamUtil.WriteShort(os, mapchips_[i].address_[1]);
 			}
-			foreach (Vector line in new Vector[] { lineTenant_, lineGoods_, lineRegi_, digList_ })
+			foreach (Vector line in Queues())
 			{
 				StreamUtil.WriteInt(os, line.Size());
 				for (int i = 0; i < line.Size(); i++)
@@ -147,6 +147,12 @@ namespace game
 			}
 		}
 
+		// the people lined up at the tenant, for the shop, at the register, digging it
+		private Vector[] Queues()
+		{
+			return new Vector[] { lineTenant_, lineGoods_, lineRegi_, digList_ };
+		}
+
 		public void Deserialize(java.io.InputStream stream)
 		{
 			AppData.ReadFields(stream, this);
@@ -156,7 +162,7 @@ namespace game
 				int x = StreamUtil.ReadShort(stream);
 				mapchips_[i] = apdat_.mapchip_[StreamUtil.ReadShort(stream)][x];
 			}
-			foreach (Vector line in new Vector[] { lineTenant_, lineGoods_, lineRegi_, digList_ })
+			foreach (Vector line in Queues())
 			{
 				for (int num = StreamUtil.ReadInt(stream); num > 0; num--)
 				{

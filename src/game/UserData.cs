@@ -518,7 +518,7 @@ namespace game
 			{
 				((DelayEvent)dList_.ElementAt(i)).Serialize(os);
 			}
-			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_, VehicleManager.GetInstance().vehicleList_ })
+			foreach (Vector list in SavedLists())
 			{
 				StreamUtil.WriteInt(os, list.Size());
 				for (int i = 0; i < list.Size(); i++)
@@ -545,6 +545,12 @@ namespace game
 					}
 				}
 			}
+		}
+
+		// the lists saved element by element: business data by id, numbers, int arrays
+		private Vector[] SavedLists()
+		{
+			return new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_, VehicleManager.GetInstance().vehicleList_ };
 		}
 
 		public void Deserialize(java.io.InputStream stream)
@@ -581,7 +587,7 @@ namespace game
 				delayEvent.Deserialize(stream);
 				dList_.AddElement(delayEvent);
 			}
-			foreach (Vector list in new Vector[] { businessList_, capStoneList_, stamp_list_, tp_trade_, tradeItemData_, tradeResultData_, rbWindowList_, VehicleManager.GetInstance().vehicleList_ })
+			foreach (Vector list in SavedLists())
 			{
 				for (int n = StreamUtil.ReadInt(stream); n > 0; n--)
 				{
