@@ -59,6 +59,16 @@ namespace tests
 			}
 		}
 
+		// runs frames until done answers true (at most frames of them), reading with SEL the talks and screens that the game opens meanwhile
+		public static bool Play(host.Host h, System.Func<bool> done, int frames)
+		{
+			for (int i = 0; i < frames && !done(); i++)
+			{
+				h.Frame(form.FormManager.GetInstance().GetTopForm() is form.GameForm || i % 2 == 1 ? 0 : host.Host.KEYS["SEL"]);
+			}
+			return done();
+		}
+
 		// runs the lines of a key script, as the host's start does
 		public static string Run(host.Host h, params string[] lines)
 		{

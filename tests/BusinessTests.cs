@@ -48,10 +48,7 @@ namespace tests
 			CloseAll(h_);
 			long money = apdat_.save_.lngs[0];
 			// the months of the trade, reading through what the month ends open meanwhile
-			for (int i = 0; udat.tradeData_[0] != 0 && i < 3 * apdat_.countryData_[0].moveTime_ * UserData.MONTH_CNT; i++)
-			{
-				h_.Frame(FormManager.GetInstance().GetTopForm() is GameForm || i % 2 == 1 ? 0 : host.Host.KEYS["SEL"]);
-			}
+			Play(h_, () => udat.tradeData_[0] == 0, 3 * apdat_.countryData_[0].moveTime_ * UserData.MONTH_CNT);
 			Assert.Contains("ｴｼﾞﾌﾟﾄから帰ってきました", Run(h_, "screen"));
 			int gram = 0;
 			int items = 0;
@@ -107,10 +104,7 @@ namespace tests
 			apdat_.customerData_[tour.dataId_].heart_ = CustomerData.HEART_MAX;
 			Assert.Contains("ﾊｻﾝのﾂｱｰがやってきました!", Keys("SOFT1", "DOWN", "DOWN", "SEL", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "screen"));
 			Run(h_, "wait " + SubForm.MANYHUMAN_ANIME[SubForm.MANYHUMAN_ANIME.Length - 1], "SEL", "SOFT2");
-			for (int i = 0; i < UserData.MONTH_CNT && UserData.GetInstance().businessList_.IndexOf(tour) >= 0; i++)
-			{
-				h_.Frame(FormManager.GetInstance().GetTopForm() is GameForm || i % 2 == 1 ? 0 : host.Host.KEYS["SEL"]);
-			}
+			Play(h_, () => UserData.GetInstance().businessList_.IndexOf(tour) < 0, UserData.MONTH_CNT);
 			Assert.True(tour.sumIncome_ > 0);
 			Assert.True(bakery.sumMoney_ >= tour.sumIncome_);
 			Assert.Equal(-1, UserData.GetInstance().businessList_.IndexOf(tour));

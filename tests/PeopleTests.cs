@@ -18,18 +18,9 @@ namespace tests
 			h_ = StartGame();
 		}
 
-		// runs frames until done answers true, closing with SEL the talks and screens that the game opens meanwhile
 		private bool Play(System.Func<bool> done, int months)
 		{
-			for (int i = 0; i < months * UserData.MONTH_CNT; i++)
-			{
-				if (done())
-				{
-					return true;
-				}
-				h_.Frame(FormManager.GetInstance().GetTopForm() is GameForm || i % 2 == 1 ? 0 : host.Host.KEYS["SEL"]);
-			}
-			return done();
+			return Play(h_, done, months * UserData.MONTH_CNT);
 		}
 
 		private static UserData U
