@@ -93,6 +93,35 @@ namespace tests
 		}
 
 		[Fact]
+		public void SecondTradeIsRefusedWhileOneIsAway()
+		{
+			Keys("SOFT1", "DOWN", "DOWN", "SEL", "DOWN", "DOWN", "DOWN", "SEL", "SEL", "DOWN", "SEL", "SEL", "SEL", "SOFT2", "DOWN", "SEL", "SEL", "SEL", "wait 40");
+			CloseAll(h_);
+			UserData udat = UserData.GetInstance();
+			int away = udat.tradeData_[5];
+			UserData.HUMAN_APPEAR = 1;
+			udat.AddHuman(Human.OBJ_TYPE_CLERK, 1 - away, 0);
+			UserData.HUMAN_APPEAR = 0;
+			// ビジネス → 貿易(従業員), then the clerk at the entrance under the cursor
+			Keys("SOFT1", "DOWN", "DOWN", "SEL", "SEL", "SEL");
+			Assert.Contains(apdat_.clerkData_[away].name_ + "はｴｼﾞﾌﾟﾄへ向かっています。", Run(h_, "wait 5", "screen"));
+			Assert.Equal(away, udat.tradeData_[5]);
+			CloseAll(h_);
+			Assert.Equal(1, udat.tradeData_[0]);
+		}
+
+		[Fact]
+		public void SellingPaysHalfThePrice()
+		{
+			apdat_.businessData_[6].state_ = BusinessData.DEF_BUSINESSDATA_STATE_ENABLE;
+			// ビジネス → 品物の売り込み, the papyrus sheets (price 50) sold
+			Keys("SOFT1", "DOWN", "DOWN", "SEL", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "SEL");
+			Assert.Equal(2, apdat_.itemData_[0].haveNum_);
+			Assert.Equal(AppData.MONEY_START + apdat_.itemData_[0].price_ / 2, apdat_.save_.lngs[0]);
+			Assert.Contains("25で売れました!", Run(h_, "screen"));
+		}
+
+		[Fact]
 		public void TourCustomersShopIntoItsIncome()
 		{
 			UserData.HUMAN_APPEAR = 1;

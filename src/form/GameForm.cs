@@ -149,6 +149,14 @@ namespace form
 						}
 					}
 				}
+				if ((state_ == STATE_BUILDMODE || state_ == 7) && TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK && udat_.tradeData_[0] != 0
+					&& canvas_.CheckKeyPulse(1048576) && ChActBusiness(1, cursor_, true))
+				{
+					// a trade is away: its clerk, country and months left, as the staff menu tells it; nothing starts
+					CountryData country = apdat_.countryData_[udat_.tradeData_[2]];
+					apdat_.ExecEvent(SubForm.TYPE_GET_VEHICLE, apdat_.clerkData_[udat_.tradeData_[5]].name_ + "\t" + country.name_ + "\t" + (country.moveTime_ - udat_.tradeData_[1] / UserData.MONTH_CNT));
+					return true;
+				}
 				if ((state_ == STATE_BUILDMODE || state_ == 7) && (TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK || TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE2_CUSTOMER)
 					&& canvas_.CheckKeyPulse(1048576) && ChActBusiness(TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK ? 1 : 2, cursor_, false))
 				{

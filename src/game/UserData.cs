@@ -304,7 +304,7 @@ namespace game
 
 		public void SellItem(ItemData itemData, Vector list)
 		{
-			AppData.GetInstance().AddMoney(itemData.price_, AppData.MONEY_DEFAULT);
+			AppData.GetInstance().AddMoney(itemData.price_ / 2, AppData.MONEY_DEFAULT);
 			itemData.SubItem(1);
 			if (itemData.haveNum_ <= 0)
 			{
