@@ -682,6 +682,7 @@ namespace form
 								((Vector)udat_.humans_).RemoveElementAt(i);
 							}
 							SubForm2.SetTradeResult(countryData_);
+							udat_.tradeItemData_.RemoveAllElements();
 							apdat_.SubMoney(countryData2.tradeCost_, AppData.MONEY_TRADE);
 							apdat_.AddPopupMessage(AppData.MESSAGE_KIND_COUNTRY_SEND, countryData_.name_);
 							formMan_.ChangeCurrentForm(apdat_.frmGame_, false);

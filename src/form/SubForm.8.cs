@@ -288,6 +288,7 @@ namespace form
 			t[33] = new int[] { 18, 3 };
 			t[35] = new int[] { 45, 3 };
 			t[37] = new int[] { 47, 3 };
+			t[51] = new int[] { 23, 3 };
 			t[63] = new int[] { 50, 3 };
 			t[64] = new int[] { 22, 3 };
 			t[66] = new int[] { 19, 3 };
@@ -925,8 +926,17 @@ namespace form
 			}
 			else if (type_ == TYPE_INFO_PYRAMID)
 			{
+				// the floors: up to the top row of the map that has the pyramid's body
+				int floors = 0;
+				for (int y = 0; y < apdat_.mapchip_.Length; y++)
+				{
+					for (int x = 0; x < apdat_.mapchip_[y].Length; x++)
+					{
+						floors = Tenant.IsPyramidBody(apdat_.mapchip_[y][x]) ? y + 1 : floors;
+					}
+				}
 				DrawText(g, LT("<0> <1>\nﾗﾝｸ <2>\n魅力 <3>  ﾊﾟﾜｰ <4>\n<5>階  ﾃﾅﾝﾄ <6>", apdat_.save_.strs[0], udat_.GetUserName(), UserData.PRANK_NAME[udat_.pyramidRank_],
-					udat_.pyramidCharm_, udat_.pyramidPPower_, udat_.pyramidPPower_ / 10, udat_.tenantList_.Size()), 24, 24);
+					udat_.pyramidCharm_, udat_.pyramidPPower_, floors, udat_.tenantList_.Size()), 24, 24);
 				string[] rows = new string[] { "スタンプカード", "アイテム", "全体マップ" };
 				for (int i = 0; i < rows.Length; i++)
 				{
