@@ -798,7 +798,7 @@ namespace form
 			}
 			else if (type_ == TYPE_BUSINESS_TOUR)
 			{
-				DrawText(g, value1_ == 0 || businessData_ == null ? LT("<0>のﾂｱｰがやってきました!", customerData_.name_) : LT("<0>のﾂｱｰが帰ります\n売上 <1>", businessData_.GetName(), AppData.CommaSeparate(businessData_.sumIncome_)), 24, 48);
+				DrawText(g, value1_ == 0 || businessData_ == null ? LT("<0>のﾂｱｰがやってきました!", customerData_.name_) : LT("<0>が帰ります\n売上 <1>", businessData_.GetName(), AppData.CommaSeparate(businessData_.sumIncome_)), 24, 48);
 			}
 			else if (type_ == TYPE_BUSINESS_TRADE_ITEM || type_ == TYPE_BUSINESS_TRADE_ITEMADD)
 			{
