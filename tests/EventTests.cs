@@ -51,7 +51,7 @@ namespace tests
 		public void AssociationGivesAHintWhenItsTermIsNotMet()
 		{
 			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");
-			Assert.Contains("ﾋﾟﾗﾐｯﾄﾞをOPENしてお客さんを呼びましょう!", Run(h_, "screen"));
+			Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞをあと1枚完成させてください。", Run(h_, "screen"));
 			Assert.Equal(0, udat_.pyramidRank_);
 		}
 
