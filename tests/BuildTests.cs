@@ -71,6 +71,40 @@ namespace tests
 		}
 
 		[Fact]
+		public void DoorColumnIsBuiltAsOneAndCarriesPeopleUp()
+		{
+			host.Host h = StartGame();
+			Assert.DoesNotContain("不思議な扉", Run(h, "SOFT1", "SEL", "wait 4", "screen"));
+			Run(h, "SOFT2");
+			SubForm award = new SubForm(SubForm.TYPE_GET_OBJ_FROM_AWARD);
+			award.getObjType_ = 2;
+			award.getObjValue_ = data.TenantData.tenantData_elevator.id_;
+			AppData.GetInstance().Push(award);
+			Run(h, "wait 40", "SEL");
+			CloseAll(h);
+			Assert.Contains("▶不思議な扉", Run(h, "SOFT1", "SEL", "wait 4", "DOWN", "RIGHT", "screen"));
+			Run(h, "SEL", "wait 30");
+			CloseAll(h);
+			Assert.Contains("不思議な扉 1-2F 建設できます", Run(h, "RIGHT", "SEL", "UP", "screen"));
+			Assert.Contains("石 10個", Run(h, "SEL", "screen"));
+			Run(h, "SEL");
+			CloseAll(h);
+			Tenant bottom = Mapchip.GetMapchip(14, 0).GetTenant();
+			Tenant top = Mapchip.GetMapchip(14, 1).GetTenant();
+			Assert.Equal(2 * SubForm.STONE_PER_CELL, bottom.buildStoneNum_);
+			Assert.Equal(Tenant.TENANT_STATE_BUILD, top.state_);
+			Tenant bakery = data.TenantData.Build(new int[] { 13, 1 }, 20, 0);
+			UserData.GetInstance().Update_nodeEdge();
+			Assert.True(Play(h, () => bottom.state_ != Tenant.TENANT_STATE_BUILD, 2 * UserData.MONTH_CNT));
+			Assert.Equal(bottom.buildStoneNum_, bottom.stoneNum_);
+			Assert.Equal(1, top.state_);
+			AppData.GetInstance().customerData_[0].state_ = data.CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE;
+			AppData.GetInstance().customerData_[0].heart_ = data.CustomerData.HEART_MAX;
+			UserData.GetInstance().AddHuman(Human.OBJ_TYPE_CUSTOMER, 0, 0);
+			Assert.True(Play(h, () => bakery.sumMoney_ > 0, UserData.MONTH_CNT));
+		}
+
+		[Fact]
 		public void CapstoneGoesOnTheTop()
 		{
 			host.Host h = PlaceBakery();

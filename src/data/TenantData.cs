@@ -77,6 +77,8 @@ namespace data
 		public static int tenantBuildId;
 		public static int tenantBuildInversion;
 		public static int[] tenantBuildAddress = new int[2];
+		// how many of the tenant are built one above the other (the magic door's column), else 1
+		public static int tenantBuildNum = 1;
 
 		public int category_;
 		public int storeType_;

@@ -70,6 +70,9 @@ namespace form
 
 		private string buildRefusal_;
 
+		// the magic door's start door {x, floor}, set by the first SEL of mode 3; null until then
+		private int[] elevatorStart_;
+
 		private CustomerData pickedCustomer_;
 
 		public GameForm() : base(0)
@@ -139,10 +142,15 @@ namespace form
 						{
 							PlaceCapStone(rect);
 						}
+						else if (buildRefusal_ == null && TenantData.tenantBuildMode == 3 && elevatorStart_ == null)
+						{
+							elevatorStart_ = new int[] { rect[0], rect[1] };
+						}
 						else if (buildRefusal_ == null)
 						{
 							TenantData.tenantBuildAddress[0] = rect[0];
 							TenantData.tenantBuildAddress[1] = rect[1];
+							TenantData.tenantBuildNum = rect[3] / buildTenantData_.sizeH_;
 							SubForm info = new SubForm(SubForm.TYPE_TENANT_BUILDINFO);
 							info.tenantData_ = buildTenantData_;
 							return Push(info);
@@ -214,9 +222,14 @@ namespace form
 			SetCursor(new int[] { cursor_[0] + dx, cursor_[1] + dy });
 		}
 
-		// the rectangle {x, y, w, h} of the tenant being placed: its base on the cursor, or to the left of it when turned
+		// the rectangle {x, y, w, h} of the tenant being placed: its base on the cursor, or to the left of it when turned;
+		// the magic door's column from its start door to the cursor's floor
 		private int[] GetBuildRect()
 		{
+			if (TenantData.tenantBuildMode == 3 && elevatorStart_ != null)
+			{
+				return new int[] { elevatorStart_[0], Math.Min(elevatorStart_[1], cursor_[1]), 1, Math.Abs(cursor_[1] - elevatorStart_[1]) + 1 };
+			}
 			int w = buildTenantData_.sizeW_;
 			return new int[] { cursor_[0] - (TenantData.tenantBuildInversion == 1 ? w - 1 : 0), cursor_[1], w, buildTenantData_.sizeH_ };
 		}
@@ -355,7 +368,8 @@ namespace form
 			if (state_ == STATE_BUILDMODE && buildTenantData_ != null)
 			{
 				string refusal = GetBuildRefusal(GetBuildRect());
-				g.DrawString(buildTenantData_.name_ + " " + (refusal == null ? "建設できます" : refusal), 4f, 190f);
+				string column = elevatorStart_ == null ? string.Empty : LT("<0>-<1>F ", Math.Min(elevatorStart_[1], cursor_[1]) + 1, Math.Max(elevatorStart_[1], cursor_[1]) + 1);
+				g.DrawString(buildTenantData_.name_ + " " + column + (refusal == null ? "建設できます" : refusal), 4f, 190f);
 				if (buildRefusal_ != null)
 				{
 					g.DrawString(LT("ここには建てられません: <0>", buildRefusal_), 4f, 174f);
@@ -407,12 +421,14 @@ namespace form
 		{
 			buildTenantData_ = td;
 			buildRefusal_ = null;
+			elevatorStart_ = null;
 		}
 
 		public void ClearTenantRect()
 		{
 			buildTenantData_ = null;
 			buildRefusal_ = null;
+			elevatorStart_ = null;
 		}
 
 		// the paid tenant on its place, under construction until its stones are in
@@ -428,6 +444,11 @@ namespace form
 			Tenant tenant = TenantData.Build(address, TenantData.tenantBuildId, inversion);
 			tenant.ChangeState(Tenant.TENANT_STATE_BUILD);
 			tenant.buildStoneNum_ = stoneNum;
+			// the magic door's column: the doors above the bottom one open with it, which carries the column's stones
+			for (int i = 1; TenantData.tenantBuildMode == 3 && i < TenantData.tenantBuildNum; i++)
+			{
+				TenantData.Build(new int[] { address[0], address[1] + i }, TenantData.tenantBuildId, inversion).ChangeState(Tenant.TENANT_STATE_BUILD);
+			}
 			Tenant.Update_outTriangle();
 			udat_.Update_nodeEdge();
 			SetAllDraw();

@@ -1280,15 +1280,17 @@ namespace form
 				int[] row = (int[])ary1.ElementAt(i);
 				points += row[0] - row[1];
 			}
+			// a build of several (the magic door's column) pays and carries for each
+			int num = type_ == TYPE_TENANT_BUILDINFO ? TenantData.tenantBuildNum : 1;
 			if (kind == 0)
 			{
-				return tenantData_.buildCost_ + points * BUILDPOINT_COST;
+				return tenantData_.buildCost_ * num + points * BUILDPOINT_COST;
 			}
 			if (kind == 1)
 			{
 				return points * BUILDPOINT_HEART;
 			}
-			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL + points;
+			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL * num + points;
 		}
 
 		// the shop's help line goes back to its first words after HELPMSG_TIME

@@ -281,13 +281,17 @@ namespace game
 			}
 		}
 
-		// 建設中: 石がそろい建設時間が過ぎたら開店
+		// 建設中: 石がそろい建設時間が過ぎたら開店; 不思議な扉の列は一番下の扉と一緒に開く
 		public void Update()
 		{
 			stateCnt_++;
-			if (state_ == TENANT_STATE_BUILD && stoneNum_ >= buildStoneNum_ && stateCnt_ >= GetTenantData().buildTime_)
+			if (state_ == TENANT_STATE_BUILD && stoneNum_ >= buildStoneNum_ && stateCnt_ >= GetTenantData().buildTime_ && GetBuildDoor(-1) == null)
 			{
 				ChangeState(1);
+				for (Tenant door = GetBuildDoor(1); door != null; door = door.GetBuildDoor(1))
+				{
+					door.ChangeState(1);
+				}
 				flag_ = BitUtil.Off(flag_, DEF_TENANT_FLAG_RENEWAL);
 				udat_.Update_nodeEdge();
 				udat_.Update_calNeedData();
@@ -297,6 +301,14 @@ namespace game
 				end.tenant_ = this;
 				apdat_.Push(end);
 			}
+		}
+
+		// the magic door under construction on the floor below (dy -1) or above (dy 1) in this door's column, or null
+		private Tenant GetBuildDoor(int dy)
+		{
+			int y = baseAddress_[1] + dy;
+			Tenant door = elevator_ == null || y < 0 || y >= Map.MAP_H ? null : Mapchip.GetMapchip(baseAddress_[0], y).GetTenant();
+			return door != null && door.elevator_ != null && door.state_ == TENANT_STATE_BUILD ? door : null;
 		}
 
 		public static bool IsExistStockStoneTenant()
