@@ -105,6 +105,28 @@ namespace tests
 		}
 
 		[Fact]
+		public void RenewalOpensOnlyAfterStonesAreCarried()
+		{
+			host.Host h = PlaceBakery();
+			Run(h, "RIGHT", "RIGHT", "SEL", "SEL");
+			CloseAll(h);
+			Tenant bakery = Mapchip.GetMapchip(15, 0).GetTenant();
+			bakery.stoneNum_ = bakery.buildStoneNum_;
+			Run(h, "wait " + (bakery.GetTenantData().buildTime_ + 2));
+			CloseAll(h);
+			Assert.Equal(1, bakery.state_);
+			Assert.Contains("石 5個", Run(h, "SEL", "wait 4", "SOFT1", "wait 30", "SEL", "wait 4", "screen"));
+			Run(h, "SEL");
+			CloseAll(h);
+			Assert.Equal(Tenant.TENANT_STATE_BUILD, bakery.state_);
+			Assert.Equal(0, bakery.stoneNum_);
+			Run(h, "wait " + (bakery.GetTenantData().buildTime_ + 2));
+			Assert.Equal(Tenant.TENANT_STATE_BUILD, bakery.state_);
+			bakery.stoneNum_ = bakery.buildStoneNum_;
+			Assert.Contains("ﾊﾟﾝ屋が完成しました!", Run(h, "wait 2", "screen"));
+		}
+
+		[Fact]
 		public void CapstoneGoesOnTheTop()
 		{
 			host.Host h = PlaceBakery();

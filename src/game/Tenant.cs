@@ -193,6 +193,11 @@ namespace game
 		{
 			state_ = nextState;
 			stateCnt_ = 0;
+			// building (again, a renewal) begins with no stones in
+			if (nextState == TENANT_STATE_BUILD)
+			{
+				stoneNum_ = 0;
+			}
 		}
 
 		public bool IsStockStoneTenant()
