@@ -95,13 +95,13 @@ namespace data
 		public int tbType_;
 		public int tbValue_;
 		public int haveNum_;
-		public int[] param_ = new int[4];
+		public int[] param_ = new int[5];
 
 		public TenantData()
 		{
 		}
 
-		// id, name, flag, state, category, storeType, useType, sizeW, sizeH, img, seb, icon_tenantUse, rootIndex, allMapIndex, buildTime, buildCost, tbType, tbValue, haveNum, param(comma list: price, -, deed rate, weight / dig power)
+		// id, name, flag, state, category, storeType, useType, sizeW, sizeH, img, seb, icon_tenantUse, rootIndex, allMapIndex, buildTime, buildCost, tbType, tbValue, haveNum, param(comma list: price, -, deed rate, weight / dig power, 集客)
 		public TenantData(string line)
 		{
 			ReadStart(line);
@@ -120,7 +120,7 @@ namespace data
 			tbType_ = ReadInt();
 			tbValue_ = ReadInt();
 			haveNum_ = ReadInt();
-			param_ = ReadInts(4);
+			param_ = ReadInts(5);
 			switch (id_)
 			{
 				case 0: tenantData_route = this; break;

@@ -59,7 +59,7 @@ namespace game
 		public int[] baseAddress_;
 		public Mapchip[] mapchips_;
 
-		// 0:価格 1:- 2:追加購入率 3:利用の重み 4:-
+		// 0:価格 1:- 2:追加購入率 3:利用の重み 4:集客
 		public int[] tenantParam_;
 		public int[] addTenantParam_;
 		public int[] buildPoint_;
