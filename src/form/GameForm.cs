@@ -189,6 +189,17 @@ namespace form
 						info.tenantData_ = tenant.GetTenantData();
 						return Push(info);
 					}
+					// a placed capstone: whether to take it down
+					for (int i = 0; i < udat_.capStoneList_.Size(); i++)
+					{
+						int[] cap = (int[])udat_.capStoneList_.ElementAt(i);
+						if (cap[0] == cursor_[0] && cap[1] == cursor_[1])
+						{
+							SubForm remove = new SubForm(23);
+							remove.value1_ = i;
+							return Push(remove);
+						}
+					}
 				}
 				else if (apdat_.IsPushSoftLabel(2))
 				{

@@ -541,7 +541,7 @@ namespace form
 			{
 				g.FillRect(16, 150, 208, 74);
 			}
-			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END || type_ == TYPE_INFORM_SPACE)
+			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == 23 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END || type_ == TYPE_INFORM_SPACE)
 			{
 				g.FillRect(16, 72, 208, 120);
 			}
@@ -568,9 +568,9 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 22)
+			else if (type_ == 22 || type_ == 23)
 			{
-				int y = DrawText(g, text_, 24, 80);
+				int y = DrawText(g, type_ == 23 ? LT("<0>を取り外しますか?", value1_ < udat_.capStoneList_.Size() ? UserData.CAPSTONE_NAME[((int[])udat_.capStoneList_.ElementAt(value1_))[3]] : "冠石") : text_, 24, 80);
 				Draw_btmMsg(g, "はい", 80, y + 16, select_ == 0, false, 0);
 				Draw_btmMsg(g, "いいえ", 160, y + 16, select_ == 1, false, 1);
 			}
