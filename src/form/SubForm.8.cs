@@ -612,6 +612,11 @@ namespace form
 					string name = id >= 0 ? apdat_.tenantData_[id].name_ + " " + apdat_.tenantData_[id].buildCost_ : id == -1 ? "地面" : id == -2 ? "移動用地面 " + TYPE_CAMEL_GET : id == -3 ? "品物の追加" : "-";
 					Draw_btmMsg(g, name, 16 + (i % 2) * 112, 48 + (i / 2 - scrollValue_) * 24, i == select_, false, i);
 				}
+				int chosen = select_ < list.Size() ? ((JInteger)list.ElementAt(select_)).IntValue() : -99;
+				if (chosen >= 0)
+				{
+					SubForm2.Draw_tenantExplain(g, 128, apdat_.tenantData_[chosen]);
+				}
 			}
 			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
 			{
