@@ -1295,6 +1295,11 @@ namespace form
 			{
 				return points * BUILDPOINT_HEART;
 			}
+			// a stair is built by time alone
+			if (BitUtil.Check(tenantData_.flag_, 2))
+			{
+				return 0;
+			}
 			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL * num + points;
 		}
 
