@@ -542,7 +542,7 @@ namespace form
 			{
 				g.FillRect(16, 150, 208, 74);
 			}
-			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END || type_ == TYPE_INFORM_SPACE)
+			else if (type_ == 1 || type_ == 13 || type_ == 15 || type_ == 18 || type_ == 22 || type_ == 23 || type_ == TYPE_TENANT_BUILD_START || type_ == TYPE_TENANT_BUILD_END || type_ == TYPE_INFORM_SPACE)
 			{
 				g.FillRect(16, 72, 208, 120);
 			}
@@ -569,9 +569,9 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 22)
+			else if (type_ == 22 || type_ == 23)
 			{
-				int y = DrawText(g, text_, 24, 80);
+				int y = DrawText(g, type_ == 23 ? LT("<0>を取り外しますか?", value1_ < udat_.capStoneList_.Size() ? UserData.CAPSTONE_NAME[((int[])udat_.capStoneList_.ElementAt(value1_))[3]] : "冠石") : text_, 24, 80);
 				Draw_btmMsg(g, "はい", 80, y + 16, select_ == 0, false, 0);
 				Draw_btmMsg(g, "いいえ", 160, y + 16, select_ == 1, false, 1);
 			}
@@ -612,6 +612,11 @@ namespace form
 					int id = ((JInteger)list.ElementAt(i)).IntValue();
 					string name = id >= 0 ? apdat_.tenantData_[id].name_ + " " + apdat_.tenantData_[id].buildCost_ : id == -1 ? "地面" : id == -2 ? "移動用地面 " + TYPE_CAMEL_GET : id == -3 ? "品物の追加" : "-";
 					Draw_btmMsg(g, name, 16 + (i % 2) * 112, 48 + (i / 2 - scrollValue_) * 24, i == select_, false, i);
+				}
+				int chosen = select_ < list.Size() ? ((JInteger)list.ElementAt(select_)).IntValue() : -99;
+				if (chosen >= 0)
+				{
+					SubForm2.Draw_tenantExplain(g, 128, apdat_.tenantData_[chosen]);
 				}
 			}
 			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
@@ -1290,15 +1295,22 @@ namespace form
 				int[] row = (int[])ary1.ElementAt(i);
 				points += row[0] - row[1];
 			}
+			// a build of several (the magic door's column) pays and carries for each
+			int num = type_ == TYPE_TENANT_BUILDINFO ? TenantData.tenantBuildNum : 1;
 			if (kind == 0)
 			{
-				return tenantData_.buildCost_ + points * BUILDPOINT_COST;
+				return tenantData_.buildCost_ * num + points * BUILDPOINT_COST;
 			}
 			if (kind == 1)
 			{
 				return points * BUILDPOINT_HEART;
 			}
-			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL + points;
+			// a stair is built by time alone
+			if (BitUtil.Check(tenantData_.flag_, 2))
+			{
+				return 0;
+			}
+			return tenantData_.sizeW_ * tenantData_.sizeH_ * STONE_PER_CELL * num + points;
 		}
 
 		// the shop's help line goes back to its first words after HELPMSG_TIME
