@@ -104,7 +104,7 @@ namespace tests
 			UserData.HUMAN_APPEAR = 0;
 			// ビジネス → 貿易(従業員), then the clerk at the entrance under the cursor
 			Keys("SOFT1", "DOWN", "DOWN", "SEL", "SEL", "SEL");
-			Assert.Contains(apdat_.clerkData_[away].name_ + "はｴｼﾞﾌﾟﾄへ向かっています。", Run(h_, "wait 5", "screen"));
+			Assert.Contains(apdat_.clerkData_[away].name_ + "はｴｼﾞﾌﾟﾄへ貿易に出かけています。", Run(h_, "wait 5", "screen"));
 			Assert.Equal(away, udat.tradeData_[5]);
 			CloseAll(h_);
 			Assert.Equal(1, udat.tradeData_[0]);
