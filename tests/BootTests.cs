@@ -59,6 +59,15 @@ namespace tests
 			}
 		}
 
+		// SEL while a talk is on top: the hints that came over a screen are read
+		public static void ReadTalks(host.Host h)
+		{
+			for (int i = 0; i < 20 && form.FormManager.GetInstance().GetTopForm() is form.SubForm talk && talk.type_ == 0; i++)
+			{
+				Run(h, "SEL");
+			}
+		}
+
 		// runs frames until done answers true (at most frames of them), reading with SEL the talks and screens that the game opens meanwhile
 		public static bool Play(host.Host h, System.Func<bool> done, int frames)
 		{

@@ -14,7 +14,9 @@ namespace tests
 			UserData.HUMAN_APPEAR = 0;
 			host.Host h = new host.Host();
 			WaitFor(h, "ﾃﾞｰﾀ1");
-			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");
+			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4");
+			ReadTalks(h);
+			Run(h, "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");
 			return h;
 		}
 

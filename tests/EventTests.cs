@@ -50,7 +50,9 @@ namespace tests
 		[Fact]
 		public void AssociationGivesAHintWhenItsTermIsNotMet()
 		{
-			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL");
+			ReadTalks(h_);
+			Run(h_, "wait 60", "SEL");
 			Assert.Contains("ﾋﾟﾗﾐｯﾄﾞをOPENしてお客さんを呼びましょう!", Run(h_, "screen"));
 			Assert.Equal(0, udat_.pyramidRank_);
 		}
@@ -73,6 +75,10 @@ namespace tests
 			Assert.True(udat_.ChEventFlg(8192));
 			CloseAll(h_);
 			MonthEnd();
+			for (int i = 0; i < 10 && !Opened(SubForm.TYPE_CUSTOMER_AP_APPLY); i++)
+			{
+				Run(h_, "SEL", "wait 30");
+			}
 			Assert.True(Opened(SubForm.TYPE_CUSTOMER_AP_APPLY));
 			CloseAll(h_);
 			Assert.Equal(CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE, apdat_.customerData_[apdat_.countryData_[0].firstAppearData_[0]].state_);

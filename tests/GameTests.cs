@@ -50,6 +50,7 @@ namespace tests
 			host.Host h = NewGame("黄金の国");
 			Assert.Contains("1年 1月 3週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
 			Assert.Contains("1年 2月 1週", Run(h, "wait " + UserData.MONTH_CNT / 2, "screen"));
+			CloseAll(h);
 			Assert.Equal(4 * UserData.TRUCK_STONE, UserData.GetInstance().truckStoneNum_);
 			AppData.GetInstance().save_.ints[2] = 11;
 			Assert.Contains("2年 1月 1週", Run(h, "wait " + UserData.MONTH_CNT, "screen"));
@@ -60,6 +61,7 @@ namespace tests
 		{
 			host.Host h = NewGame("黄金の国");
 			Run(h, "wait " + UserData.MONTH_CNT);
+			CloseAll(h);
 			AppData.GetInstance().AddMoney(1234, AppData.MONEY_DEFAULT);
 			data.TenantData.Build(new int[] { 14, 0 }, 20, 0);
 			string before = Run(h, "SOFT1", "UP", "SEL", "SEL", "wait 2", "screen");

@@ -33,10 +33,21 @@ namespace tests
 		}
 
 		[Fact]
+		public void HintIsReadBeforeItsScreen()
+		{
+			Run(h_, "SOFT1", "SEL", "wait 4");
+			Assert.Equal(0, ((SubForm)FormManager.GetInstance().GetTopForm()).type_);
+			ReadTalks(h_);
+			Assert.Equal(21, ((SubForm)FormManager.GetInstance().GetTopForm()).type_);
+		}
+
+		[Fact]
 		public void MoneyShortageShowsItsEvent()
 		{
 			apdat_.SubMoney(AppData.MONEY_START - 100, AppData.MONEY_DEFAULT);
-			Run(h_, "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL", "RIGHT", "RIGHT", "SEL");
+			Run(h_, "SOFT1", "SEL", "wait 4");
+			ReadTalks(h_);
+			Run(h_, "RIGHT", "RIGHT", "RIGHT", "SEL", "RIGHT", "RIGHT", "SEL");
 			Assert.Contains("お金が足りません。", Run(h_, "SEL", "screen"));
 			Assert.Equal(100, apdat_.save_.lngs[0]);
 			Assert.Null(Mapchip.GetMapchip(15, 0).GetTenant());
@@ -68,7 +79,9 @@ namespace tests
 			udat.AddHeartPoint(30);
 			ClerkData clerk = apdat_.clerkData_[0];
 			int skill = clerk.skill_[0];
-			Run(h_, "SOFT1", "DOWN", "SEL", "DOWN", "SEL", "SEL", "SEL");
+			Run(h_, "SOFT1", "DOWN", "SEL", "DOWN", "SEL");
+			ReadTalks(h_);
+			Run(h_, "SEL", "SEL");
 			Assert.Equal(10, udat.heartPoint_);
 			Run(h_, "wait " + SubForm.COACH_ANIME_ALL[0], "SEL", "SEL", "SEL", "SEL", "SEL");
 			Assert.True(clerk.skill_[0] > skill);

@@ -18,6 +18,7 @@ namespace tests
 			UserData.HUMAN_APPEAR = 0;
 			h_ = StartGame();
 			Run(h_, "wait " + UserData.MONTH_CNT);
+			CloseAll(h_);
 			udat_ = UserData.GetInstance();
 		}
 
@@ -63,6 +64,23 @@ namespace tests
 			Assert.Equal(truck - 20, udat_.truckStoneNum_);
 			Assert.Equal(stones.stampNum_, udat_.stamp_list_.Size());
 			Assert.Null(Find(8));
+		}
+
+		[Fact]
+		public void StampsOfAFulfilledRequestFinishWithoutAnException()
+		{
+			System.IO.TextWriter stderr = System.Console.Error;
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			System.Console.SetError(log);
+			try
+			{
+				Fulfil(8);
+			}
+			finally
+			{
+				System.Console.SetError(stderr);
+			}
+			Assert.DoesNotContain("Exception", log.ToString());
 		}
 
 		[Fact]

@@ -33,7 +33,7 @@ namespace data
 		public static readonly int[] MECHANT_REQUEST_STAMPICON = new int[] {0, 1, 2, 3, 4, 5};
 		public static readonly string[] MERCHANT_ACHIVENAME_TEMP = new string[]
 		{
-			"<0>を<1>軒建てる", "<0>を<1>軒にする", "<0>の評価を<1>にする", "石を<0>個納品する", "<0>を<1>個納品する", "<0>を<1>個納品する"
+			"<0>を<1>軒建てる", "<0>を<1>軒にする", "<0>の評価を<1>にする", "ﾘﾆｭｰｱﾙﾎﾟｲﾝﾄを<0>ためる", "<0>を<1>個納品する", "<0>を<1>個納品する"
 		};
 		public static readonly int[] MERCHANT_REQUEST_NUM = new int[6];
 		// guessed weights: {MERCHANT_REQUESTTYPES index, weight}
@@ -46,7 +46,7 @@ namespace data
 			new string[] {"<0>をもっと建ててほしいのです。", "町に<0>が足りません。建ててください!"},
 			new string[] {"<0>をたくさん並べてほしいのです。", "<0>が増えると商会も助かります。"},
 			new string[] {"<0>の評判を上げてほしいのです。", "<0>をもっと繁盛させてください。"},
-			new string[] {"石を<0>個届けてほしいのです。", "建設用の石が<0>個必要です。"},
+			new string[] {"ﾘﾆｭｰｱﾙﾎﾟｲﾝﾄを<0>ためてほしいのです。", "ﾘﾆｭｰｱﾙﾎﾟｲﾝﾄが<0>必要です。"},
 			new string[] {"<0>を仕入れたいのです。", "<0>を売ってもらえませんか?"},
 			new string[] {"<0>を装備品として納めてほしいのです。", "<0>を集めています。"}
 		};

@@ -86,7 +86,7 @@ namespace form
 
 		public bool Push(FormBase form)
 		{
-			return formMan_.Push(form);
+			return formMan_.Push(this, form);
 		}
 
 		// the form takes itself off the stack, also when it has just pushed another over itself

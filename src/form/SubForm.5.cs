@@ -770,6 +770,7 @@ namespace form
 								SubForm subForm3 = new SubForm(TYPE_BUSINESS_TRADE_PUP);
 								subForm3.clerkData_ = apdat_.clerkData_[udat_.tradeData_[5]];
 								Push(subForm3);
+								udat_.IssueNews(3, null);
 								
 								if(!apdat_.CheckAlreadyEvent(AppData.EVENTFLG_AS_REQUEST_26) && udat_.tradeFalseNum_ >= 2){
 									apdat_.ExecEvent(AppData.EVENTFLG_AS_REQUEST_26, null, null);

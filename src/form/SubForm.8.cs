@@ -288,6 +288,7 @@ namespace form
 			t[33] = new int[] { 18, 3 };
 			t[35] = new int[] { 45, 3 };
 			t[37] = new int[] { 47, 3 };
+			t[42] = new int[] { AppData.SOFTLABEL_TYPE_BACK + SoftLabel.SLID_CUSTOM0, 3 };
 			t[63] = new int[] { 50, 3 };
 			t[64] = new int[] { 22, 3 };
 			t[66] = new int[] { 19, 3 };
@@ -318,6 +319,9 @@ namespace form
 			}
 			else if (type_ == 40)
 			{
+				// the stamping lasts one STAMP_TIME cycle for each stamp that the request gives
+				STAMP_TIME_ALL[1] = STAMP_TIME_ALL[0] + STAMP_TIME[STAMP_TIME.Length - 1] * request_.stampNum_;
+				STAMP_TIME_ALL[2] = STAMP_TIME_ALL[1] + 40;
 				CreateStampPrizeListAry();
 				value2_ = udat_.stamp_endCardNum_;
 				ary1 = new Vector();
@@ -501,12 +505,12 @@ namespace form
 			}
 			else if (type_ == TYPE_CUSTOMER_AP_COUNTRY || type_ == TYPE_CUSTOMER_AP_HEART)
 			{
-				// the customers who start coming: a known country's (enabled when the screen closes), or one who comes for hearts (enabled now)
+				// the customers who start coming: a known country's (enabled when the screen closes), or the next of the country whose hearts brought him (enabled now)
 				ary1 = new Vector();
 				foreach (CustomerData cd in apdat_.customerData_)
 				{
 					CountryData country = apdat_.countryData_[cd.fromCountry_];
-					if (UserData.IsArrival(cd) && (type_ == TYPE_CUSTOMER_AP_HEART ? ary1.Size() == 0 : country.state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER && (countryData_ == null || countryData_ == country)))
+					if (UserData.IsArrival(cd) && (countryData_ == null || countryData_ == country) && (type_ == TYPE_CUSTOMER_AP_HEART ? ary1.Size() == 0 : country.state_ == CountryData.DEF_COUNTRYDATA_STATE_DISCOVER))
 					{
 						countryData_ = country;
 						customerData_ = cd;

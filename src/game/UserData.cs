@@ -17,6 +17,8 @@ namespace game
 		public const int EF_SPECIALEVENT2 = 131072;
 		public const int EF_VEHICLE_FORKLIFT = 262144;
 		public const long EF_CAMEL = 1L << 40;
+		// ﾋﾟﾗﾐｯﾄﾞ通信: news.txt の行 n を発行した印 EF_NEWS << n
+		public const long EF_NEWS = 1L << 41;
 
 		// 1月のフレーム数(SubForm.4: tradeData_[1] / 10800 が月数)、1週
 		public const int MONTH_CNT = 10800;
@@ -653,12 +655,14 @@ namespace game
 			Update_requestAchive();
 		}
 
-		// 月末のイベント(出る時をコードが決めていないもの)の画面を開き、その結果を与える; 後に開いたものから見える
+		// 月末のイベント(出る時をコードが決めていないもの)の画面を開き、その結果を与える; 先に開いたものから見える
 		public void ChMonthEvent()
 		{
 			AppData apdat = AppData.GetInstance();
+			IssueNews(0, apdat.save_.strs[0]);
 			if (apdat.save_.ints[2] == 0 && pyramidRank_ >= CONTEST_RANK)
 			{
+				IssueNews(1, null);
 				apdat.Push(new form.SubForm(form.SubForm.TYPE_PYRAMID_CONTEST));
 			}
 			if (pyramidRank_ >= CAMEL_RANK && !ChEventFlg(EF_CAMEL))
@@ -681,6 +685,7 @@ namespace game
 			}
 			if (pyramidRank_ >= FULLMOON_RANK)
 			{
+				IssueNews(2, null);
 				// the full moon: the charm goes up; sometimes a UFO flies (its object) or falls, or a new clerk comes with the moon
 				int mode = GameUtil.Random(UFO_FALL_RATE) == 0 ? 2 : GameUtil.Random(UFO_RATE) == 0 ? 1 : 0;
 				ItemData[] ufoItems = Array.FindAll(apdat.itemData_, item => item.ufoItemIndex_ >= 0);
@@ -717,10 +722,31 @@ namespace game
 			{
 				apdat.Push(new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_COUNTRY));
 			}
-			else if (heartPoint_ >= AP_HEART_NUM && Array.Exists(apdat.customerData_, IsArrival))
+			else
 			{
-				SubHeartPoint(AP_HEART_NUM);
-				apdat.Push(new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_HEART));
+				// a country whose hearts (raised by trades) reached AP_HEART_NUM brings its next customer
+				for (int i = 0; i < apdat.customerData_.Length; i++)
+				{
+					CountryData country = apdat.countryData_[apdat.customerData_[i].fromCountry_];
+					if (IsArrival(apdat.customerData_[i]) && country.heart_ >= AP_HEART_NUM)
+					{
+						country.AddHeartValue(-AP_HEART_NUM);
+						form.SubForm heart = new form.SubForm(form.SubForm.TYPE_CUSTOMER_AP_HEART);
+						heart.countryData_ = country;
+						apdat.Push(heart);
+						break;
+					}
+				}
+			}
+		}
+
+		// news.txt の行 id を一度だけ発行する
+		public void IssueNews(int id, string arg)
+		{
+			if (!ChEventFlg(EF_NEWS << id))
+			{
+				OnEventFlg(EF_NEWS << id);
+				AppData.GetInstance().ShowNews(id, arg);
 			}
 		}
 
@@ -1012,7 +1038,7 @@ namespace game
 				if (request.isAchive_ && !BitUtil.Check(request.flag_, Request.FLAG_REQUESTOK))
 				{
 					request.flag_ = BitUtil.On(request.flag_, Request.FLAG_REQUESTOK);
-					AppData.GetInstance().AddPopupMessage(AppData.MESSAGE_KIND_PRIZEGET, request.achiveTermName_);
+					AppData.GetInstance().AddPopupMessage(AppData.MESSAGE_KIND_PRIZEGET, request.GetAchiveTermName());
 				}
 			}
 		}

@@ -15,9 +15,17 @@ namespace bririlin.unity.form
 			return true;
 		}
 
+		// the form goes just over its parent: what the parent opened over itself before (a talk) is read first
 		public bool Push(FormBase parent, FormBase form)
 		{
-			return Push(form);
+			int index = forms_.IndexOf(parent);
+			if (index < 0)
+			{
+				return Push(form);
+			}
+			forms_.Insert(index + 1, form);
+			form.Init();
+			return true;
 		}
 
 		public bool Pop()
