@@ -14,7 +14,9 @@ namespace tests
 			UserData.HUMAN_APPEAR = 0;
 			host.Host h = new host.Host();
 			WaitFor(h, "ﾃﾞｰﾀ1");
-			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");
+			Run(h, "SEL", "SEL", "DOWN", "DOWN", "SEL", "wait", "SOFT1", "SEL", "wait 4");
+			ReadTalks(h);
+			Run(h, "wait 4", "RIGHT", "RIGHT", "RIGHT", "SEL");
 			return h;
 		}
 
@@ -74,7 +76,9 @@ namespace tests
 		public void DoorColumnIsBuiltAsOneAndCarriesPeopleUp()
 		{
 			host.Host h = StartGame();
-			Assert.DoesNotContain("不思議な扉", Run(h, "SOFT1", "SEL", "wait 4", "screen"));
+			Run(h, "SOFT1", "SEL", "wait 4");
+			ReadTalks(h);
+			Assert.DoesNotContain("不思議な扉", Run(h, "wait 4", "screen"));
 			Run(h, "SOFT2");
 			SubForm award = new SubForm(SubForm.TYPE_GET_OBJ_FROM_AWARD);
 			award.getObjType_ = 2;
