@@ -48,6 +48,17 @@ namespace tests
 		}
 
 		[Fact]
+		public void JoiningTheAssociationOpensTraining()
+		{
+			udat_.stamp_endCardNum_ = 1;
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");
+			Assert.Equal(1, udat_.pyramidRank_);
+			CloseAll(h_);
+			Assert.Contains("【新しい機能】", Run(h_, "screen"));
+			Assert.Contains("訓練", Run(h_, "SOFT1", "DOWN", "SEL", "screen"));
+		}
+
+		[Fact]
 		public void AssociationGivesAHintWhenItsTermIsNotMet()
 		{
 			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");

@@ -349,6 +349,9 @@ namespace form {
 								//基本ランク付け
 								if( udat_.pyramidRank_ == 0 ) {
 									apdat_.ExecEvent( TYPE_CAMERA_MOVE, null, null );
+									udat_.OnEventFlg2( 16 );
+									udat_.OnEventFlg2( 32 );
+									apdat_.AddPopupMessage( 23, null );
 								}
 								else if( udat_.pyramidRank_ == 1 ) {
 									apdat_.ExecEvent( TYPE_CAMERACURSOR_MOVE, null, null );
