@@ -61,6 +61,18 @@ namespace tests
 		}
 
 		[Fact]
+		public void PolicyListAfterOpeningHoldsEachPolicyOnce()
+		{
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "SEL");
+			CloseAll(h_);
+			string screen = Run(h_, "SOFT1", "DOWN", "SEL", "SEL", "SOFT1", "SOFT1", "screen");
+			for (int i = 0; i <= 3; i++)
+			{
+				Assert.Equal(2, screen.Split(ClerkData.POLICY_NAME[i] + " ").Length);
+			}
+		}
+
+		[Fact]
 		public void TrainingCostsHeartsAndRaisesTheSkill()
 		{
 			UserData udat = UserData.GetInstance();

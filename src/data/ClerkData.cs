@@ -17,9 +17,9 @@ namespace data
 		public static readonly string[] BP_NAME = new string[] {"運動", "器用", "知識", "魅力"};
 		public static readonly string[] SKILL_NAME = new string[] {"採掘", "建設", "接客", "製作"};
 		public static readonly string[] ACT_NAME = new string[] {"採掘力", "運搬力", "接客力", "製作力", "製作速度"};
-		public static readonly string[] POLICY_NAME = new string[] {"おまかせ", "採掘重視", "建設重視", "接客重視", "製作重視"};
-		public static readonly string[] POLICYALL_NAME = new string[] {"全員おまかせ", "全員採掘", "全員建設", "全員接客", "全員製作"};
-		public static readonly int[] POLICY_DEFAUT = new int[] {0, 1, 2, 3, 4};
+		public static readonly string[] POLICY_NAME = new string[] {"おまかせ", "採掘重視", "建設重視", "接客重視", "製作重視", "休養重視", "交易重視", "ビジネス重視"};
+		public static readonly string[] POLICYALL_NAME = new string[] {"全員おまかせ", "全員採掘", "全員建設", "全員接客", "全員製作", "全員休養", "全員交易", "全員ビジネス"};
+		public static readonly int[] POLICY_DEFAUT = new int[] {0, 1, 2};
 
 		// guessed tuning values
 		public static readonly int[] SKILLLV_UNIT = new int[] {100, 100, 100, 100};
