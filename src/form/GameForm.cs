@@ -45,7 +45,7 @@ namespace form
 		// AddPopupMessage's messages show one after another, each POPUP_TIME frames, with the name of their kind (MESSAGE_KIND_*)
 		public const int POPUP_TIME = 90;
 
-		public static readonly string[] POPUP_KIND_NAME = { "建物", "従業員", "お客さん", "アイテム", "ビジネス", "ビジネス", "冠石", "ハート", "景品", "国", "交易", "ピラミッド", "改装", "新しい力", "特殊フロア", "UFO", "フィーバー", "乗り物", "", "", "", "", "", "新しい機能", "", "", "アイテム" };
+		public static readonly string[] POPUP_KIND_NAME = { "建物", "従業員", "お客さん", "アイテム", "ビジネス", "ビジネス", "冠石", "ハート", "景品", "国", "交易", "ピラミッド", "改装", "新しい力", "特殊フロア", "UFO", "フィーバー", "乗り物", "", "", "", "製作", "", "新しい機能", "", "", "アイテム" };
 
 		private int popupCnt_;
 
