@@ -641,7 +641,7 @@ namespace form
 				else
 				{
 					ClerkData clerk = tenant_.GetUserClerk();
-					DrawText(g, LT("<0>\n値段 <1>  集客 <2>  追加購入 <3>\n売上 <4>", tenant_.state_ == Tenant.TENANT_STATE_BUILD ? LT("建設中 石 <0>/<1>", tenant_.stoneNum_, tenant_.buildStoneNum_) : "営業中",
+					DrawText(g, LT("<0>\n値段 <1>  集客 <2>  追加購入 <3>\n売上 <4>", "営業中",
 						tenant_.tenantParam_[0], tenant_.tenantParam_[4], tenant_.tenantParam_[2], AppData.CommaSeparate(tenant_.sumMoney_)), 24, 48);
 					g.DrawString(type_ == TYPE_TENANT_INFO_CLERKROOM ? "ｽﾀｯﾌ " + (clerk == null ? "なし" : clerk.name_) : "装備 " + (tenant_.equipItemId_ < 0 ? "なし" : apdat_.itemData_[tenant_.equipItemId_].name_), 24, 112);
 				}
