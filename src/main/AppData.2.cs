@@ -146,7 +146,7 @@ namespace main
 		// the entrance of a new game, under the camera's first place; rocks on the ground floor ({x, y, tenantDataId})
 		public static readonly int[] ENTRANCE_ADDRESS = { 13, 0 };
 
-		public static readonly int[][] NEWGAME_ROCKS = { new int[] { 8, 0, 9 }, new int[] { 9, 0, 9 }, new int[] { 18, 0, 9 }, new int[] { 19, 0, 9 }, new int[] { 21, 0, 18 } };
+		public static readonly int[][] NEWGAME_ROCKS = { new int[] { 8, 0, 9 }, new int[] { 9, 0, 9 }, new int[] { 18, 0, 18 }, new int[] { 19, 0, 18 }, new int[] { 21, 0, 18 } };
 
 		public const int MONEY_DEFAULT = 0;
 
