@@ -72,6 +72,20 @@ namespace tests
 		}
 
 		[Fact]
+		public void PolicyListAfterOpeningHoldsEachPolicyOnce()
+		{
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "DOWN", "SEL", "SEL");
+			CloseAll(h_);
+			Run(h_, "SOFT1", "DOWN", "SEL", "SEL");
+			ReadTalks(h_);
+			string screen = Run(h_, "wait 4", "SOFT1", "SOFT1", "screen");
+			for (int i = 0; i <= 3; i++)
+			{
+				Assert.Equal(2, screen.Split(ClerkData.POLICY_NAME[i] + " ").Length);
+			}
+		}
+
+		[Fact]
 		public void TrainingCostsHeartsAndRaisesTheSkill()
 		{
 			UserData udat = UserData.GetInstance();
