@@ -78,6 +78,17 @@ namespace tests
 		}
 
 		[Fact]
+		public void SlotChoiceRefusedThenLeftKeepsTheSlot()
+		{
+			Run(NewGame("黄金の国"), "SOFT1", "UP", "SEL", "SEL", "wait 2", "SEL");
+			host.Host h = new host.Host();
+			WaitFor(h, "ﾃﾞｰﾀ1");
+			string screen = Run(h, "SEL", "DOWN", "DOWN", "SEL", "SEL", "SOFT2", "SEL", "DOWN", "SEL", "SEL", "SOFT2", "wait 2", "screen");
+			Assert.Contains("ﾃﾞｰﾀ1 黄金の国", screen);
+			Assert.IsType<TitleForm>(FormManager.GetInstance().GetTopForm());
+		}
+
+		[Fact]
 		public void ConfigSurvivesARestart()
 		{
 			host.Host h = NewGame("黄金の国");

@@ -1139,6 +1139,8 @@ namespace form
 			}
 			if (apdat_.IsPushSoftLabel(3))
 			{
+				// left with 戻る: no choice (a choice refused in its dialog does not run)
+				result_ = -1;
 				Pop();
 			}
 			return null;
