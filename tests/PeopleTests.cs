@@ -88,6 +88,23 @@ namespace tests
 		}
 
 		[Fact]
+		public void WatchPutsTheCameraOnTheClerkAsHeMoves()
+		{
+			Run(h_, "wait 300", "SOFT1", "DOWN", "SEL", "wait 2", "SEL", "wait 2", "SEL", "wait 2", "SOFT1", "wait 60");
+			Human clerk = apdat_.camera.subHuman_;
+			Assert.Equal(apdat_.clerkData_[0].id_, clerk.GetClerkData().id_);
+			float x = clerk.pos_.x_;
+			Assert.True(Play(h_, () => clerk.pos_.x_ != x, 600));
+			Assert.Equal((int)clerk.pos_.x_, (int)Camera.cursor_pos.x_);
+			Run(h_, "LEFT");
+			Assert.Equal(0, apdat_.camera.state_);
+			x = clerk.pos_.x_;
+			float cursorX = Camera.cursor_pos.x_;
+			Assert.True(Play(h_, () => clerk.pos_.x_ != x, 600));
+			Assert.Equal(cursorX, Camera.cursor_pos.x_);
+		}
+
+		[Fact]
 		public void ClerksDigARockAway()
 		{
 			Tenant rock = Mapchip.GetMapchip(8, 0).GetTenant();

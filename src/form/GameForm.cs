@@ -55,6 +55,7 @@ namespace form
 
 		public bool drawsNewSpaceRect_;
 
+		// the camera has caught the human that 見る named (SubForm 89) and follows him until a cursor key
 		public bool trackingFocus_;
 
 		public long chProcTime_;
@@ -98,6 +99,37 @@ namespace form
 					popupCnt_ = 0;
 				}
 				udat_.Update();
+				Camera camera = apdat_.camera;
+				if (camera.state_ == Camera.CAMERASTATE_MOVE_PTYPE && (canvas_.CheckKeyRepeat(65536 | 131072 | 262144 | 524288) || udat_.humans_.IndexOf(camera.subHuman_) < 0))
+				{
+					// a cursor key (or the human gone) gives the camera back to the player
+					camera.ChangeState(0);
+					trackingFocus_ = false;
+				}
+				else if (camera.state_ == Camera.CAMERASTATE_MOVE_PTYPE && !trackingFocus_)
+				{
+					// 見る: the camera glides to the human (SubForm 89 catching him), then follows him (trackingFocus_)
+					camera.ChangeState(0);
+					camera.isCatching_ = true;
+					SubForm glide = new SubForm(SubForm.TYPE_CAMERACURSOR_MOVE);
+					Camera.ConvertGlobalToScreen(camera.subHuman_.pos_, glide.cameraMovePos);
+					return Push(glide);
+				}
+				else if (camera.state_ == Camera.CAMERASTATE_MOVE_PTYPE)
+				{
+					// the camera and the cursor on the human as he walks
+					int[] screen = new int[2];
+					Camera.ConvertGlobalToScreen(camera.subHuman_.pos_, screen);
+					Camera.ConvertScreenToGlobal(screen, Camera.cursor_pos);
+					Camera.pos.Set(Camera.cursor_pos);
+					camera.SetCameraRect();
+					camera.cursorCnt_ = 0;
+				}
+				if (camera.cursorCnt_++ == 0)
+				{
+					// the camera has moved the cursor: its address is where it now stands
+					Camera.ConvertGlobalToAddress(Camera.cursor_pos, cursor_);
+				}
 				if (canvas_.CheckKeyRepeat(65536))
 				{
 					MoveCursor(-1, 0);

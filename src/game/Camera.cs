@@ -25,7 +25,9 @@ namespace game
 
 		public int state_;
 		public int stateCnt_;
+		// frames since the camera last moved the cursor (0: the game screen takes the cursor's address from cursor_pos)
 		public int cursorCnt_;
+		// gliding to subHuman_ (SubForm 89): on arrival the camera follows him (state CAMERASTATE_MOVE_PTYPE)
 		public bool isCatching_;
 		public Human subHuman_;
 		public Human lastHuman_;
