@@ -425,8 +425,9 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_SELECT_EQUIPITEM)
 			{
-				// the equipment that the player has
+				// the row that takes the equipment off (-1), then the equipment that the player has
 				ary1 = new Vector();
+				ary1.AddElement(new JInteger(-1));
 				for (int i = 0; i < apdat_.itemData_.Length; i++)
 				{
 					if (apdat_.itemData_[i].type_ == 1 && apdat_.itemData_[i].haveNum_ > 0)
@@ -652,7 +653,7 @@ namespace form
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					object o = ary1.ElementAt(i);
-					string name = o is ClerkData ? ((ClerkData)o).name_ : apdat_.itemData_[((JInteger)o).IntValue()].name_ + " " + apdat_.itemData_[((JInteger)o).IntValue()].haveNum_;
+					string name = o is ClerkData ? ((ClerkData)o).name_ : ((JInteger)o).IntValue() == -1 ? "外す" : apdat_.itemData_[((JInteger)o).IntValue()].name_ + " " + apdat_.itemData_[((JInteger)o).IntValue()].haveNum_;
 					Draw_btmMsg(g, name, 24, 48 + 20 * (i - scrollValue_), i == select_, false, i);
 				}
 			}
