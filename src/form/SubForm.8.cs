@@ -586,7 +586,7 @@ namespace form
 			{
 				if (page_ < apdat_.manualTexts_.Length)
 				{
-					DrawText(g, apdat_.manualTexts_[page_], 24, 40);
+					textLay_.Draw(g, 24, 40);
 				}
 			}
 			else if (type_ == 14)
