@@ -671,7 +671,7 @@ namespace form
 			}
 			else if (type_ == 16)
 			{
-				DrawText(g, LT("ｴﾝﾃﾞｨﾝｸﾞ\n<0>の<1>年\nｸﾘｱﾎﾟｲﾝﾄ <2>\nﾊｲｽｺｱ <3>", apdat_.save_.strs[0], apdat_.save_.ints[1], AppData.CommaSeparate(udat_.clearPoint_), AppData.CommaSeparate(apdat_.GetHighScore())), 24, 48);
+				DrawText(g, LT("ｴﾝﾃﾞｨﾝｸﾞ\n<0>の<1>年\nｸﾘｱﾎﾟｲﾝﾄ <2>\nﾊｲｽｺｱ <3>", apdat_.save_.strs[0], apdat_.save_.ints[1], AppData.CommaSeparate(udat_.clearPoint_), AppData.CommaSeparate(clearPoint_highScore)), 24, 48);
 			}
 			else if (type_ == 24)
 			{
