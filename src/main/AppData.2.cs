@@ -810,7 +810,21 @@ namespace main
 		{
 			try
 			{
-				Connect(CGI_URL + "send.cgi?kind=" + kind, Encoding.UTF8.GetBytes(text));
+				byte[] body = Encoding.UTF8.GetBytes(text);
+				if (kind == 1)
+				{
+					// the text, then the game's save records (store 0), each as its length and its bytes (as PhpDlFile reads them)
+					BytesOutputStream os = new BytesOutputStream();
+					RecordStore rs = RecordStore.OpenRecordStore(0);
+					for (int i = 0; i <= rs.GetNumRecords(); i++)
+					{
+						byte[] rec = i == 0 ? body : rs.ReadRecord(i);
+						StreamUtil.WriteInt(os, rec.Length);
+						os.Write(rec);
+					}
+					body = os.ToArray();
+				}
+				Connect(CGI_URL + "send.cgi?kind=" + kind, body);
 			}
 			catch (Exception e)
 			{
