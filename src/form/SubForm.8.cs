@@ -430,8 +430,9 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_SELECT_EQUIPITEM)
 			{
-				// the equipment that the player has
+				// the row that takes the equipment off (-1), then the equipment that the player has
 				ary1 = new Vector();
+				ary1.AddElement(new JInteger(-1));
 				for (int i = 0; i < apdat_.itemData_.Length; i++)
 				{
 					if (apdat_.itemData_[i].type_ == 1 && apdat_.itemData_[i].haveNum_ > 0)
@@ -590,7 +591,7 @@ namespace form
 			{
 				if (page_ < apdat_.manualTexts_.Length)
 				{
-					DrawText(g, apdat_.manualTexts_[page_], 24, 40);
+					textLay_.Draw(g, 24, 40);
 				}
 			}
 			else if (type_ == 14)
@@ -662,7 +663,7 @@ namespace form
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					object o = ary1.ElementAt(i);
-					string name = o is ClerkData ? ((ClerkData)o).name_ : apdat_.itemData_[((JInteger)o).IntValue()].name_ + " " + apdat_.itemData_[((JInteger)o).IntValue()].haveNum_;
+					string name = o is ClerkData ? ((ClerkData)o).name_ : ((JInteger)o).IntValue() == -1 ? "外す" : apdat_.itemData_[((JInteger)o).IntValue()].name_ + " " + apdat_.itemData_[((JInteger)o).IntValue()].haveNum_;
 					Draw_btmMsg(g, name, 24, 48 + 20 * (i - scrollValue_), i == select_, false, i);
 				}
 			}
@@ -680,7 +681,7 @@ namespace form
 			}
 			else if (type_ == 16)
 			{
-				DrawText(g, LT("ｴﾝﾃﾞｨﾝｸﾞ\n<0>の<1>年\nｸﾘｱﾎﾟｲﾝﾄ <2>\nﾊｲｽｺｱ <3>", apdat_.save_.strs[0], apdat_.save_.ints[1], AppData.CommaSeparate(udat_.clearPoint_), AppData.CommaSeparate(apdat_.GetHighScore())), 24, 48);
+				DrawText(g, LT("ｴﾝﾃﾞｨﾝｸﾞ\n<0>の<1>年\nｸﾘｱﾎﾟｲﾝﾄ <2>\nﾊｲｽｺｱ <3>", apdat_.save_.strs[0], apdat_.save_.ints[1], AppData.CommaSeparate(udat_.clearPoint_), AppData.CommaSeparate(clearPoint_highScore)), 24, 48);
 			}
 			else if (type_ == 24)
 			{
@@ -1158,6 +1159,8 @@ namespace form
 			}
 			if (apdat_.IsPushSoftLabel(3))
 			{
+				// left with 戻る: no choice (a choice refused in its dialog does not run)
+				result_ = -1;
 				Pop();
 			}
 			return null;
