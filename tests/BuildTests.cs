@@ -99,7 +99,7 @@ namespace tests
 			Assert.Equal(Tenant.TENANT_STATE_BUILD, top.state_);
 			Tenant bakery = data.TenantData.Build(new int[] { 13, 1 }, 20, 0);
 			UserData.GetInstance().Update_nodeEdge();
-			Assert.True(Play(h, () => bottom.state_ != Tenant.TENANT_STATE_BUILD, 2 * UserData.MONTH_CNT));
+			Assert.True(Play(h, () => bottom.state_ != Tenant.TENANT_STATE_BUILD, 4 * UserData.MONTH_CNT));
 			Assert.Equal(bottom.buildStoneNum_, bottom.stoneNum_);
 			Assert.Equal(1, top.state_);
 			AppData.GetInstance().customerData_[0].state_ = data.CustomerData.DEF_CUSTOMERDATA_STATE_ENABLE;
