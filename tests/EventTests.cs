@@ -53,11 +53,25 @@ namespace tests
 			udat_.stamp_endCardNum_ = 1;
 			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL");
 			ReadTalks(h_);
-			Run(h_, "wait 60", "SEL");
+			Assert.Contains("加盟が認められました", Run(h_, "wait 60", "SEL", "screen"));
 			Assert.Equal(1, udat_.pyramidRank_);
 			CloseAll(h_);
 			Assert.Contains("【新しい機能】", Run(h_, "screen"));
 			Assert.Contains("訓練", Run(h_, "SOFT1", "DOWN", "SEL", "screen"));
+		}
+
+		[Fact]
+		public void LastRankUpWaitsForTheContestsGoldPrize()
+		{
+			udat_.pyramidRank_ = 5;
+			Assert.Contains("コンテストで金賞をとる", Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "screen"));
+			ReadTalks(h_);
+			Run(h_, "wait 60", "SEL");
+			Assert.Equal(5, udat_.pyramidRank_);
+			CloseAll(h_);
+			udat_.OnEventFlg(2097152);
+			Run(h_, "SOFT1", "DOWN", "DOWN", "DOWN", "SEL", "wait 60", "SEL");
+			Assert.Equal(6, udat_.pyramidRank_);
 		}
 
 		[Fact]

@@ -173,6 +173,7 @@ namespace form
 						else if (buildRefusal_ == null && TenantData.tenantBuildMode == 13)
 						{
 							PlaceCapStone(rect);
+							return true;
 						}
 						else if (buildRefusal_ == null && TenantData.tenantBuildMode == 3 && elevatorStart_ == null)
 						{

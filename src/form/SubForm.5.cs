@@ -771,7 +771,6 @@ namespace form
 								SubForm subForm3 = new SubForm(TYPE_BUSINESS_TRADE_PUP);
 								subForm3.clerkData_ = apdat_.clerkData_[udat_.tradeData_[5]];
 								Push(subForm3);
-								udat_.IssueNews(3, null);
 								
 								if(!apdat_.CheckAlreadyEvent(AppData.EVENTFLG_AS_REQUEST_26) && udat_.tradeFalseNum_ >= 2){
 									apdat_.ExecEvent(AppData.EVENTFLG_AS_REQUEST_26, null, null);
@@ -921,6 +920,7 @@ namespace form
 							}
 							
 							clerkData2.tradeNum_++;
+							udat_.IssueNews(3, null);
 							
 							apdat_.frmGame_.PlayMainBGM();
 							Pop();
@@ -1424,6 +1424,7 @@ namespace form
 						//finish build
 						SubForm subForm2 = new SubForm(TYPE_TENANT_BUILD_START);
 						subForm2.value1_ = 1;
+						subForm2.tenantData_ = tenantData_;
 						Push(subForm2);
 						apdat_.frmGame_.ChangeState(GameFormBase.STATE_MOVE);
 						apdat_.frmGame_.ClearTenantRect();

@@ -292,7 +292,6 @@ namespace form
 			t[51] = new int[] { 23, 3 };
 			t[63] = new int[] { 50, 3 };
 			t[64] = new int[] { 22, 3 };
-			t[66] = new int[] { 19, 3 };
 			t[67] = new int[] { 52, 3 };
 			t[80] = new int[] { 16, 3 };
 			return t;
@@ -669,7 +668,8 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_BUILD_START)
 			{
-				DrawText(g, "建設を開始しました\nｽﾀｯﾌが石を運んで建てます", 24, 80);
+				// a stair is built by time alone
+				DrawText(g, BitUtil.Check(tenantData_.flag_, 2) ? "建設を開始しました" : "建設を開始しました\nｽﾀｯﾌが石を運んで建てます", 24, 80);
 			}
 			else if (type_ == TYPE_TENANT_BUILD_END)
 			{

@@ -111,16 +111,16 @@ namespace game
 		public static readonly string[] CAPSTONE_NAME = { "金の冠石", "銀の冠石", "水晶の冠石" };
 		public static readonly string[] CAPSTONE_POPUP_NAME = { "金の冠石", "銀の冠石", "水晶の冠石" };
 
-		// ランクアップ条件 [rank] = {種類, 値} 種類 0:スタンプカード 1:テナント数 2:ハート 3:冠石 4:店員数 5:階数
+		// ランクアップ条件 [rank] = {種類, 値} 種類 0:スタンプカード 1:テナント数 2:ハート 3:冠石 4:店員数 5:コンテストの金賞
 		public static readonly int[][] CHRANKUPTERM_DATA =
 		{
 			new int[] { 0, 1 }, new int[] { 1, 10 }, new int[] { 2, 300 }, new int[] { 3, 1 },
-			new int[] { 4, 8 }, new int[] { 5, 10 }, new int[] { 0, 0 },
+			new int[] { 4, 8 }, new int[] { 5, 1 }, new int[] { 0, 0 },
 		};
 		public static readonly string[] RANKUPTERM_STR_L2 = { "加盟の条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件", "最高ランクです" };
-		public static readonly string[] RANKUPTERM_STR_L1 = { "スタンプカードを1枚完成させる", "テナントを10軒建てる", "ハートを300個集める", "冠石を1個手に入れる", "店員を8人にする", "ピラミッドを10階まで建てる", "おめでとうございます" };
-		public static readonly string[] RANKUPTERM_HEADER_STR_L1_EN = { "Stamp card", "Tenants", "Hearts", "Capstone", "Clerks", "Floors", "Top rank" };
-		public static readonly string[] RANKUPTERM_STR_L1_EN = { "<0>", "<0>", "<0>", "<0>", "<0>", "<0>", string.Empty };
+		public static readonly string[] RANKUPTERM_STR_L1 = { "スタンプカードを1枚完成させる", "テナントを10軒建てる", "ハートを300個集める", "冠石を1個手に入れる", "店員を8人にする", "コンテストで金賞をとる", "おめでとうございます" };
+		public static readonly string[] RANKUPTERM_HEADER_STR_L1_EN = { "Stamp card", "Tenants", "Hearts", "Capstone", "Clerks", "Contest", "Top rank" };
+		public static readonly string[] RANKUPTERM_STR_L1_EN = { "<0>", "<0>", "<0>", "<0>", "<0>", "Gold prize", string.Empty };
 
 		// ランクアップ判定の結果 [0] = 足りない数
 		public static int[] chRankUpTermDataAry = new int[1];
@@ -347,12 +347,9 @@ namespace game
 					}
 				}
 			}
-			else if (term[0] == 5)
+			else if (term[0] == 5 && ChEventFlg(2097152))
 			{
-				for (int i = 0; i < tenantList_.Size(); i++)
-				{
-					value = Math.Max(value, ((Tenant)tenantList_.ElementAt(i)).baseAddress_[1] + 1);
-				}
+				value = 1;
 			}
 			chRankUpTermDataAry[0] = AppData.ClampMin(term[1] - value, 0);
 			return pyramidRank_ < PYRAMID_RANK_MAX && (value >= term[1] || DEBUG_RANKUP_OK == 1);

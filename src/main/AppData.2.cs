@@ -392,7 +392,7 @@ namespace main
 			{
 				labels[i] = "";
 			}
-			string[] named = { "", "決定", "ﾒﾆｭｰ", "戻る", "ｷｬﾝｾﾙ", "はい", "いいえ", "ｾｰﾌﾞ", "終了", "次へ", "閉じる", "購入", "情報", "製品版", "ﾍﾙﾌﾟ", "売却", "ﾎﾞｰﾅｽ", "設定", "切替", "外す", "移動", "詳細", "見る", "削除", "確認" };
+			string[] named = { "", "決定", "ﾒﾆｭｰ", "戻る", "ｷｬﾝｾﾙ", "はい", "いいえ", "ｾｰﾌﾞ", "終了", "次へ", "閉じる", "購入", "情報", "製品版", "ﾍﾙﾌﾟ", "売却", "ﾎﾞｰﾅｽ", "設定", "切替", "ｶｰﾄﾞ", "移動", "詳細", "見る", "削除", "確認" };
 			Array.Copy(named, labels, named.Length);
 			labels[45] = "景品";
 			labels[47] = "ｶｰﾄﾞ";
@@ -885,7 +885,7 @@ namespace main
 		}
 
 		// event id: its lines of evtmsgs as a talk over the current form, <0>, <1>… from the args, or with EVENTFLAG_PICTURE
-		// the pictures msgIndex_… (SubForm 10); seen from now on
+		// the pictures msgIndex_… (SubForm 10), waiting under the dialogs opened before it (Push); seen from now on
 		public SubForm ExecEvent(int id, string arg = null, string arg2 = null)
 		{
 			EventData ev = eventData_[id];
@@ -902,7 +902,7 @@ namespace main
 			{
 				save_.ints[SAVE_EVENTFLG_INDEX + id / 32] |= 1 << (id % 32);
 			}
-			FormManager.GetInstance().Push(talk);
+			Push(talk);
 			return talk;
 		}
 

@@ -7,6 +7,8 @@ namespace bririlin.unity.form
 	public class FormManager
 	{
 		protected readonly List<FormBase> forms_ = new List<FormBase>();
+		// the stack as this frame's update began: its top is the form being updated
+		private FormBase[] updating_ = new FormBase[0];
 
 		public bool Push(FormBase form)
 		{
@@ -65,8 +67,16 @@ namespace bririlin.unity.form
 			return forms_.Count > 0 ? forms_[forms_.Count - 1] : null;
 		}
 
+		// the form being updated, or when it has left the stack the one under it; between updates the bottom form
 		public FormBase GetCurrentForm()
 		{
+			for (int i = updating_.Length - 1; i >= 0; i--)
+			{
+				if (forms_.Contains(updating_[i]))
+				{
+					return updating_[i];
+				}
+			}
 			return forms_.Count > 0 ? forms_[0] : null;
 		}
 
@@ -80,7 +90,9 @@ namespace bririlin.unity.form
 			FormBase top = GetTopForm();
 			if (top != null)
 			{
+				updating_ = forms_.ToArray();
 				top.Update();
+				updating_ = new FormBase[0];
 			}
 			return true;
 		}
