@@ -1424,7 +1424,7 @@ namespace form
 						//finish build
 						SubForm subForm2 = new SubForm(TYPE_TENANT_BUILD_START);
 						subForm2.value1_ = 1;
-						subForm2.tenantData_ = tenantData_;
+						subForm2.value2_ = doneStoneNum;
 						Push(subForm2);
 						apdat_.frmGame_.ChangeState(GameFormBase.STATE_MOVE);
 						apdat_.frmGame_.ClearTenantRect();

@@ -668,8 +668,8 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_BUILD_START)
 			{
-				// a stair is built by time alone
-				DrawText(g, BitUtil.Check(tenantData_.flag_, 2) ? "建設を開始しました" : "建設を開始しました\nｽﾀｯﾌが石を運んで建てます", 24, 80);
+				// value2_: the stones the build needs (none for a stair, built by time alone)
+				DrawText(g, value2_ > 0 ? "建設を開始しました\nｽﾀｯﾌが石を運んで建てます" : "建設を開始しました", 24, 80);
 			}
 			else if (type_ == TYPE_TENANT_BUILD_END)
 			{
