@@ -113,6 +113,29 @@ namespace tests
 			Assert.Equal(28, AppData.GetInstance().sysSave_.ints[5]);
 		}
 
+		// a resource pack (1) or a data table (8, without its events) that fails to load ends the boot in the error state
+		[Theory]
+		[InlineData(1)]
+		[InlineData(8)]
+		public void BrokenRecordEndsInTheErrorState(int rec)
+		{
+			string path = Path.Combine(Environment.GetEnvironmentVariable("PYRAMID_SAVE"), "1", rec.ToString());
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.Copy(Path.Combine(AppContext.BaseDirectory, "res", "records", "1", rec.ToString()), path);
+			if (rec == 1)
+			{
+				File.WriteAllText(path, "img x 16 16");
+			}
+			else
+			{
+				using (System.IO.Compression.ZipArchive jar = System.IO.Compression.ZipFile.Open(path, System.IO.Compression.ZipArchiveMode.Update))
+				{
+					jar.GetEntry("events.txt").Delete();
+				}
+			}
+			WaitFor(new host.Host(), "読み込みに失敗しました。");
+		}
+
 		[Fact]
 		public void DueRegistrationEndsInTheErrorState()
 		{
