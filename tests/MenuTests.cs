@@ -69,6 +69,10 @@ namespace tests
 			Assert.Equal(0, clerk.policy_);
 			Assert.Contains("▶ｱﾒﾝ 採掘重視", Run(h_, "SOFT1", "DOWN", "SEL", "SEL", "RIGHT", "screen"));
 			Assert.Equal(1, clerk.policy_);
+			// 全員採掘 with two clerks good at 建設: the one past the three quarters takes 建設重視
+			clerk.goodSkill_ = apdat_.clerkData_[1].goodSkill_ = 1 << 1;
+			Run(h_, "UP", "SEL", "DOWN", "DOWN", "SEL");
+			Assert.Equal(1 + 2, clerk.policy_ + apdat_.clerkData_[1].policy_);
 		}
 
 		[Fact]

@@ -1080,6 +1080,8 @@ namespace form
 								apdat_.ExecEvent(AppData.EVENTFLG_AS_COM_MONEY_SHORTAGE, null, null);
 								return false;
 							}
+							apdat_.SubMoney(itemData2.price_, AppData.MONEY_DEFAULT);
+							itemData2.AddItem();
 						}
 						
 						if(value1_ == 1){
