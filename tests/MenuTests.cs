@@ -102,5 +102,17 @@ namespace tests
 			Assert.Equal(ClerkData.DEF_CLERKDATA_CONDITION_MAX / 2 - 20, clerk.condition_value_);
 			Assert.Contains("ﾊｰﾄが足りません。", Run(h_, "SOFT1", "DOWN", "SEL", "DOWN", "SEL", "SEL", "SEL", "screen"));
 		}
+
+		// bars away from the screen's edge, on the last of ten rows (four shown): the thumb still reaches the track's end
+		[Fact]
+		public void ScrollThumbReachesTheEndOfAnOffsetTrack()
+		{
+			bririlin.unity.ui.Graphics g = new bririlin.unity.ui.Graphics();
+			g.DrawString("v", 0, 149);
+			g.DrawString("h", 149, 0);
+			apdat_.DrawVerticalScroll(g, 0, 100, 4, 50, 9, 9, 4);
+			apdat_.DrawHorizontallScroll(g, 100, 0, 50, 4, 9, 9, 4);
+			Assert.Empty(g.GetDrawnStrings());
+		}
 	}
 }

@@ -816,11 +816,18 @@ namespace main
 					// the text, then the game's save records (store 0), each as its length and its bytes (as PhpDlFile reads them)
 					BytesOutputStream os = new BytesOutputStream();
 					RecordStore rs = RecordStore.OpenRecordStore(0);
-					for (int i = 0; i <= rs.GetNumRecords(); i++)
+					try
 					{
-						byte[] rec = i == 0 ? body : rs.ReadRecord(i);
-						StreamUtil.WriteInt(os, rec.Length);
-						os.Write(rec);
+						for (int i = 0; i <= rs.GetNumRecords(); i++)
+						{
+							byte[] rec = i == 0 ? body : rs.ReadRecord(i);
+							StreamUtil.WriteInt(os, rec.Length);
+							os.Write(rec);
+						}
+					}
+					finally
+					{
+						rs.CloseRecordStore();
 					}
 					body = os.ToArray();
 				}
