@@ -199,7 +199,7 @@ namespace form
 							ClerkData info = this.apdat_.clerkData_[this.udat_.tradeData_[5]];
 							CountryData infoc = this.apdat_.countryData_[this.udat_.tradeData_[2]];
 							int inTime = this.udat_.tradeData_[1] / 10800;
-							this.apdat_.ExecEvent (TYPE_GET_VEHICLE, info.name_ + "\t" + infoc.name_ + "\t" + (infoc.moveTime_ - inTime) + string.Empty);
+							this.apdat_.ExecEvent (TYPE_GET_VEHICLE, info.name_ + "\t" + infoc.name_ + "\t" + AppData.ClampMin (infoc.moveTime_ - inTime, 1) + string.Empty);
 							return false;
 						}
 						if (!this.apdat_.CheckAlreadyEvent (80)) {

@@ -299,7 +299,7 @@ namespace form
 					}
   }else if(type_ == TYPE_BUSINESS_PROJECT){
 					for(int i=0;i<ary1.Size();i++){
-						BusinessData businessData2 = (BusinessData)ary1.ElementAt(select_);
+						BusinessData businessData2 = (BusinessData)ary1.ElementAt(i);
 						if(businessData2.haveMode_ == 0 && businessData2.state_ == BusinessData.DEF_BUSINESSDATA_STATE_FINISHED){
 							RefreshBusinessList();
 							return false;
@@ -1280,7 +1280,7 @@ namespace form
 							tenant2.UpdateTenantParam();
 							
 							if(itemData2.haveNum_ == 0){
-								ary1.RemoveElement(itemData2);
+								ary1.RemoveElementAt(select_);
 							}
 							
 							formMan_.DrawAllForms();

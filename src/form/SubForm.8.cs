@@ -484,8 +484,8 @@ namespace form
 				int[][] rows = new int[4][];
 				for (int i = 0; i < rows.Length; i++)
 				{
-					int up = TRADE_PUP_VALUE[udat_.tradeData_[6]];
-					rows[i] = new int[] { i, clerkData_.GetBaseParam(i), System.Math.Min(clerkData_.GetBaseParam(i) + up, ClerkData.BASEPARAM_MAX), up };
+					int up = System.Math.Min(TRADE_PUP_VALUE[udat_.tradeData_[6]], ClerkData.BASEPARAM_MAX - clerkData_.GetBaseParam(i));
+					rows[i] = new int[] { i, clerkData_.GetBaseParam(i), clerkData_.GetBaseParam(i) + up, up };
 				}
 				ary1 = new Vector();
 				ary1.AddElement(rows);

@@ -281,7 +281,7 @@ namespace form
 
 				ary1.AddElement(new JInteger(-1));
 
-				if (ary1.Size() == 0)
+				if (ary1.Size() == 1)
 				{
 					Push(MakeDialog("従業員が存在しません"));
 
