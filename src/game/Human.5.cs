@@ -297,7 +297,7 @@ namespace game
 		{
 			if (insertScriptIndex_ == -1)
 			{
-				script_.InsertElementAt(sc, 0);
+				script_.AddElement(sc);
 				return;
 			}
 			script_.InsertElementAt(sc, Math.Min(insertScriptIndex_, script_.Size()));
