@@ -195,7 +195,7 @@ namespace form
 				{
 					// a trade is away: its clerk, country and months left, as the staff menu tells it; nothing starts
 					CountryData country = apdat_.countryData_[udat_.tradeData_[2]];
-					apdat_.ExecEvent(SubForm.TYPE_GET_VEHICLE, apdat_.clerkData_[udat_.tradeData_[5]].name_ + "\t" + country.name_ + "\t" + (country.moveTime_ - udat_.tradeData_[1] / UserData.MONTH_CNT));
+					apdat_.ExecEvent(87, apdat_.clerkData_[udat_.tradeData_[5]].name_ + "\t" + country.name_ + "\t" + (country.moveTime_ - udat_.tradeData_[1] / UserData.MONTH_CNT));
 					return true;
 				}
 				if ((state_ == STATE_BUILDMODE || state_ == 7) && (TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE1_CLERK || TenantData.tenantBuildMode == TenantData.TBMODE_COM_TRADE2_CUSTOMER)

@@ -35,23 +35,23 @@ namespace form
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, value, title);
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				g.DrawImage(apdat_.resEvent_.img[14], 30, b);
 				
 				
-				a = TYPE_INFO_CLERK;
-				b = TYPE_INFO_INCOME;
+				a = 77;
+				b = 73;
 				g.DrawImage(apdat_.resEvent_.img[16], a, b);
 				
 				
-				d = TYPE_MUMMY_CHANGE_CLERK;
+				d = 99;
 				a = 80;
-				b = TYPE_UFO_FALL;
+				b = 102;
 				g.DrawImage(apdat_.resEvent_.img[22], a, b);
 				
 				
 				a = 120;
-				b = TYPE_INFO_CUSTOMER;
+				b = 76;
 				Draw_topEventLogMsg(g, "ピラミッド協会", a, b);
 				
 				
@@ -63,11 +63,11 @@ namespace form
 				
 				
 				
-				c = TYPE_BUSINESS_TRADE_RETURN;
+				c = 54;
 				d = 144;
 				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[5], apdat_.resCom_.img[126], 0);
 				
-				c = DEF_WSIZE_H7;
+				c = 186;
 				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[10], apdat_.resCom_.img[175], 1);
 				
 				
@@ -97,30 +97,30 @@ namespace form
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 				
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				g.DrawImage(apdat_.resEvent_.img[14], 30, b);
 				
 				
-				a = TYPE_INFO_CLERK;
-				b = TYPE_INFO_INCOME;
+				a = 77;
+				b = 73;
 				g.DrawImage(apdat_.resEvent_.img[16], a, b);
 				
 				
-				d = TYPE_MUMMY_CHANGE_CLERK;
+				d = 99;
 				a = 80;
-				b = TYPE_UFO_FALL;
+				b = 102;
 				g.DrawImage(apdat_.resEvent_.img[22], a, b);
 				
 				
 				a = 120;
-				b = TYPE_INFO_CUSTOMER;
+				b = 76;
 				Draw_topEventLogMsg(g, "ピラミッド協会", a, b);
 				
-				c = TYPE_BUSINESS_TRADE_RETURN;
+				c = 54;
 				d = 144;
 				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[5], apdat_.resCom_.img[126], 0);
 				
-				c = DEF_WSIZE_H7;
+				c = 186;
 				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[10], apdat_.resCom_.img[175], 1);
 				
 				
@@ -151,7 +151,7 @@ namespace form
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, value, "イベント");
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				g.DrawImage(apdat_.resEvent_.img[9], 30, b);
 				
 				
@@ -183,10 +183,10 @@ namespace form
 				}
 				
 				
-				b = DEF_WSIZE_H6;
+				b = 176;
 				
 				
-				int h2 = GameUtil.RateConvert(frame_, 5,40, 0,Jp() ? TYPE_BUSINESS_TOUR : TYPE_BUSINESS_TRADE_RETURN, true);
+				int h2 = GameUtil.RateConvert(frame_, 5,40, 0,Jp() ? 48 : 54, true);
 				g.ClipRect(0, b-18, 240, h2);
 
 
@@ -244,16 +244,16 @@ namespace form
 				float cxstart = 5;
 				
 				
-				int rotateStart = TYPE_CAMEL_GET;
+				int rotateStart = 100;
 				int rotateEnd = 210;
 
 				
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				g.DrawImage(apdat_.resEvent_.img[9], 30, b);
 
-				a = TYPE_INFO_CLERK;
-				b = TYPE_INFO_INCOME;
+				a = 77;
+				b = 73;
 				g.DrawImage(apdat_.resEvent_.img[16], a, b);
 
 				
@@ -270,8 +270,8 @@ namespace form
 				
 				if(page_ == 0)
 				{
-					if(spChange == true)  apdat_.DrawSeb(g, c, d, apdat_.resEvent_.seb[19], apdat_.resEvent_.img[TYPE_SHOPPING_ITEMSELECT]);
-					else  apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[TYPE_TENANT_INFO_CLERKROOM], apdat_.resCom_.img[288], 1);
+					if(spChange == true)  apdat_.DrawSeb(g, c, d, apdat_.resEvent_.seb[19], apdat_.resEvent_.img[62]);
+					else  apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[64], apdat_.resCom_.img[288], 1);
 				}
 				else
 				{
@@ -290,7 +290,7 @@ namespace form
 					int hop2 = 0;
 					float cz = 0;
 					int czrt = 0;
-					int dis = TYPE_AS_EVENT_ANIME;
+					int dis = 60;
 					int xx = 0;
 					if(page_ == 0 && frame_ >= CUSTOMER_APHEART_ANIME1[0] && frame_ < CUSTOMER_APHEART_ANIME1[1])
 					{
@@ -321,7 +321,7 @@ namespace form
 
 					
 					int cy = 120;
-					int cy2 = DEF_WSIZE_W3;
+					int cy2 = 96;
 					
 					for(int k=0; k<6; k++)
 					{
@@ -329,7 +329,7 @@ namespace form
 						c = cy + (int)(cz * GameUtil.Cos(rt));
 						d = cy2 - (int)(cz * GameUtil.Sin(rt));
 						
-						apdat_.DrawSeb(g, c, d, apdat_.resEvent_.seb[18], apdat_.resEvent_.img[TYPE_AS_EVENT_AFTER], xx);
+						apdat_.DrawSeb(g, c, d, apdat_.resEvent_.seb[18], apdat_.resEvent_.img[61], xx);
 					}
 				}
 				
@@ -354,7 +354,7 @@ namespace form
 					for(int j=1; j >= 0; j--)
 					{
 						data.ClerkData cldata = (data.ClerkData)dispClerkList_.ElementAt(j);
-						c = TYPE_BUSINESS_COUNTRYSELECT3 + 18*j;
+						c = 47 + 18*j;
 						d = 143;
 						int sex = 1;
 						if(page_ == 0)
@@ -386,7 +386,7 @@ namespace form
 
 
 
-				b = DEF_WSIZE_H6;
+				b = 176;
 				
 				
 				bool lastDraw = false;
@@ -394,7 +394,7 @@ namespace form
 				
 				if(lastDraw == true)
 				{
-					int h2 = GameUtil.RateConvert(frame_, 5,40, 0,Jp() ? TYPE_BUSINESS_TOUR : TYPE_BUSINESS_TRADE_START, true);
+					int h2 = GameUtil.RateConvert(frame_, 5,40, 0,Jp() ? 48 : 53, true);
 					g.ClipRect(0, b-18, 240, h2);
 				}
 				
@@ -457,11 +457,11 @@ namespace form
 			else if(type_ == TYPE_CAPSTONE_LIST)
 			{
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, value, "ｷｬｯﾌﾟｽﾄｰﾝ選択");
-				apdat_.DrawBox(g, 17, TYPE_INFO_COUNTRY, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				
 				
-				b = TYPE_TENANT_BUILD_START;
-				a = TYPE_BUSINESS_PROJECT;
+				b = 69;
+				a = 46;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("名前", a, b, 1);
 				a = 178;
@@ -470,7 +470,7 @@ namespace form
 				
 				
 				a = 30;
-				b = TYPE_CUSTOMER_AP_HEART;
+				b = 97;
 				
 				for(int j=scrollValue_; j<ary1.Size(); j++)
 				{
@@ -503,7 +503,7 @@ namespace form
 				
 				int scrollFlag = (ary1.Size() <= 5) ? 512 : 0;
 				scrollFlag |= (ary1.Size() <= 5) ? 2 : 0;
-				surface.GameView.AddTouch(g, 12, 221, TYPE_CAMERA_MOVE, 3, 105, 262144, bririlin.unity.surface.TouchOption.Create(new int[] { ary1.Size(), 5, 131072 }).Flag(scrollFlag) );
+				surface.GameView.AddTouch(g, 12, 221, 88, 3, 105, 262144, bririlin.unity.surface.TouchOption.Create(new int[] { ary1.Size(), 5, 131072 }).Flag(scrollFlag) );
 				
 				
 				b = 197;
@@ -518,11 +518,11 @@ namespace form
 				
 				data.CustomerData cudata = customerData_;
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				g.DrawImage(apdat_.resEvent_.img[9], 30, b);
 
-				a = TYPE_INFO_CLERK;
-				b = TYPE_INFO_INCOME;
+				a = 77;
+				b = 73;
 				g.DrawImage(apdat_.resEvent_.img[16], a, b);
 
 				
@@ -586,7 +586,7 @@ namespace form
 					animation3 = 0;
 				}
 				
-				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[TYPE_TENANT_CHANGE_CLERK], apdat_.resCom_.img[247]);
+				apdat_.DrawSeb(g, c, d, apdat_.resCom_.seb[65], apdat_.resCom_.img[247]);
 				
 				UserData.SetDispPlayerData(animation, drawAmm, animation3, animation2, frame2_, sex);
 				UserData.DrawDispPlayer(g, c, d+propD, 0);
@@ -598,8 +598,8 @@ namespace form
 				{
 					data.TenantData cltdata = apdat_.tenantData_[cudata.mummyFavorTenant_];
 					
-					a = TYPE_INFO_CLERK;
-					b = TYPE_INFO_INCOME;
+					a = 77;
+					b = 73;
 					g.ClipRect(a, b, 86, 70);
 					
 					if(frame_ >= MUMMYCLERK_ANIME[0] && frame_ < MUMMYCLERK_ANIME[1])
@@ -608,7 +608,7 @@ namespace form
 						int x = cltdata.icon_tenantUse_*10 + 0;
 						int finalNumber = 14;
 						int effectOffset = 6;
-						int st = (d-TYPE_AS_EVENT_ANIME);
+						int st = (d-60);
 						int ed = (d-15);
 						int effectFrame = frame_ - MUMMYCLERK_ANIME[0];
 						int usefulFrame = 0;
@@ -649,14 +649,14 @@ namespace form
 
 				
 				
-				b = DEF_WSIZE_H6;
+				b = 176;
 				bool isClp = false;
 				
 				
 				if(page_ == 1)  isClp = true;
 				if(isClp == true)
 				{
-					int h2 = GameUtil.RateConvert(frame_, 5,40, 0,TYPE_BUSINESS_TOUR, true);
+					int h2 = GameUtil.RateConvert(frame_, 5,40, 0,48, true);
 					g.ClipRect(0, b-18, 240, h2);
 				}
 				
@@ -698,24 +698,24 @@ namespace form
 			{
 				int windowHeightMag = 0;
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1+windowHeightMag, value, "貿易出発");
-				apdat_.DrawBox(g, 15, 139-windowHeightMag/2, 224, 139-windowHeightMag/2+TYPE_TENANT_INFO+windowHeightMag);
+				apdat_.DrawBox(g, 15, 139-windowHeightMag/2, 224, 139-windowHeightMag/2+63+windowHeightMag);
 				
-				b = TYPE_TENANT_BUILDINFO-windowHeightMag/2;
+				b = 67-windowHeightMag/2;
 				g.DrawImage(apdat_.resEvent_.img[14], 30, b);
 				
-				b = TYPE_TENANT_BUILDINFO-windowHeightMag/2;
+				b = 67-windowHeightMag/2;
 				int animeY = 0;
 				int cycle = (frame_ % 32)/8;
 				if(cycle == 1 || cycle == 3)  animeY = 1;
 				else  animeY = 0;
 				
-				a = TYPE_BUSINESS_TOUR;
+				a = 48;
 				b = 140-15-1-windowHeightMag/2;
 
 				int dev = 0;
 				int[][] tableA = CAMEL_OBJ_POS[dev];
 
-				c = a + TYPE_INFO_PYRAMID;
+				c = a + 72;
 				d = b + 17;
 				int jumpFrame = cycle;
 				apdat_.DrawSeb(g, c, d, apdat_.resEvent_.seb[8+dev], apdat_.resEvent_.img[20], jumpFrame);
@@ -729,7 +729,7 @@ namespace form
 				
 				{
 				b = 159;
-				int h2 = GameUtil.RateConvert(frame_, 5,40, 0,TYPE_BUSINESS_TOUR, true);
+				int h2 = GameUtil.RateConvert(frame_, 5,40, 0,48, true);
 				g.ClipRect(0, b, 240, h2);
 
 				g.SetColor(SC_WINDOW_BLACK);
@@ -756,7 +756,7 @@ namespace form
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, value, "イベント");
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 				
-				b = TYPE_TENANT_BUILDINFO;
+				b = 67;
 				data.ItemData toolInfo = apdat_.itemData_[value1_];
 				
 				g.SetClip(30, b, 180, 80);
@@ -764,7 +764,7 @@ namespace form
 				int heightMove = 0;
 				if(type_ == TYPE_UFO)
 				{
-					heightMove = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO[0],FULLMOON_ANIME_UFO[1], 0,TYPE_BUSINESS_TRADE_CLERK, true);
+					heightMove = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO[0],FULLMOON_ANIME_UFO[1], 0,50, true);
 				}
 				else if(type_ == TYPE_UFO_FALL)
 				{
@@ -777,13 +777,13 @@ namespace form
 				
 				int ufoy = 156;
 				
-				int startx = TYPE_CUSTOMER_AP_COUNTRY;
+				int startx = 96;
 				for(int j=0; j<dispNum; j++)
 				{
 					int sex = 1;
 					if(j < 2)
 					{
-						c = TYPE_INFO_CUSTOMER + (j*20);
+						c = 76 + (j*20);
 						sex = 1;
 					}
 					else
@@ -862,7 +862,7 @@ namespace form
 				
 
 				
-				int ufoBodyOY = b + (TYPE_AS_EVENT_ANIME-heightMove) - 11;
+				int ufoBodyOY = b + (60-heightMove) - 11;
 				int ufoBodyOX = ufoy;
 				
 				int ufoStartX = 210;
@@ -880,7 +880,7 @@ namespace form
 						if(frame_ < FULLMOON_ANIME_UFO_BODY[1])
 						{
 							c = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY[0],FULLMOON_ANIME_UFO_BODY[1], ufoStartX,ufoStartY, true);
-							d = Graph.Easing(ufoBodyOY-20, ufoBodyOY, FULLMOON_ANIME_UFO_BODY[1]-FULLMOON_ANIME_UFO_BODY[0], frame_-FULLMOON_ANIME_UFO_BODY[0], TYPE_CAMEL_GET );
+							d = Graph.Easing(ufoBodyOY-20, ufoBodyOY, FULLMOON_ANIME_UFO_BODY[1]-FULLMOON_ANIME_UFO_BODY[0], frame_-FULLMOON_ANIME_UFO_BODY[0], 100 );
 						}
 						else if(frame_ < FULLMOON_ANIME_UFO_BODY[2])
 						{
@@ -890,7 +890,7 @@ namespace form
 						else if(frame_ < FULLMOON_ANIME_UFO_BODY[3])
 						{
 							c = Graph.Easing(ufoStartY, ufoJumpDis, FULLMOON_ANIME_UFO_BODY[3]-FULLMOON_ANIME_UFO_BODY[2], frame_-FULLMOON_ANIME_UFO_BODY[2], -100 );
-							d = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY[2],FULLMOON_ANIME_UFO_BODY[3], ufoBodyOY,ufoBodyOY-TYPE_AS_EVENT_ANIME, true);
+							d = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY[2],FULLMOON_ANIME_UFO_BODY[3], ufoBodyOY,ufoBodyOY-60, true);
 						}
 						
 						apdat_.DrawSeb(g, c, d, apdat_.resEventFullMoon_.seb[1], apdat_.resEventFullMoon_.img[4], 0);
@@ -934,7 +934,7 @@ namespace form
 						if(frame_ < FULLMOON_ANIME_UFO_BODY_FALL[1])
 						{
 							c = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY_FALL[0],FULLMOON_ANIME_UFO_BODY_FALL[1], ufoStartX, ufoStartY, true);
-							d = Graph.Easing(ufoBodyOY-20, ufoBodyOY, FULLMOON_ANIME_UFO_BODY_FALL[1]-FULLMOON_ANIME_UFO_BODY_FALL[0], frame_-FULLMOON_ANIME_UFO_BODY_FALL[0], TYPE_CAMEL_GET );
+							d = Graph.Easing(ufoBodyOY-20, ufoBodyOY, FULLMOON_ANIME_UFO_BODY_FALL[1]-FULLMOON_ANIME_UFO_BODY_FALL[0], frame_-FULLMOON_ANIME_UFO_BODY_FALL[0], 100 );
 						}
 						else if(frame_ < FULLMOON_ANIME_UFO_BODY_FALL[2])
 						{
@@ -944,7 +944,7 @@ namespace form
 						else if(frame_ < FULLMOON_ANIME_UFO_BODY_FALL[3])
 						{
 							c = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY_FALL[2],FULLMOON_ANIME_UFO_BODY_FALL[3], ufoBodyOX,ufoBodyOX-170, true);
-							d = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY_FALL[2],FULLMOON_ANIME_UFO_BODY_FALL[3], ufoBodyOY,ufoBodyOY+TYPE_AS_EVENT_ANIME, true);
+							d = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_BODY_FALL[2],FULLMOON_ANIME_UFO_BODY_FALL[3], ufoBodyOY,ufoBodyOY+60, true);
 							
 							
 							int rndx = GameUtil.Random(10);
@@ -996,19 +996,19 @@ namespace form
 				
 				
 				b = 152;
-				int clipH = TYPE_BUSINESS_TRADE_PUP;
+				int clipH = 58;
 				if(type_ == TYPE_UFO)
 				{
 					if(frame_ >= FULLMOON_ANIME_UFO[4] && frame_ < FULLMOON_ANIME_UFO[5])
 					{
-						clipH = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO[4],FULLMOON_ANIME_UFO[5], 0,TYPE_BUSINESS_TRADE_PUP, true);
+						clipH = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO[4],FULLMOON_ANIME_UFO[5], 0,58, true);
 					}
 				}
 				else if(type_ == TYPE_UFO_FALL)
 				{
 					if(frame_ >= FULLMOON_ANIME_UFO_FALL[1] && frame_ < FULLMOON_ANIME_UFO_FALL[2])
 					{
-						clipH = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_FALL[1],FULLMOON_ANIME_UFO_FALL[2], 0,TYPE_BUSINESS_TRADE_PUP, true);
+						clipH = GameUtil.RateConvert(frame_, FULLMOON_ANIME_UFO_FALL[1],FULLMOON_ANIME_UFO_FALL[2], 0,58, true);
 					}
 				}
 				g.SetClip(0, b, 240, clipH);

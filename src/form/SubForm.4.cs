@@ -59,7 +59,7 @@ namespace form
 				else if (this.canvas_.CheckKeyRepeat (65536)) {
 					this.select_ = (this.select_ - 1 + this.selectButtons_.Length) % this.selectButtons_.Length;
 				}
-				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					this.result_ = this.select_;
 					formMan.Pop ();
 					if (this.type_ == 18 && this.result_ == 0) {
@@ -90,8 +90,8 @@ namespace form
 						this.Push (new SubForm (21));
 					}
 					else if (value_Renamed == 1) {
-						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (TYPE_STAMP_PRIZELIST)) {
-							this.apdat_.ExecEvent (TYPE_STAMP_PRIZELIST);
+						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (45)) {
+							this.apdat_.ExecEvent (45);
 						}
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
@@ -130,7 +130,7 @@ namespace form
 							CountryData infoc = this.apdat_.countryData_[this.udat_.tradeData_[2]];
 							int inTime = this.udat_.tradeData_[1] / 10800;
 							int time = AppData.ClampMin (infoc.moveTime_ - inTime, 1);
-							this.apdat_.ExecEvent (TYPE_GET_VEHICLE, info.name_ + "\t" + infoc.name_ + "\t" + time + string.Empty);
+							this.apdat_.ExecEvent (87, info.name_ + "\t" + infoc.name_ + "\t" + time + string.Empty);
 							return false;
 						}
 						if (!this.apdat_.CheckAlreadyEvent (80)) {
@@ -160,8 +160,8 @@ namespace form
 						this.Push (new SubForm (TYPE_STAMP_REQUEST));
 					}
 					else if (value_Renamed == 18) {
-						if (!this.apdat_.CheckAlreadyEvent (TYPE_BUSINESS_COUNTRYSELECT3)) {
-							this.apdat_.ExecEvent (TYPE_BUSINESS_COUNTRYSELECT3);
+						if (!this.apdat_.CheckAlreadyEvent (47)) {
+							this.apdat_.ExecEvent (47);
 						}
 						this.Push (new SubForm (35));
 						this.udat_.OffEventFlg (2);
@@ -169,8 +169,8 @@ namespace form
 					else if (value_Renamed == 19) {
 					}
 					else if (value_Renamed == 20) {
-						if (!this.apdat_.CheckAlreadyEvent (TYPE_BUSINESS_TOUR)) {
-							this.apdat_.ExecEvent (TYPE_BUSINESS_TOUR);
+						if (!this.apdat_.CheckAlreadyEvent (48)) {
+							this.apdat_.ExecEvent (48);
 						}
 						this.Push (new SubForm (TYPE_STAMP_PRIZELIST));
 						this.udat_.OffEventFlg (8);
@@ -186,7 +186,7 @@ namespace form
 						if (this.udat_.ChEventFlg (32) && !this.apdat_.CheckAlreadyEvent (28)) {
 							this.apdat_.ExecEvent (28);
 						}
-						else if (this.udat_.ChEventFlg (TYPE_TENANT_INFO_CLERKROOM) && !this.apdat_.CheckAlreadyEvent (29)) {
+						else if (this.udat_.ChEventFlg (64) && !this.apdat_.CheckAlreadyEvent (29)) {
 							this.apdat_.ExecEvent (29);
 						}
 						this.Push (new SubForm (27));
@@ -199,7 +199,7 @@ namespace form
 							ClerkData info = this.apdat_.clerkData_[this.udat_.tradeData_[5]];
 							CountryData infoc = this.apdat_.countryData_[this.udat_.tradeData_[2]];
 							int inTime = this.udat_.tradeData_[1] / 10800;
-							this.apdat_.ExecEvent (TYPE_GET_VEHICLE, info.name_ + "\t" + infoc.name_ + "\t" + AppData.ClampMin (infoc.moveTime_ - inTime, 1) + string.Empty);
+							this.apdat_.ExecEvent (87, info.name_ + "\t" + infoc.name_ + "\t" + AppData.ClampMin (infoc.moveTime_ - inTime, 1) + string.Empty);
 							return false;
 						}
 						if (!this.apdat_.CheckAlreadyEvent (80)) {
@@ -220,8 +220,8 @@ namespace form
 					else if (value_Renamed == 16) {
 					}
 					else if (value_Renamed == 1) {
-						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (TYPE_STAMP_PRIZELIST)) {
-							this.apdat_.ExecEvent (TYPE_STAMP_PRIZELIST);
+						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (45)) {
+							this.apdat_.ExecEvent (45);
 						}
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
@@ -244,7 +244,7 @@ namespace form
 						if (this.udat_.ChEventFlg (32) && !this.apdat_.CheckAlreadyEvent (28)) {
 							this.apdat_.ExecEvent (28);
 						}
-						else if (this.udat_.ChEventFlg (TYPE_TENANT_INFO_CLERKROOM) && !this.apdat_.CheckAlreadyEvent (29)) {
+						else if (this.udat_.ChEventFlg (64) && !this.apdat_.CheckAlreadyEvent (29)) {
 							this.apdat_.ExecEvent (29);
 						}
 						this.Push (new SubForm (27));
@@ -312,8 +312,8 @@ namespace form
 						this.Push (new SubForm (TYPE_INFO_ALLMAP));
 					}
 					else if (value_Renamed == 18) {
-						if (!this.apdat_.CheckAlreadyEvent (TYPE_BUSINESS_COUNTRYSELECT3)) {
-							this.apdat_.ExecEvent (TYPE_BUSINESS_COUNTRYSELECT3);
+						if (!this.apdat_.CheckAlreadyEvent (47)) {
+							this.apdat_.ExecEvent (47);
 						}
 						this.Push (new SubForm (35));
 						this.udat_.OffEventFlg (2);
@@ -406,7 +406,7 @@ namespace form
 			}
 			else if (this.type_ == 0) {
 				this.textLay_.Frame ();
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.textLay_.IsEnd ()) {
 						this.textIdx_++;
 						if (this.textIdx_ < this.textAry_.Length) {
@@ -443,7 +443,7 @@ namespace form
 						this.apdat_.PlayJingle (8);
 					}
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.frame_ < 40) {
 						this.frame_ = 40;
 					}
@@ -566,7 +566,7 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat (262144)) {
 					this.page_ = (this.page_ + 1 + this.pagesNum_) % this.pagesNum_;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					this.page_ = this.page_ + 1;
 					if (this.page_ >= this.pagesNum_) {
 						return formMan.Pop ();
@@ -701,7 +701,7 @@ namespace form
 								elv = 0;
 							}
 							else if (wkUserDataId == - 2) {
-								elv = TYPE_CAMEL_GET;
+								elv = 100;
 							}
 							else if (wkUserDataId == - 3) {
 								elv = 0;
@@ -725,8 +725,8 @@ namespace form
 								this.apdat_.frmGame_.ChangeState (7);
 								TenantData.ChangeTBMode (12);
 								this.formMan_.ChangeCurrentForm (this.apdat_.frmGame_, false);
-								if (!this.apdat_.CheckAlreadyEvent (TYPE_BUSINESS_TRADE_ITEMADD)) {
-									this.apdat_.ExecEvent (TYPE_BUSINESS_TRADE_ITEMADD);
+								if (!this.apdat_.CheckAlreadyEvent (52)) {
+									this.apdat_.ExecEvent (52);
 								}
 							}
 							else {
@@ -734,7 +734,7 @@ namespace form
 								if (BitUtil.Check (td.flag_, 2)) {
 									TenantData.ChangeTBMode (1);
 								}
-								else if (BitUtil.Check (td.flag_, TYPE_TENANT_INFO_CLERKROOM)) {
+								else if (BitUtil.Check (td.flag_, 64)) {
 									TenantData.ChangeTBMode (3);
 								}
 								else {
@@ -759,7 +759,7 @@ namespace form
 										this.apdat_.ExecEvent (137);
 									}
 								}
-								else if (BitUtil.Check (td.flag_, TYPE_TENANT_INFO_CLERKROOM)) {
+								else if (BitUtil.Check (td.flag_, 64)) {
 									if (!this.apdat_.CheckAlreadyEvent (138)) {
 										this.apdat_.ExecEvent (138);
 										Push(MakeTalkForm(-1, MyFormBase.LT("不思議な扉を設置します!!<br>置き始めたい場所をタッチで決めると、そのままドラッグで伸ばせます。"), string.Empty));
@@ -792,7 +792,7 @@ namespace form
 				else if (this.canvas_.CheckKeyRepeat (65536)) {
 					this.select_ = 1 - this.select_;
 				}
-				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					this.result_ = this.select_;
 					this.Pop ();
 				}
@@ -808,7 +808,7 @@ namespace form
 				else if (this.canvas_.CheckKeyRepeat (65536)) {
 					this.select_ = 1 - this.select_;
 				}
-				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				else if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.select_ == 0) {
 						int[] wkPos = (int[])this.udat_.capStoneList_.ElementAt (this.value1_);
 						int[] wkPos2 = game.Map.MAPCHIP_SPOS[wkPos[1]][wkPos[0]];
@@ -832,7 +832,7 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat (262144)) {
 					this.select_ = (this.select_ + 1) % 2;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					this.Pop ();
 				}
 				else if (this.apdat_.IsPushSoftLabel (3)) {
@@ -844,7 +844,7 @@ namespace form
 				if (this.type_ == 25 && this.isFromMainWindow_ && this.udat_.ChEventFlg2 (16)) {
 					wkSoftLabels = softLabels_[this.type_];
 					if (this.leftSoftLabel_ == AppData.softLabels_[22]) {
-						this.SetSoftLabel (AppData.softLabels_[TYPE_BUSINESS_TRADE_ITEM], AppData.softLabels_[wkSoftLabels[1]]);
+						this.SetSoftLabel (AppData.softLabels_[51], AppData.softLabels_[wkSoftLabels[1]]);
 					}
 				}
 				int num = 2;
@@ -864,11 +864,11 @@ namespace form
 				if (this.scrollValue_ + viewNum <= this.page_) {
 					this.scrollValue_ = this.page_ - viewNum + 1;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.type_ == 26) {
 						this.Pop ();
 					}
-					else if (this.type_ == 25 && this.udat_.ChEventFlg (TYPE_TENANT_INFO_CLERKROOM)) {
+					else if (this.type_ == 25 && this.udat_.ChEventFlg (64)) {
 						if (!this.apdat_.CheckAlreadyEvent (161)) {
 							this.apdat_.ExecEvent (161);
 						}
@@ -902,7 +902,7 @@ namespace form
 						this.apdat_.ExecEvent (167, this.clerkData_.name_);
 					}
 				}
-				else if (this.apdat_.IsPushSoftLabel (TYPE_BUSINESS_TRADE_ITEM)) {
+				else if (this.apdat_.IsPushSoftLabel (51)) {
 					SubForm newForm = new SubForm (33);
 					newForm.clerkData_ = this.clerkData_;
 					this.Push (newForm);
@@ -1011,7 +1011,7 @@ namespace form
 						}
 					}
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.type_ == 27) {
 						if (this.page_ == 0 || this.page_ == 1) {
 							ClerkData cd = null;
@@ -1080,7 +1080,7 @@ namespace form
 				if (this.scrollValue_ + viewNum <= this.select_) {
 					this.scrollValue_ = this.select_ - viewNum + 1;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					int ip = ((JInteger)this.ary1.ElementAt (this.select_)).IntValue ();
 					Vector vector = new Vector ();
 					for (int j = 0; j < this.apdat_.clerkData_.Length; j++) {
@@ -1124,7 +1124,7 @@ namespace form
 						this.scrollValue_ = (this.scrollValue_ + 1) % num;
 					}
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					return this.Pop ();
 				}
 				else if (this.apdat_.IsPushSoftLabel (3)) {
@@ -1146,7 +1146,7 @@ namespace form
 				if (this.scrollValue_ + viewNum <= this.select_) {
 					this.scrollValue_ = this.select_ - viewNum + 1;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 				}
 				else if (this.apdat_.IsPushSoftLabel (3)) {
 					this.udat_.ReleaseClerkNew ();
@@ -1174,7 +1174,7 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat (262144)) {
 					this.page_ = (this.page_ + 1) % 2;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					ItemData id = (ItemData)this.ary1.ElementAt (this.select_);
 					ClerkData cd = this.clerkData_;
 					if (cd.GetBaseParam (2) < ItemData.NEED_KNOWLEDGE[id.needLv_]) {
@@ -1183,7 +1183,7 @@ namespace form
 					}
 					if (cd.craft_[0] != id.id_) {
 						cd.SetCraft (id);
-						SubForm newForm = this.apdat_.ExecEvent (TYPE_GET_OBJ_FROM_STAMP, id.name_);
+						SubForm newForm = this.apdat_.ExecEvent (86, id.name_);
 						newForm.humanCharaType_ = 1;
 						newForm.humanCharaIndex_ = cd.id_;
 					}
@@ -1216,7 +1216,7 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat (262144)) {
 					this.page_ = (this.page_ + 1) % 4;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					ClerkData cd = (ClerkData)this.ary1.ElementAt (this.select_);
 					SubForm newForm = new SubForm (33);
 					newForm.clerkData_ = cd;
@@ -1241,7 +1241,7 @@ namespace form
 				if (this.scrollValue_ + num2 <= this.select_) {
 					this.scrollValue_ = this.select_ - num2 + 1;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					int wkIp = ((JInteger)this.ary1.ElementAt (this.select_)).IntValue ();
 					if (!this.udat_.ChPayHeartPoint (20)) {
 						this.apdat_.ExecEvent (12);
@@ -1274,7 +1274,7 @@ namespace form
 				if ((this.page_ == 1 && this.frame_ == COACH_ANIME_SKILLUP[0]) || (this.page_ == 2 && this.frame_ == COACH_ANIME_BPUP[0])) {
 					this.apdat_.PlaySe (19);
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.page_ == 0) {
 					}
 					else if (this.page_ == 1) {
@@ -1374,7 +1374,7 @@ namespace form
 						}
 					}
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					if (this.type_ == 37) {
 					}
 					else {
@@ -1388,14 +1388,14 @@ namespace form
 					}
 					this.Pop ();
 				}
-				else if (this.apdat_.IsPushSoftLabel (TYPE_STAMP_PRIZELIST)) {
-					if (!this.apdat_.CheckAlreadyEvent (TYPE_BUSINESS_TOUR)) {
-						this.apdat_.ExecEvent (TYPE_BUSINESS_TOUR);
+				else if (this.apdat_.IsPushSoftLabel (45)) {
+					if (!this.apdat_.CheckAlreadyEvent (48)) {
+						this.apdat_.ExecEvent (48);
 					}
 					this.Push (new SubForm (TYPE_STAMP_PRIZELIST));
 					this.udat_.OffEventFlg (8);
 				}
-				else if (this.apdat_.IsPushSoftLabel (TYPE_BUSINESS_COUNTRYSELECT3)) {
+				else if (this.apdat_.IsPushSoftLabel (47)) {
 					this.udat_.stamp_endCardNum_++;
 				}
 			}
@@ -1414,7 +1414,7 @@ namespace form
 				if (this.scrollValue_ + viewNum <= this.select_) {
 					this.scrollValue_ = this.select_ - viewNum + 1;
 				}
-				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (TYPE_TENANT_INFO_CLERKROOM))) {
+				if (this.canvas_.CheckKeyPulse (1048576) || (Config.DEBUG_CMD && this.canvas_.CheckKeyState (64))) {
 					Vector wkEndCards = this.prizeList_;
 					int wkNum = this.value1_ + 1;
 					for (int n = wkEndCards.Size () - 1; n >= 0; n--) {

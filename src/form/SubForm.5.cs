@@ -737,10 +737,10 @@ namespace form
 					if(udat_.tradeData_[6] == 1 || udat_.tradeData_[6] == 2){
 						int t1 = TRADE_RETURN_ANIME[page_];
 						if(page_ == 1 && (frame_+15)%30 == 26 && frame_ >= t1-5){
-							int t32 = TYPE_BUSINESS_TOUR;
+							int t32 = 48;
 							int t35 = 35;
-							int px = GameUtil.RateConvert(GameUtil.Random(TYPE_CAMEL_GET),0,TYPE_MUMMY_CHANGE_CLERK,120-t32/2,120+t32/2,true);
-							int py = GameUtil.RateConvert(GameUtil.Random(TYPE_CAMEL_GET),0,TYPE_MUMMY_CHANGE_CLERK,103-t35/2,103+t35/2,true);
+							int px = GameUtil.RateConvert(GameUtil.Random(100),0,99,120-t32/2,120+t32/2,true);
+							int py = GameUtil.RateConvert(GameUtil.Random(100),0,99,103-t35/2,103+t35/2,true);
 							AddEffectAnime(28, px,py,0,0);
 						}
 					}
@@ -1168,7 +1168,7 @@ namespace form
 						}
 					}else if(apdat_.IsPushSoftLabel(AppData.SOFTLABEL_TYPE_BACK)){
 						Pop();
-					}else if(apdat_.IsPushSoftLabel(TYPE_BUSINESS_TRADE_CLERK)){
+					}else if(apdat_.IsPushSoftLabel(50)){
 						subForm_ = new SubForm(TYPE_TENANT_BUILDINFO_RENEWAL);
 						subForm_.tenant_ = tenant_;
 						subForm_.tenantData_ = tenant_.GetTenantData();
@@ -1234,7 +1234,7 @@ namespace form
 								if(newRoomData.rootIndex_ == 2){
 									eventNum = 178 + GameUtil.Random(2);
 								}else if(newRoomData.rootIndex_ == 1){
-									eventNum = DEF_WSIZE_H6 + GameUtil.Random(2);
+									eventNum = 176 + GameUtil.Random(2);
 								}
 							}else{
 								eventNum = 175;
@@ -1350,7 +1350,7 @@ namespace form
 					}
 					
 					if(canvas_.CheckKeyPulse(CanvasManager.KEY_X) || (Config.DEBUG_CMD && canvas_.CheckKeyState(CanvasManager.KEY_5)) 
-									|| apdat_.IsPushSoftLabel(TYPE_BUSINESS_TRADE_ITEMADD)
+									|| apdat_.IsPushSoftLabel(52)
 					){
 						bool isNotChInversion = type_ == TYPE_TENANT_BUILDINFO_RENEWAL ? true:false;
 						int stoneNum2 = GetBuildInfoEva(0, true, isNotChInversion);

@@ -256,11 +256,11 @@ namespace form {
 							string name = apdat_.save_.strs[0] + "\t" + udat_.GetUserName();
 							//金か銀か銅かランクダウン
 							if( x == 0 ) {
-								if( !apdat_.CheckAlreadyEvent( TYPE_TENANT_BUILDINFO ) ) {
-									apdat_.ExecEvent( TYPE_TENANT_BUILDINFO, null, null );
+								if( !apdat_.CheckAlreadyEvent( 67 ) ) {
+									apdat_.ExecEvent( 67, null, null );
 								}
 								else {
-									apdat_.ExecEvent( TYPE_TENANT_BUILDINFO_RENEWAL, null, null );
+									apdat_.ExecEvent( 68, null, null );
 								}
 								udat_.OnEventFlg( 2097152 );
 								if( !apdat_.CheckAlreadyEvent( 313 ) ) {
@@ -268,21 +268,21 @@ namespace form {
 								}
 							}
 							else if( x == 1 ) {
-								apdat_.ExecEvent( TYPE_TENANT_BUILD_START, null, null );
+								apdat_.ExecEvent( 69, null, null );
 								udat_.OnEventFlg( 4194304 );
 								if( befx >= 1 && !apdat_.CheckAlreadyEvent( 312 ) ) {
 									apdat_.ExecEvent( 312, name, null );
 								}
 							}
 							else if( x == 2 ) {
-								apdat_.ExecEvent( TYPE_TENANT_BUILD_END, null, null );
+								apdat_.ExecEvent( 70, null, null );
 								udat_.OnEventFlg( 8388608 );
 								if( befx >= 2 && !apdat_.CheckAlreadyEvent( 311 ) ) {
 									apdat_.ExecEvent( 311, name, null );
 								}
 							}
 							else {
-								apdat_.ExecEvent( TYPE_SPFLOOR_DICTIONARY, null, null );
+								apdat_.ExecEvent( 71, null, null );
 								udat_.OnEventFlg( 16777216 );
 								if( befx == 3 && !apdat_.CheckAlreadyEvent( 310 ) ) {
 									apdat_.ExecEvent( 310, name, null );
@@ -348,14 +348,14 @@ namespace form {
 								 */
 								//基本ランク付け
 								if( udat_.pyramidRank_ == 0 ) {
-									apdat_.ExecEvent( TYPE_CAMERA_MOVE, null, null );
+									apdat_.ExecEvent( 88, null, null );
 									udat_.OnEventFlg2( 16 );
 									udat_.OnEventFlg2( 32 );
 									apdat_.AddPopupMessage( 23, null );
 								}
 								else if( udat_.pyramidRank_ == 1 ) {
-									apdat_.ExecEvent( TYPE_CAMERACURSOR_MOVE, null, null );
-									apdat_.ExecEvent( TYPE_FULLMOON, udat_.GetUserName(), null );
+									apdat_.ExecEvent( 89, null, null );
+									apdat_.ExecEvent( 90, udat_.GetUserName(), null );
 									udat_.OnEventFlg( 16384 );
 									udat_.OnEventFlg( 32768 );
 									apdat_.AddPopupMessage( 23, null );
@@ -364,7 +364,7 @@ namespace form {
 									apdat_.AddPopupMessage( 13, data.ClerkData.SKILL_NAME[3] );
 								}
 								else if( udat_.pyramidRank_ == 2 ) {
-									apdat_.ExecEvent( TYPE_PYRAMID_CONTEST, null, null );
+									apdat_.ExecEvent( 91, null, null );
 									SubForm subForm = new SubForm( TYPE_GET_OBJ_FROM_AWARD );
 									subForm.getObjType_ = 2;
 									subForm.getObjValue_ = data.TenantData.tenantData_elevator.id_;
@@ -372,7 +372,7 @@ namespace form {
 									apdat_.ExecEvent( 154, null, null );
 								}
 								else if( udat_.pyramidRank_ == 3 ) {
-									apdat_.ExecEvent( TYPE_INFORM_SPACE, null, null );
+									apdat_.ExecEvent( 92, null, null );
 									SubForm subForm = new SubForm( TYPE_GET_OBJ_FROM_AWARD );
 									subForm.getObjType_ = 2;
 									subForm.getObjValue_ = data.TenantData.tenantData_magicCarpet.id_;
@@ -380,11 +380,11 @@ namespace form {
 									apdat_.ExecEvent( 155, null, null );
 								}
 								else if( udat_.pyramidRank_ == 4 ) {
-									apdat_.ExecEvent( TYPE_PYRAMID_ASSOCIATION, null, null );
+									apdat_.ExecEvent( 93, null, null );
 								}
 								else if( udat_.pyramidRank_ == 5 ) {
 									//景品渡す
-									apdat_.ExecEvent( TYPE_CUSTOMER_AP_PY, null, null );
+									apdat_.ExecEvent( 94, null, null );
 									SubForm subForm = new SubForm( TYPE_GET_OBJ_FROM_AWARD );
 									subForm.getObjType_ = 2;
 									subForm.getObjValue_ = data.TenantData.tenantData_sphinx.id_;
@@ -402,23 +402,23 @@ namespace form {
 							else {
 								if( udat_.pyramidRank_ == 0 ) {
 									//依頼あり
-									apdat_.ExecEvent( TYPE_CUSTOMER_AP_APPLY, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
+									apdat_.ExecEvent( 95, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
 								}
 								else if( udat_.pyramidRank_ == 1 ) {
 									//依頼あり
-									apdat_.ExecEvent( TYPE_CUSTOMER_AP_COUNTRY, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
+									apdat_.ExecEvent( 96, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
 								}
 								else if( udat_.pyramidRank_ == 2 ) {
 									//依頼あり
-									apdat_.ExecEvent( TYPE_CUSTOMER_AP_HEART, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
+									apdat_.ExecEvent( 97, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
 								}
 								else if( udat_.pyramidRank_ == 3 ) {
 									//依頼あり
-									apdat_.ExecEvent( TYPE_CAPSTONE_LIST, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
+									apdat_.ExecEvent( 98, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
 								}
 								else if( udat_.pyramidRank_ == 4 ) {
 									//依頼あり
-									apdat_.ExecEvent( TYPE_MUMMY_CHANGE_CLERK, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
+									apdat_.ExecEvent( 99, game.UserData.chRankUpTermDataAry[0] + string.Empty, null );
 								}
 								else if( udat_.pyramidRank_ == 5 ) {
 									//依頼あり
@@ -429,7 +429,7 @@ namespace form {
 									else if( udat_.ChEventFlg( 8388608 ) ) {
 										c = 2;
 									}
-									apdat_.ExecEvent( TYPE_CAMEL_GET, CONTEST_MEDAL_NAME[c], null );
+									apdat_.ExecEvent( 100, CONTEST_MEDAL_NAME[c], null );
 								}
 							}
 						}
@@ -454,7 +454,7 @@ namespace form {
 						//アイテム取る
 						//このフェーズはUIポイントランク上げないからこんなふうに■☆
 						udat_.OnEventFlg( 8192 );
-						apdat_.ExecEvent( TYPE_GET_OBJ, null, null );
+						apdat_.ExecEvent( 83, null, null );
 						udat_.OnEventFlg( 32 );
 						udat_.OnEventFlg( 512 );
 						udat_.OnEventFlg( 2048 );

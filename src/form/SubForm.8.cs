@@ -73,10 +73,6 @@ namespace form
 		public const int TYPE_UFO_FALL = 102;
 
 		public const int DEF_WSIZE_H1 = 168;
-		public const int DEF_WSIZE_H6 = 176;
-		// guesses: H7 mirrors x 54 around 120, W3 is the y of the heart circle
-		public const int DEF_WSIZE_H7 = 186;
-		public const int DEF_WSIZE_W3 = 96;
 		public const int LEFT_X = -12;
 		public const float MENU_SCALE = 1f;
 		public const int TBMODE_HELPMSG_ALLWAYS = 1;
@@ -614,7 +610,7 @@ namespace form
 				for (int i = scrollValue_ * 2; i < list.Size() && i < (scrollValue_ + 3) * 2; i++)
 				{
 					int id = ((JInteger)list.ElementAt(i)).IntValue();
-					string name = id >= 0 ? apdat_.tenantData_[id].name_ + " " + apdat_.tenantData_[id].buildCost_ : id == -1 ? "地面" : id == -2 ? "移動用地面 " + TYPE_CAMEL_GET : id == -3 ? "品物の追加" : "-";
+					string name = id >= 0 ? apdat_.tenantData_[id].name_ + " " + apdat_.tenantData_[id].buildCost_ : id == -1 ? "地面" : id == -2 ? "移動用地面 " + 100 : id == -3 ? "品物の追加" : "-";
 					Draw_btmMsg(g, name, 16 + (i % 2) * 112, 48 + (i / 2 - scrollValue_) * 24, i == select_, false, i);
 				}
 				int chosen = select_ < list.Size() ? ((JInteger)list.ElementAt(select_)).IntValue() : -99;

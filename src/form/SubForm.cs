@@ -301,7 +301,7 @@ namespace form
 					ary2.AddElement(new JInteger(3));
 				}
 
-				if (udat_.ChEventFlg(TYPE_TENANT_INFO_CLERKROOM))
+				if (udat_.ChEventFlg(64))
 				{
 					ary2.AddElement(new JInteger(4));
 				}
@@ -376,7 +376,7 @@ namespace form
 					ary1.AddElement(new JInteger(3));
 				}
 
-				if (udat_.ChEventFlg(TYPE_TENANT_INFO_CLERKROOM))
+				if (udat_.ChEventFlg(64))
 				{
 					ary1.AddElement(new JInteger(4));
 				}
@@ -547,7 +547,7 @@ namespace form
 					// 座席部屋
 					else if (j5 == 3)
 					{
-						if (!udat_.ChEventFlg(TYPE_TENANT_INFO_CLERKROOM))
+						if (!udat_.ChEventFlg(64))
 						{
 							continue;
 						}

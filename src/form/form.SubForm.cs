@@ -50,7 +50,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		g.SetRenderMode(1, 0xc0);
 		g.SetColor(Graphics.GetColorOfRGB(162, 139, 0));
 		g.FillRect(0, 22 - g.GetOriginY(), width, 143 + g.GetOriginY());
-		g.SetColor(Graphics.GetColorOfRGB(114, TYPE_PYRAMID_CONTEST, 0));
+		g.SetColor(Graphics.GetColorOfRGB(114, 91, 0));
 		g.FillRect(0, 165, width, height - 165);
 		g.SetColor(Graphics.GetColorOfRGB(162, 139, 0));
 		g.FillRect(0, 170, width, 59);
@@ -59,8 +59,8 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		
 		g.SetOrigin(backupOriginX, backupOriginY);
 		
-		apdat_.DrawSeb(g,  1, 170, apdat_.resEvent_.seb[ 13], apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_RESULT], 0);
-		apdat_.DrawSeb(g, 214, 170, apdat_.resEvent_.seb[ 13], apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_RESULT], 1);
+		apdat_.DrawSeb(g,  1, 170, apdat_.resEvent_.seb[ 13], apdat_.resEvent_.img[55], 0);
+		apdat_.DrawSeb(g, 214, 170, apdat_.resEvent_.seb[ 13], apdat_.resEvent_.img[55], 1);
 	}
 
 	int backupOriginX2 = g.GetOriginX();
@@ -73,23 +73,23 @@ public void DrawCommonAllMap(Graphics g, int formType)
 	int grx = 8;
 	int gcx = 30;
 	
-	for(i=0; i<TYPE_TENANT_INFO_CLERKROOM; i++)
+	for(i=0; i<64; i++)
 	{
 		int red = GameUtil.RateConvert(i,
 									0,
-									TYPE_TENANT_INFO_CLERKROOM,
+									64,
 									grp1Rgb[0],
 									grp2Rgb[0],
 									true);
 		int green = GameUtil.RateConvert(i,
 									0,
-									TYPE_TENANT_INFO_CLERKROOM,
+									64,
 									grp1Rgb[1],
 									grp2Rgb[1],
 									true);
 		int blue = GameUtil.RateConvert(i,
 									0,
-									TYPE_TENANT_INFO_CLERKROOM,
+									64,
 									grp1Rgb[2],
 									grp2Rgb[2],
 									true);
@@ -141,7 +141,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		apdat_.DrawBox(g, 15, 155, 224, 218, 2);
 		
 		for(int i1=0; i1<TenantData.STORETYPE_ALLMAP_COLOR.Length; i1++){
-			x=31+ (Jp()?TYPE_AS_EVENT_INFO:TYPE_TENANT_BUILD_END)*(i1%3);
+			x=31+ (Jp()?59:70)*(i1%3);
 			y=170+18*(i1/3);
 
 			g.SetColor(TenantData.STORETYPE_ALLMAP_COLOR[i1][1]);
@@ -171,25 +171,25 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		y=167;
 		int barW=191;
 		
-		g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_RETURN],
+		g.DrawImage(apdat_.resEvent_.img[54],
 					x-barW/2-1, y,
-					0, 0, 3, TYPE_SPFLOOR_DICTIONARY);
-		g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_RETURN],
+					0, 0, 3, 71);
+		g.DrawImage(apdat_.resEvent_.img[54],
 					x+barW/2-3, y,
-					TYPE_BUSINESS_TRADE_CLERK, 0, 3, TYPE_SPFLOOR_DICTIONARY);
+					50, 0, 3, 71);
 		int rem = barW-6;
 		x2=(x-barW/2-1)+3;
 		while (rem > 0) {
-			int wd = AppData.ClampMax(TYPE_BUSINESS_COUNTRYSELECT3, rem);
-			g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_RETURN],
+			int wd = AppData.ClampMax(47, rem);
+			g.DrawImage(apdat_.resEvent_.img[54],
 						x2, y,
-						3, 0, wd, TYPE_SPFLOOR_DICTIONARY);
+						3, 0, wd, 71);
 			x2 += wd;
 			rem -= wd;
 		}
 
         apdat_.DrawBox_pyramidContestGold(g,   28, 160, 210, 223, 3);
-        apdat_.DrawBox_pyramidContestGold(g,   33, 164, DEF_WSIZE_H1, 220, 3);
+        apdat_.DrawBox_pyramidContestGold(g,   33, 164, 168, 220, 3);
         apdat_.DrawBox_pyramidContestGold(g,  171, 164, 206, 220, 3);
 	}
 	
@@ -201,14 +201,14 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		g.ClipRect(f1x, f1y, 238, 141, true);
 		k = 0;
 		while ((x2 = f1x + 40 * k) < (f1x + 238)) {
-			g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_CLERK], x2, f1y);
-			g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_CLERK], x2, f1y + 141 - 8);
+			g.DrawImage(apdat_.resEvent_.img[50], x2, f1y);
+			g.DrawImage(apdat_.resEvent_.img[50], x2, f1y + 141 - 8);
 			k++;
 		}
 		k = 0;
 		while ((y2 = f1y + 40 * k) < (f1y + 141)) {
-			g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_ITEM], f1x, y2);
-			g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_ITEM], f1x + 238 - 8, y2);
+			g.DrawImage(apdat_.resEvent_.img[51], f1x, y2);
+			g.DrawImage(apdat_.resEvent_.img[51], f1x + 238 - 8, y2);
 			k++;
 		}
 		g.PopClip();
@@ -222,7 +222,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		g.DrawRect(f1x + 238 - 8 + 1, f1y + 1, 5, 138);
 	}
 	
-	g.SetColor(Graphics.GetColorOfRGB(202, 148, TYPE_BUSINESS_TOUR));
+	g.SetColor(Graphics.GetColorOfRGB(202, 148, 48));
 	if (formType == TYPE_INFO_ALLMAP)
 		{g.FillRect(9, 150, 222, 5);}
 	else if (formType == TYPE_PYRAMID_CONTEST)
@@ -299,7 +299,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		{
 			if (pauCnt == 0 || pauCnt == 3) x2 = k1x + 1; else x2 = k1x + 211;
 			if (pauCnt == 0 || pauCnt == 1) y2 = k1y + 1; else y2 = k1y + 118;
-			apdat_.DrawSeb(g, x2, y2, apdat_.resEvent_.seb[12], apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_START], pauCnt);
+			apdat_.DrawSeb(g, x2, y2, apdat_.resEvent_.seb[12], apdat_.resEvent_.img[53], pauCnt);
 		}
 	}
 	
@@ -338,9 +338,9 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			
 			if (page_ != 1) {
 			
-				x = TYPE_GET_OBJ_FROM_CHARA;
+				x = 84;
 				y = 33;
-				g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_ITEMADD], x, y);
+				g.DrawImage(apdat_.resEvent_.img[52], x, y);
 				
 				int keta = GetFig(score) * 8;
 				apdat_.DrawNumImage(g, 28, score, 120, y+8, 0, 2);
@@ -378,8 +378,8 @@ public void DrawCommonAllMap(Graphics g, int formType)
 					y2 = 142 - 8 * pyramidP_[ 0] - 12;
 					g.SetColor(Graphics.GetColorOfRGB( 0, 0, 0));
 					g.DrawLine(x, y+1, x2, y2+1, 1);
-					apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[ 2], apdat_.resCom_.img[TYPE_INFO_COUNTRY], 0);
-					apdat_.DrawSeb(g, x2, y2, apdat_.resCom_.seb[ 2], apdat_.resCom_.img[TYPE_INFO_COUNTRY], 1);
+					apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[ 2], apdat_.resCom_.img[74], 0);
+					apdat_.DrawSeb(g, x2, y2, apdat_.resCom_.seb[ 2], apdat_.resCom_.img[74], 1);
 					apdat_.DrawNumImage(g, 37, pyramidP_[ 4], (x+x2)/2+2, y+4-16, 0, 2);
 
 					x = LEFT_X + 8 * pyramidP_[ 2] - 10;
@@ -388,8 +388,8 @@ public void DrawCommonAllMap(Graphics g, int formType)
 					y2 = 142 - 8 * pyramidP_[ 1];
 					g.SetColor(Graphics.GetColorOfRGB( 0, 0, 0));
 					g.DrawLine(x+3, y+3, x2+3, y2+3, 1);
-					apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[ 1], apdat_.resCom_.img[TYPE_INFO_PYRAMID], 1);
-					apdat_.DrawSeb(g, x2, y2+3, apdat_.resCom_.seb[ 1], apdat_.resCom_.img[TYPE_INFO_PYRAMID], 0);
+					apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[ 1], apdat_.resCom_.img[72], 1);
+					apdat_.DrawSeb(g, x2, y2+3, apdat_.resCom_.seb[ 1], apdat_.resCom_.img[72], 0);
 					apdat_.DrawNumImage(g, 37, pyramidP_[ 5], x-1, (y+y2)/2-1, 0, 4);
 				}
 
@@ -398,18 +398,18 @@ public void DrawCommonAllMap(Graphics g, int formType)
 					int basePoX = LEFT_X + 8*pyramidP_[14] + 4 + 4 * pyramidP_[15];
 					int basePoY = 142-8*pyramidP_[0];
 					
-					g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_SP_PRESENT], basePoX - 16, basePoY - 33);
+					g.DrawImage(apdat_.resEvent_.img[57], basePoX - 16, basePoY - 33);
 					
 					int pyBgT = basePoY - 14;
 					int pyBgB = 153;
 					int pyBgH = pyBgB - pyBgT + 1;
-					g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_PUP], basePoX - 2, pyBgT, 0, 0, 4, 1);
-					g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_PUP], basePoX - 2, pyBgB, 0, TYPE_BUSINESS_TRADE_CUSTOMERSELECT, 4, 1);
+					g.DrawImage(apdat_.resEvent_.img[58], basePoX - 2, pyBgT, 0, 0, 4, 1);
+					g.DrawImage(apdat_.resEvent_.img[58], basePoX - 2, pyBgB, 0, 49, 4, 1);
 					int rem = pyBgH - 2;
 					int baseY = pyBgT + 1;
 					while (rem > 0) {
-						int wd = AppData.ClampMax(TYPE_BUSINESS_TOUR, rem);
-						g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_PUP], basePoX - 2, baseY, 0, 1, 4, wd);
+						int wd = AppData.ClampMax(48, rem);
+						g.DrawImage(apdat_.resEvent_.img[58], basePoX - 2, baseY, 0, 1, 4, wd);
 						baseY += wd;
 						rem -= wd;
 					}
@@ -433,10 +433,10 @@ public void DrawCommonAllMap(Graphics g, int formType)
 						int progress = rest - butterflyWait;
 						if (progress >= 0) {
 							int num = progress/butterflyMax;
-							int rate = GameUtil.RateConvert(progress%butterflyMax, 0, butterflyMax, 0, TYPE_CAMEL_GET, true);
+							int rate = GameUtil.RateConvert(progress%butterflyMax, 0, butterflyMax, 0, 100, true);
 							int[][] outPos = GetPCBOutObjPos(num, rate);
-							apdat_.DrawSeb(g, outPos[0][0], outPos[0][1] - 8, apdat_.resEvent_.seb[14], apdat_.resEvent_.img[TYPE_AS_EVENT_INFO], fly*2+bufCnt);
-							apdat_.DrawSeb(g, outPos[1][0], outPos[1][1] - 8, apdat_.resEvent_.seb[14], apdat_.resEvent_.img[TYPE_AS_EVENT_INFO], fly*2+bufCnt);
+							apdat_.DrawSeb(g, outPos[0][0], outPos[0][1] - 8, apdat_.resEvent_.seb[14], apdat_.resEvent_.img[59], fly*2+bufCnt);
+							apdat_.DrawSeb(g, outPos[1][0], outPos[1][1] - 8, apdat_.resEvent_.seb[14], apdat_.resEvent_.img[59], fly*2+bufCnt);
 						}
 					}
 				}
@@ -445,7 +445,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			if (page_ == 6)
 			{
 				x = 120;
-				y = TYPE_INFO_PYRAMID;
+				y = 72;
 				string s = "";
 				s = apdat_.save_.strs[0];
 				Draw_topEventLogMsg(g, s, x, y);
@@ -466,7 +466,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			
 			int numW=0;
 			if (page_ == 1) {
-				x = TYPE_UFO;
+				x = 101;
 				y = 196;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LF("10, , +1"), "ﾋﾟﾗﾐｯﾄﾞ検定", x, y-8+1, 2);
@@ -474,7 +474,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			}
 			if (page_ == 2) {
 				if (cycleIndex == 1) {
-					x = TYPE_UFO;
+					x = 101;
 					y = 198;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "縦横比をチェック", x, y, 2);
@@ -483,16 +483,16 @@ public void DrawCommonAllMap(Graphics g, int formType)
 					float res = (float)pyramidP_[ 4] / (float)pyramidP_[ 5];
 					int ib = (int)(res*1000);
 					res = ib/1000.0f;
-					x = TYPE_BUSINESS_TRADE_PUP;
+					x = 58;
 					y = 188;
 					String[] wd = { "横幅", "高さ", "縦横比" };
 					for (int wi = 0; wi < wd.Length; ++wi) {
 						if (wi == 0) {
 							x2 = x + (3);
 						} else if (wi == 1) {
-							x2 = x + (Jp()?TYPE_STAMP_REQUEST:TYPE_STAMP_REQUEST-2+3);
+							x2 = x + (Jp()?42:42-2+3);
 						} else {
-							x2 = x + (Jp()?TYPE_GET_OBJ_FROM_CHARA:TYPE_GET_OBJ_FROM_CHARA-5+3);
+							x2 = x + (Jp()?84:84-5+3);
 						}
 						y2 = y;
 						g.SetColor(SC_WINDOW_BLACK);
@@ -502,7 +502,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 							if (wi == 1) wal = pyramidP_[5];
 							numW = GetFig(wal) * 8+2+14;
 							apdat_.DrawNumImage(g, 29, wal, x2-numW/2, y2+18+1, 0, 1);
-							g.DrawImage(apdat_.resEvent_.img[TYPE_BUSINESS_TRADE_COUNTRY_UP], x2+numW/2 - 14 - (Jp()?0:1), y2+18+3);
+							g.DrawImage(apdat_.resEvent_.img[56], x2+numW/2 - 14 - (Jp()?0:1), y2+18+3);
 						} else {
 							g.DrawString2(LF("10, , +1"), "<co=0065FF>"+res+"</co>", x2, y2+18, 2);
 						}
@@ -511,32 +511,32 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			}
 			if (page_ == 3) {
 				if (cycleIndex == 1) {
-					x = TYPE_UFO;
+					x = 101;
 					y = 198;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "施設数をチェック", x, y, 2);
 				}
 				else if (cycleIndex >= 3) {
-					x = TYPE_UFO;
+					x = 101;
 					y = 189;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "ﾋﾟﾗﾐｯﾄﾞの施設", x, y, 2);
-					x = TYPE_BUSINESS_COUNTRYSELECT3;
+					x = 47;
 					y = 207;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "総数", x, y, 1);
-					apdat_.DrawNumImage(g, 32, pyramidP_[ 10], Jp()?x+TYPE_BUSINESS_PROJECT:x+TYPE_BUSINESS_PROJECT+5, y+1, 0, 4);
+					apdat_.DrawNumImage(g, 32, pyramidP_[ 10], Jp()?x+46:x+46+5, y+1, 0, 4);
 					x = 109;
 					y = 207;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "種類", x, y, 1);
-					apdat_.DrawNumImage(g, 32, pyramidP_[ 9], Jp()?x+TYPE_BUSINESS_PROJECT:x+TYPE_BUSINESS_PROJECT+5, y+1, 0, 4);
+					apdat_.DrawNumImage(g, 32, pyramidP_[ 9], Jp()?x+46:x+46+5, y+1, 0, 4);
 					
 				}
 			}
 			if (page_ == 4) {
 				if (cycleIndex >= 1) {
-					x = TYPE_UFO;
+					x = 101;
 					y = 196;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LF("10, , +1"), "ﾋﾟﾗﾐｯﾄﾞの", x, y-8+1, 2);
@@ -544,19 +544,19 @@ public void DrawCommonAllMap(Graphics g, int formType)
 				}
 			}
 			if (page_ == 5) {
-				x = TYPE_CUSTOMER_AP_APPLY;
+				x = 95;
 				y = 196;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LF("10, , +1"), "検定終了!", x, y, 2);
 			}
 			if (page_ == 6) {
-				x = TYPE_STAMP_REQUEST;
+				x = 42;
 				y = 195;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LF("12, 102, -5"), "結果は…", x, y, (Jp()?1:2));
 				if (frame_ >= PC_LAST[0]) {
 					int medalId = GetContestMedalId();
-					g.DrawString(LF("12, 102, +10"), CONTEST_MEDAL_NAME[medalId], x+TYPE_BUSINESS_TRADE_RETURN, y, (Jp()?1:2));
+					g.DrawString(LF("12, 102, +10"), CONTEST_MEDAL_NAME[medalId], x+54, y, (Jp()?1:2));
 				}
 			}
 
@@ -576,7 +576,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			g.ClipRect(0, 22, 240, 218, true);
 			x = 19;
 			int titleY;
-			int titleBaseY = TYPE_AS_EVENT_AFTER;
+			int titleBaseY = 61;
 			if (page_ == 0) {
 				if (frame_ < PC_TITLE[0]) {
 					titleY = Graph.Easing( -5,
@@ -591,7 +591,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 				}
 			} else 
 				titleY = titleBaseY;
-			g.DrawImage(apdat_.resEvent_.img[TYPE_TENANT_BUILD_END], x, titleY);
+			g.DrawImage(apdat_.resEvent_.img[70], x, titleY);
 			g.PopClip();
 		}
 		
@@ -608,22 +608,22 @@ public void DrawCommonAllMap(Graphics g, int formType)
 			msg = "よろしく";
 		} else if (page_ == 2) {
 			if (cycleIndex == 3) {
-				msgIndex = AppData.Clamp((TYPE_CAMEL_GET - pyramidP_[ 6]) / 20,0,
+				msgIndex = AppData.Clamp((100 - pyramidP_[ 6]) / 20,0,
 					PYRAMID_RATESUB_MSG.Length-1);
 				msg = PYRAMID_RATESUB_MSG[msgIndex];
 			}
 		} else if (page_ == 3) {
 			if (cycleIndex == 3) {
-				msgIndex = AppData.Clamp((TYPE_CAMEL_GET - pyramidP_[ 7]) / 20,0,
+				msgIndex = AppData.Clamp((100 - pyramidP_[ 7]) / 20,0,
 					PYRAMID_TENANT_MSG.Length-1);
 				msg = PYRAMID_TENANT_MSG[msgIndex];
 			}
 		} else if (page_ == 4) {
 			if (cycleIndex == 3) {
-				msgIndex = AppData.Clamp((TYPE_CAMEL_GET - pyramidP_[ 8]) / 20,0,
+				msgIndex = AppData.Clamp((100 - pyramidP_[ 8]) / 20,0,
 					PYRAMID_BEAUTIFUL_MSG.Length-1);
 				if (msgIndex == 0) {
-					apdat_.Draw_fukidashiHeart(g, x, y-TYPE_BUSINESS_TRADE_PUP+4);
+					apdat_.Draw_fukidashiHeart(g, x, y-58+4);
 				}
 				else {
 					msg = PYRAMID_BEAUTIFUL_MSG[msgIndex];
@@ -632,11 +632,11 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		}
 		
 		if (f1.StringWidth(msg) > 0) {
-			apdat_.Draw_fukidashi(g, msg, x, y-TYPE_BUSINESS_TRADE_PUP+4);
+			apdat_.Draw_fukidashi(g, msg, x, y-58+4);
 		}
 		else if (cycleIndex >= 4) {
 			if (page_ == 2 || page_ == 3 || page_ == 4) {
-				apdat_.Draw_fukidashiScore(g, heightScore, x, y-TYPE_BUSINESS_TRADE_PUP+4);
+				apdat_.Draw_fukidashiScore(g, heightScore, x, y-58+4);
 			}
 		}
 	}
@@ -644,14 +644,14 @@ public void DrawCommonAllMap(Graphics g, int formType)
 	if (page_ == 7) {
 		x = 4;
 		apdat_.DrawWindow(g, 152+x, 142, 0, "結果");
-		apdat_.DrawBox(g, TYPE_BUSINESS_TRADE_CLERK-x/2, TYPE_TENANT_BUILD_START, TYPE_BUSINESS_TRADE_CLERK-x/2+139+x, 171);
-		x = TYPE_AS_EVENT_ANIME;
-		y = TYPE_GET_VEHICLE;
+		apdat_.DrawBox(g, 50-x/2, 69, 50-x/2+139+x, 171);
+		x = 60;
+		y = 87;
 		
 		g.SetColor(SC_WINDOW_BLACK);
 		
-		int scorePaddingX = TYPE_FULLMOON;
-		int scoreStrMergin = TYPE_CUSTOMER_AP_APPLY;
+		int scorePaddingX = 90;
+		int scoreStrMergin = 95;
 		int ds1 = pyramidP_[11] - udat_.contestScorePri_[ 0];
 		int ds2 = pyramidP_[12] - udat_.contestScorePri_[ 1];
 		int ds3 = pyramidP_[13] - udat_.contestScorePri_[ 2];
@@ -694,7 +694,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		    }
 		}
 		int total = pyramidP_[11] + pyramidP_[12] + pyramidP_[13];
-		y2 = y + TYPE_BUSINESS_TRADE_RETURN + 5;
+		y2 = y + 54 + 5;
 		g.DrawString("合計", x2, y2);
 		g.DrawString2("<co=0064FF>"+total+"</co>点", x2 + scorePaddingX, y2, 4);
 		if (!isFirst) {
@@ -706,7 +706,7 @@ public void DrawCommonAllMap(Graphics g, int formType)
 		}
 
 		// 商品
-		y2 = y + TYPE_INFO_PYRAMID + 5;
+		y2 = y + 72 + 5;
 		g.DrawString("賞品", x2, y2);
 		int medalId = GetContestMedalId();
 		int itemIndexFlag = 4;
