@@ -81,50 +81,50 @@ namespace form
 				int x = (int)(MENU_SCALE * 63 - 1);
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
+					int menuId = values[0];
 					int dy = (int)(MENU_SCALE * 23);
-					if (value_Renamed == 0) {
+					if (menuId == 0) {
 						if (!this.apdat_.CheckAlreadyEvent (27)) {
 							this.apdat_.ExecEvent (27);
 						}
 						this.Push (new SubForm (21));
 					}
-					else if (value_Renamed == 1) {
+					else if (menuId == 1) {
 						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (45)) {
 							this.apdat_.ExecEvent (45);
 						}
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
 					}
-					else if (value_Renamed == 2) {
+					else if (menuId == 2) {
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
 					}
-					else if (value_Renamed == 3) {
+					else if (menuId == 3) {
 						return this.Push (new SubForm (TYPE_CUSTOMER_AP_PY));
 					}
-					else if (value_Renamed == 6) {
+					else if (menuId == 6) {
 						return this.Push (new SubForm (3, x + this.x_, this.y_ + dy * this.select_));
 					}
-					else if (value_Renamed == 7) {
+					else if (menuId == 7) {
 						return this.Push (new SubForm (4, x + this.x_, this.y_ + dy * this.select_));
 					}
-					else if (value_Renamed == 4) {
+					else if (menuId == 4) {
 						return this.Push (new SubForm (5, x + this.x_, this.y_ + dy * this.select_));
 					}
-					else if (value_Renamed == 5) {
+					else if (menuId == 5) {
 						return this.Push (new SubForm (TYPE_STAMP_REQUEST));
 					}
-					else if (value_Renamed == 9) {
+					else if (menuId == 9) {
 						return this.Push (new SubForm (8, x + this.x_, this.y_ + dy * this.select_));
 					}
-					else if (value_Renamed == 10) {
+					else if (menuId == 10) {
 						return this.Push (new SubForm (9, x + this.x_, this.y_ + dy * this.select_));
 					}
-					else if (value_Renamed == 12) {
+					else if (menuId == 12) {
 						this.Push (new SubForm (TYPE_STAMP_REQUEST));
 					}
-					else if (value_Renamed == 13) {
+					else if (menuId == 13) {
 						if (this.udat_.tradeData_[0] != 0) {
 							ClerkData info = this.apdat_.clerkData_[this.udat_.tradeData_[5]];
 							CountryData infoc = this.apdat_.countryData_[this.udat_.tradeData_[2]];
@@ -139,7 +139,7 @@ namespace form
 						SubForm newForm = new SubForm (TYPE_BUSINESS_COUNTRYSELECT3);
 						this.Push (newForm);
 					}
-					else if (value_Renamed == 8) {
+					else if (menuId == 8) {
 						this.Push (new SubForm (TYPE_BUSINESS_PROJECT));
 					}
 					return this.apdat_.RemoveAllMenuForms ();
@@ -155,20 +155,20 @@ namespace form
 			else if (this.type_ == 5) {
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 17) {
+					int menuId = values[0];
+					if (menuId == 17) {
 						this.Push (new SubForm (TYPE_STAMP_REQUEST));
 					}
-					else if (value_Renamed == 18) {
+					else if (menuId == 18) {
 						if (!this.apdat_.CheckAlreadyEvent (47)) {
 							this.apdat_.ExecEvent (47);
 						}
 						this.Push (new SubForm (35));
 						this.udat_.OffEventFlg (2);
 					}
-					else if (value_Renamed == 19) {
+					else if (menuId == 19) {
 					}
-					else if (value_Renamed == 20) {
+					else if (menuId == 20) {
 						if (!this.apdat_.CheckAlreadyEvent (48)) {
 							this.apdat_.ExecEvent (48);
 						}
@@ -181,8 +181,8 @@ namespace form
 			else if (this.type_ == 3) {
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 11) {
+					int menuId = values[0];
+					if (menuId == 11) {
 						if (this.udat_.ChEventFlg (32) && !this.apdat_.CheckAlreadyEvent (28)) {
 							this.apdat_.ExecEvent (28);
 						}
@@ -191,10 +191,10 @@ namespace form
 						}
 						this.Push (new SubForm (27));
 					}
-					else if (value_Renamed == 12) {
+					else if (menuId == 12) {
 						this.Push (new SubForm (TYPE_STAMP_REQUEST));
 					}
-					else if (value_Renamed == 13) {
+					else if (menuId == 13) {
 						if (this.udat_.tradeData_[0] != 0) {
 							ClerkData info = this.apdat_.clerkData_[this.udat_.tradeData_[5]];
 							CountryData infoc = this.apdat_.countryData_[this.udat_.tradeData_[2]];
@@ -208,29 +208,29 @@ namespace form
 						SubForm newForm = new SubForm (TYPE_BUSINESS_COUNTRYSELECT3);
 						this.Push (newForm);
 					}
-					else if (value_Renamed == 14) {
+					else if (menuId == 14) {
 						this.udat_.OffEventFlg2 (32);
 						if (!this.apdat_.CheckAlreadyEvent (159)) {
 							this.apdat_.ExecEvent (159);
 						}
 						this.Push (new SubForm (32));
 					}
-					else if (value_Renamed == 15) {
+					else if (menuId == 15) {
 					}
-					else if (value_Renamed == 16) {
+					else if (menuId == 16) {
 					}
-					else if (value_Renamed == 1) {
+					else if (menuId == 1) {
 						if (this.udat_.pyramidRank_ == 0 && !this.apdat_.CheckAlreadyEvent (45)) {
 							this.apdat_.ExecEvent (45);
 						}
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
 					}
-					else if (value_Renamed == 2) {
+					else if (menuId == 2) {
 						this.udat_.OnEventFlg (1048576);
 						this.Push (new SubForm (TYPE_PYRAMID_ASSOCIATION));
 					}
-					else if (value_Renamed == 8) {
+					else if (menuId == 8) {
 						this.Push (new SubForm (TYPE_BUSINESS_PROJECT));
 					}
 					return this.apdat_.RemoveAllMenuForms ();
@@ -239,8 +239,8 @@ namespace form
 			else if (this.type_ == 4) {
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 21) {
+					int menuId = values[0];
+					if (menuId == 21) {
 						if (this.udat_.ChEventFlg (32) && !this.apdat_.CheckAlreadyEvent (28)) {
 							this.apdat_.ExecEvent (28);
 						}
@@ -249,7 +249,7 @@ namespace form
 						}
 						this.Push (new SubForm (27));
 					}
-					else if (value_Renamed == 22) {
+					else if (menuId == 22) {
 						this.Push (new SubForm (30));
 					}
 					return this.apdat_.RemoveAllMenuForms ();
@@ -258,11 +258,11 @@ namespace form
 			else if (this.type_ == 6) {
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 23) {
+					int menuId = values[0];
+					if (menuId == 23) {
 						this.Push (new SubForm (TYPE_BUSINESS_PROJECT));
 					}
-					else if (value_Renamed == 24) {
+					else if (menuId == 24) {
 						this.apdat_.frmGame_.ChangeState (6);
 						TenantData.ChangeTBMode (11);
 						this.formMan_.ChangeCurrentForm (this.apdat_.frmGame_, false);
@@ -286,32 +286,32 @@ namespace form
 			else if (this.type_ == 8) {
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 25) {
+					int menuId = values[0];
+					if (menuId == 25) {
 						this.Push (new SubForm (TYPE_INFO_PYRAMID));
 					}
-					else if (value_Renamed == 26) {
+					else if (menuId == 26) {
 						this.Push (new SubForm (TYPE_INFO_INCOME));
 					}
-					else if (value_Renamed == 27) {
+					else if (menuId == 27) {
 						this.Push (new SubForm (TYPE_INFO_COUNTRY));
 					}
-					else if (value_Renamed == 28) {
+					else if (menuId == 28) {
 						this.Push (new SubForm (TYPE_INFO_CUSTOMER));
 					}
-					else if (value_Renamed == 29) {
+					else if (menuId == 29) {
 						this.Push (new SubForm (TYPE_INFO_CLERK));
 					}
-					else if (value_Renamed == 32) {
+					else if (menuId == 32) {
 						this.Push (new SubForm (80));
 					}
-					else if (value_Renamed == 30) {
+					else if (menuId == 30) {
 						this.Push (new SubForm (TYPE_SPFLOOR_DICTIONARY));
 					}
-					else if (value_Renamed == 31) {
+					else if (menuId == 31) {
 						this.Push (new SubForm (TYPE_INFO_ALLMAP));
 					}
-					else if (value_Renamed == 18) {
+					else if (menuId == 18) {
 						if (!this.apdat_.CheckAlreadyEvent (47)) {
 							this.apdat_.ExecEvent (47);
 						}
@@ -340,17 +340,17 @@ namespace form
 				}
 				int[] values = this.FrameMenu ();
 				if (values != null) {
-					int value_Renamed = values[0];
-					if (value_Renamed == 33) {
+					int menuId = values[0];
+					if (menuId == 33) {
 						this.Push (new SubForm (13));
 					}
-					else if (value_Renamed == 34) {
+					else if (menuId == 34) {
 						this.Push (new SubForm (11));
 					}
-					else if (value_Renamed == 35) {
+					else if (menuId == 35) {
 						this.Push (new SubForm (12));
 					}
-					else if (value_Renamed == 36) {
+					else if (menuId == 36) {
 						if (Config.TRIAL_VERSION) {
 							return this.Push (this.MakeTalkForm (- 1, "ハイスコアは<br>正式版でご利用頂けます!!", string.Empty));
 						}
@@ -358,7 +358,7 @@ namespace form
 							this.Push (new RankForm ());
 						}
 					}
-					else if (value_Renamed == 37) {
+					else if (menuId == 37) {
 						if (GameDefines.B_NeedCallSDKQuit) {
 							TalkingDataGA.DoSDKCallQuit ();
 							return true;
@@ -366,7 +366,7 @@ namespace form
 						this.dialog_ = this.MakeDialog ("ゲームを終了します", MyFormBase.BUTTONSTR_HAI_IIE, 1);
 						return this.Push (this.dialog_);
 					}
-					else if (value_Renamed == 41) {
+					else if (menuId == 41) {
 						this.dialog_ = this.MakeDialog ("ゲームを終了して\nタイトルへ戻ります", MyFormBase.BUTTONSTR_HAI_IIE, 1);
 						this.dialog_.dialogId_ = TYPE_CAPSTONE_LIST;
 						return this.Push (this.dialog_);
@@ -463,40 +463,40 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat (524288)) {
 					this.select_ = (this.select_ + 1) % CONFIG_NAMES.Length;
 				}
-				int value_Renamed = this.GetTouchValue (CONFIG_VALUES[this.select_], 0);
+				int menuId = this.GetTouchValue (CONFIG_VALUES[this.select_], 0);
 				if (CONFIG_VALUE_REVERSE[this.select_]) {
-					value_Renamed = (value_Renamed + 1) % 2;
+					menuId = (menuId + 1) % 2;
 				}
 				if (this.select_ == CONFIG_ORIENTATION) {
-					if (value_Renamed == - 1) {
-						value_Renamed = 0;
+					if (menuId == - 1) {
+						menuId = 0;
 					}
 					else {
-						value_Renamed = 1;
+						menuId = 1;
 					}
 				}
-				int beforeValue = value_Renamed;
+				int beforeValue = menuId;
 				if (this.select_ != CONFIG_SPEED || this.apdat_.sysSave_.ints[11] != 0) {
 					if (this.canvas_.CheckKeyRepeat (65536)) {
-						value_Renamed = (value_Renamed - 1 + CONFIG_VALUE_MAX[this.select_]) % CONFIG_VALUE_MAX[this.select_];
+						menuId = (menuId - 1 + CONFIG_VALUE_MAX[this.select_]) % CONFIG_VALUE_MAX[this.select_];
 					}
 					if (this.canvas_.CheckKeyRepeat (262144)) {
-						value_Renamed = (value_Renamed + 1) % CONFIG_VALUE_MAX[this.select_];
+						menuId = (menuId + 1) % CONFIG_VALUE_MAX[this.select_];
 					}
 				}
-				if (beforeValue != value_Renamed) {
+				if (beforeValue != menuId) {
 					if (CONFIG_VALUE_REVERSE[this.select_]) {
-						value_Renamed = (value_Renamed + 1) % 2;
+						menuId = (menuId + 1) % 2;
 					}
 					if (this.select_ == CONFIG_ORIENTATION) {
-						if (value_Renamed == 0) {
-							value_Renamed = - 1;
+						if (menuId == 0) {
+							menuId = - 1;
 						}
 						else {
-							value_Renamed = this.app_.GetOrientation ();
+							menuId = this.app_.GetOrientation ();
 						}
 					}
-					this.SetTouchValue (CONFIG_VALUES[this.select_], value_Renamed);
+					this.SetTouchValue (CONFIG_VALUES[this.select_], menuId);
 				}
 				if (this.apdat_.IsPushSoftLabel (3, 1048576)) {
 					try {
