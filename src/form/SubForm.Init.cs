@@ -31,8 +31,8 @@ namespace form
 
 			frame_ = 0;
 
-			int j1 = softLabels_[type_][0];
-			int j2 = softLabels_[type_][1];
+			int leftLabel = softLabels_[type_][0];
+			int rightLabel = softLabels_[type_][1];
 
 			if (Config.TRIAL_VERSION)
 			{
@@ -40,12 +40,12 @@ namespace form
 				{
 					if (type_ == 2 || type_ == 9)
 					{
-						j1 = 13;
+						leftLabel = 13;
 					}
 				}
 			}
 
-			SetSoftLabel(AppData.softLabels_[j1], AppData.softLabels_[j2], null, null);
+			SetSoftLabel(AppData.softLabels_[leftLabel], AppData.softLabels_[rightLabel], null, null);
 
 			// kendou構成
 			if (type_ == 2)
@@ -177,28 +177,28 @@ namespace form
 			else if (type_ == 21)
 			{
 				buildList_ = new Vector[3];
-				for (int j5 = 0; j5 < buildList_.Length; j5++)
+				for (int i = 0; i < buildList_.Length; i++)
 				{
-					buildList_[j5] = new Vector();
+					buildList_[i] = new Vector();
 				}
 
-				for (int j16 = 0; j16 < apdat_.tenantData_.Length; j16++)
+				for (int i = 0; i < apdat_.tenantData_.Length; i++)
 				{
-					TenantData j17 = apdat_.tenantData_[j16];
+					TenantData tenant = apdat_.tenantData_[i];
 
-					if (BitUtil.Check(j17.flag_, 128))
+					if (BitUtil.Check(tenant.flag_, 128))
 					{
 						continue;
 					}
 
-					if (j17.state_ == 0)
+					if (tenant.state_ == 0)
 					{
 						continue;
 					}
 
-					int j18 = j17.category_;
+					int category = tenant.category_;
 
-					buildList_[j18].AddElement(new JInteger(j17.id_));
+					buildList_[category].AddElement(new JInteger(tenant.id_));
 				}
 
 				// 地面を追加
@@ -211,29 +211,29 @@ namespace form
 				}
 
 				// 足りない場合全部埋める
-				for (int j19 = 0; j19 < buildList_.Length; j19++)
+				for (int i = 0; i < buildList_.Length; i++)
 				{
-					if (buildList_[j19].Size() == 0)
+					if (buildList_[i].Size() == 0)
 					{
-						buildList_[j19].AddElement(new JInteger(-99));
+						buildList_[i].AddElement(new JInteger(-99));
 					}
 				}
 
 				// ２の倍数になってないやつは埋める
-				for (int j20 = 0; j20 < buildList_.Length; j20++)
+				for (int i = 0; i < buildList_.Length; i++)
 				{
-					if (buildList_[j20].Size() % 2 == 1)
+					if (buildList_[i].Size() % 2 == 1)
 					{
-						buildList_[j20].AddElement(new JInteger(-99));
+						buildList_[i].AddElement(new JInteger(-99));
 					}
 				}
 
 				// ６ずつまで
-				for (int j21 = 0; j21 < buildList_.Length; j21++)
+				for (int i = 0; i < buildList_.Length; i++)
 				{
-					while (buildList_[j21].Size() < 6)
+					while (buildList_[i].Size() < 6)
 					{
-						buildList_[j21].AddElement(new JInteger(-99));
+						buildList_[i].AddElement(new JInteger(-99));
 					}
 				}
 
@@ -252,9 +252,9 @@ namespace form
 			// 顧客情報
 			else if (type_ == 24)
 			{
-				CustomerData j5 = customerData_;
+				CustomerData customer = customerData_;
 
-				string j18 = SubForm2.GetCustomerComment(j5);
+				string comment = SubForm2.GetCustomerComment(customer);
 
 				textLay_ = new TextLayout();
 
@@ -262,20 +262,20 @@ namespace form
 				textLay_.SetSpeed(3000);
 				textLay_.SetColor(Graphics.GetColorOfRGB(37, 35, 54));
 				textLay_.SetLineSpace(4);
-				textLay_.SetText(j18);
+				textLay_.SetText(comment);
 			}
 			// スタッフトレードオン
 			else if (type_ == 27)
 			{
 				// all clerk
 				ary1 = new Vector();
-				for (int j5 = 0; j5 < apdat_.clerkData_.Length; j5++)
+				for (int i = 0; i < apdat_.clerkData_.Length; i++)
 				{
-					ClerkData j17 = apdat_.clerkData_[j5];
+					ClerkData clerk = apdat_.clerkData_[i];
 
-					if (j17.state_ == 2)
+					if (clerk.state_ == 2)
 					{
-						ary1.AddElement(new JInteger(j17.id_));
+						ary1.AddElement(new JInteger(clerk.id_));
 					}
 				}
 
@@ -291,9 +291,9 @@ namespace form
 				// deposit
 				ary2 = new Vector();
 
-				for (int j16 = 0; j16 < ClerkData.POLICY_DEFAUT.Length; j16++)
+				for (int i = 0; i < ClerkData.POLICY_DEFAUT.Length; i++)
 				{
-					ary2.AddElement(new JInteger(ClerkData.POLICY_DEFAUT[j16]));
+					ary2.AddElement(new JInteger(ClerkData.POLICY_DEFAUT[i]));
 				}
 
 				if (udat_.ChEventFlg(32))
@@ -316,15 +316,15 @@ namespace form
 					ary2.AddElement(new JInteger(7));
 				}
 
-				for (int j18 = 0; j18 < ary2.Size() - 1; j18++)
+				for (int i = 0; i < ary2.Size() - 1; i++)
 				{
-					for (int j23 = ary2.Size() - 1; j23 > j18; j23--)
+					for (int j = ary2.Size() - 1; j > i; j--)
 					{
-						JInteger j24 = (JInteger) ary2.ElementAt(j18);
-						JInteger j25 = (JInteger) ary2.ElementAt(j23);
-						if (j25.IntValue() < j24.IntValue())
+						JInteger a = (JInteger) ary2.ElementAt(i);
+						JInteger b = (JInteger) ary2.ElementAt(j);
+						if (b.IntValue() < a.IntValue())
 						{
-							ary2.SetElementAt(j25, j18); ary2.SetElementAt(j24, j23);
+							ary2.SetElementAt(b, i); ary2.SetElementAt(a, j);
 						}
 					}
 				}
@@ -332,31 +332,31 @@ namespace form
 				// set clerk per policy
 				ary3 = new Vector();
 
-				for (int j24 = 0; j24 < ary2.Size(); j24++)
+				for (int i = 0; i < ary2.Size(); i++)
 				{
-					int j25 = ((JInteger) ary2.ElementAt(j24)).IntValue();
+					int policy = ((JInteger) ary2.ElementAt(i)).IntValue();
 
-					Vector j27 = new Vector();
+					Vector clerks = new Vector();
 
-					for (int j32 = 0; j32 < ary1.Size(); j32++)
+					for (int j = 0; j < ary1.Size(); j++)
 					{
-						int j33 = ((JInteger) ary1.ElementAt(j32)).IntValue();
+						int clerkId = ((JInteger) ary1.ElementAt(j)).IntValue();
 
 						// omote
-						if (j33 == -1)
+						if (clerkId == -1)
 						{
 							continue;
 						}
 
-						ClerkData j34 = apdat_.clerkData_[j33];
+						ClerkData clerk = apdat_.clerkData_[clerkId];
 
-						if (j34.policy_ == j25)
+						if (clerk.policy_ == policy)
 						{
-							j27.AddElement(j34);
+							clerks.AddElement(clerk);
 						}
 					}
 
-					ary3.AddElement(j27);
+					ary3.AddElement(clerks);
 				}
 
 				SetDispClerkList();
@@ -366,9 +366,9 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < ClerkData.POLICY_DEFAUT.Length; j5++)
+				for (int i = 0; i < ClerkData.POLICY_DEFAUT.Length; i++)
 				{
-					ary1.AddElement(new JInteger(ClerkData.POLICY_DEFAUT[j5]));
+					ary1.AddElement(new JInteger(ClerkData.POLICY_DEFAUT[i]));
 				}
 
 				if (udat_.ChEventFlg(32))
@@ -396,15 +396,15 @@ namespace form
 					ary1.AddElement(new JInteger(-1));
 				}
 
-				for (int j16 = 0; j16 < ary1.Size() - 1; j16++)
+				for (int i = 0; i < ary1.Size() - 1; i++)
 				{
-					for (int j18 = ary1.Size() - 1; j18 > j16; j18--)
+					for (int j = ary1.Size() - 1; j > i; j--)
 					{
-						JInteger j19 = (JInteger) ary1.ElementAt(j16);
-						JInteger j20 = (JInteger) ary1.ElementAt(j18);
-						if (j20.IntValue() < j19.IntValue())
+						JInteger a = (JInteger) ary1.ElementAt(i);
+						JInteger b = (JInteger) ary1.ElementAt(j);
+						if (b.IntValue() < a.IntValue())
 						{
-							ary1.SetElementAt(j20, j16); ary1.SetElementAt(j19, j18);
+							ary1.SetElementAt(b, i); ary1.SetElementAt(a, j);
 						}
 					}
 				}
@@ -412,23 +412,23 @@ namespace form
 				// set clerk per policy
 				ary3 = new Vector();
 
-				for (int j19 = 0; j19 < ary1.Size(); j19++)
+				for (int i = 0; i < ary1.Size(); i++)
 				{
-					int j20 = ((JInteger) ary1.ElementAt(j19)).IntValue();
+					int policy = ((JInteger) ary1.ElementAt(i)).IntValue();
 
-					Vector j24 = new Vector();
+					Vector clerks = new Vector();
 
-					for (int j25 = 0; j25 < apdat_.clerkData_.Length; j25++)
+					for (int j = 0; j < apdat_.clerkData_.Length; j++)
 					{
-						ClerkData j27 = apdat_.clerkData_[j25];
+						ClerkData clerk = apdat_.clerkData_[j];
 
-						if (j27.state_ == 2 && j27.policy_ == j20)
+						if (clerk.state_ == 2 && clerk.policy_ == policy)
 						{
-							j24.AddElement(j27);
+							clerks.AddElement(clerk);
 						}
 					}
 
-					ary3.AddElement(j24);
+					ary3.AddElement(clerks);
 				}
 			}
 			// トレードスタッフ編成
@@ -436,13 +436,13 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.clerkData_.Length; j5++)
+				for (int i = 0; i < apdat_.clerkData_.Length; i++)
 				{
-					ClerkData j17 = apdat_.clerkData_[j5];
+					ClerkData clerk = apdat_.clerkData_[i];
 
-					if (j17.state_ == 2)
+					if (clerk.state_ == 2)
 					{
-						ary1.AddElement(j17);
+						ary1.AddElement(clerk);
 					}
 				}
 			}
@@ -451,65 +451,65 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.itemData_.Length; j5++)
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
 				{
-					ItemData j17 = apdat_.itemData_[j5];
+					ItemData item = apdat_.itemData_[i];
 
-					if (j17.state_ != 1)
+					if (item.state_ != 1)
 					{
 						continue;
 					}
 
-					if (j17.type_ != 0)
+					if (item.type_ != 0)
 					{
 						continue;
 					}
 
-					ary1.AddElement(j17);
+					ary1.AddElement(item);
 				}
 
-				for (int j16 = 0; j16 < ary1.Size() - 1; j16++)
+				for (int i = 0; i < ary1.Size() - 1; i++)
 				{
-					for (int j18 = ary1.Size() - 1; j18 > j16; j18--)
+					for (int j = ary1.Size() - 1; j > i; j--)
 					{
-						ItemData j19 = (ItemData) ary1.ElementAt(j16);
-						ItemData j20 = (ItemData) ary1.ElementAt(j18);
-						if (j20.sortNumber_ < j19.sortNumber_)
+						ItemData a = (ItemData) ary1.ElementAt(i);
+						ItemData b = (ItemData) ary1.ElementAt(j);
+						if (b.sortNumber_ < a.sortNumber_)
 						{
-							ary1.SetElementAt(j20, j16); ary1.SetElementAt(j19, j18);
+							ary1.SetElementAt(b, i); ary1.SetElementAt(a, j);
 						}
 					}
 				}
 
 				ary2 = new Vector();
 
-				for (int j19 = 0; j19 < ary1.Size(); j19++)
+				for (int i = 0; i < ary1.Size(); i++)
 				{
-					ItemData j20 = (ItemData) ary1.ElementAt(j19);
+					ItemData item = (ItemData) ary1.ElementAt(i);
 
-					Vector j24 = new Vector();
+					Vector clerks = new Vector();
 
-					for (int j25 = 0; j25 < apdat_.clerkData_.Length; j25++)
+					for (int j = 0; j < apdat_.clerkData_.Length; j++)
 					{
-						ClerkData j27 = apdat_.clerkData_[j25];
+						ClerkData clerk = apdat_.clerkData_[j];
 
-						if (BitUtil.Check(j27.flag_, 2))
+						if (BitUtil.Check(clerk.flag_, 2))
 						{
 							continue;
 						}
 
-						if (j27.state_ != 2)
+						if (clerk.state_ != 2)
 						{
 							continue;
 						}
 
-						if (j27.craft_[0] == j20.id_)
+						if (clerk.craft_[0] == item.id_)
 						{
-							j24.AddElement(j27);
+							clerks.AddElement(clerk);
 						}
 					}
 
-					ary2.AddElement(j24);
+					ary2.AddElement(clerks);
 				}
 			}
 			// 座席会社
@@ -518,26 +518,26 @@ namespace form
 				// すべてのクラークからルール通りのクラークだけピックアップしていく
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.clerkData_.Length; j5++)
+				for (int i = 0; i < apdat_.clerkData_.Length; i++)
 				{
-					ClerkData j17 = apdat_.clerkData_[j5];
+					ClerkData clerk = apdat_.clerkData_[i];
 
-					if (j17.state_ != 2)
+					if (clerk.state_ != 2)
 					{
 						continue;
 					}
 
-					ary1.AddElement(j17);
+					ary1.AddElement(clerk);
 				}
 			}
 			// set浮浪者法人
 			else if (type_ == 33)
 			{
 				ary1 = new Vector();
-				for (int j5 = 0; j5 < 4; j5++)
+				for (int i = 0; i < 4; i++)
 				{
 					// ピラミッドチャーム
-					if (j5 == 2)
+					if (i == 2)
 					{
 						if (!udat_.ChEventFlg(32))
 						{
@@ -545,7 +545,7 @@ namespace form
 						}
 					}
 					// 座席部屋
-					else if (j5 == 3)
+					else if (i == 3)
 					{
 						if (!udat_.ChEventFlg(64))
 						{
@@ -553,113 +553,113 @@ namespace form
 						}
 					}
 
-					ary1.AddElement(new JInteger(j5));
+					ary1.AddElement(new JInteger(i));
 				}
 			}
 			// 座席訓練
 			else if (type_ == 34)
 			{
-				int j5 = value1_;
+				int skill = value1_;
 
-				ClerkData j16 = clerkData_;
+				ClerkData clerk = clerkData_;
 
-				int j17 = j16.GetConditionId();
+				int conditionId = clerk.GetConditionId();
 
 				ary1 = new Vector();
 
-				int[][] j30 = JTool.MakeArray<int[][]>(2, 4);
+				int[][] skillRows = JTool.MakeArray<int[][]>(2, 4);
 
 				// base部分
-				int j18 = ClerkData.SKILLLV_UNIT[j5] * 2 * ClerkData.COACH_SKILL_UPPARSENT[j17] / 100;
-				int j19 = j18 * 10 / 100;
+				int gain = ClerkData.SKILLLV_UNIT[skill] * 2 * ClerkData.COACH_SKILL_UPPARSENT[conditionId] / 100;
+				int spread = gain * 10 / 100;
 
-				if (j19 > 0)
+				if (spread > 0)
 				{
-					j18 += GameUtil.Random(j19) - j19 / 2;
+					gain += GameUtil.Random(spread) - spread / 2;
 
-					if (j18 < 0)
+					if (gain < 0)
 					{
-						j18 = 0;
+						gain = 0;
 					}
 				}
 				else
 				{
-					j18 += GameUtil.Random(3) - 1;
+					gain += GameUtil.Random(3) - 1;
 
-					if (j18 < 0)
+					if (gain < 0)
 					{
-						j18 = 0;
+						gain = 0;
 					}
 				}
 
-				int j20 = j16.skill_[j5];
-				int j24 = AppData.Clamp(j20 + j18, 0, ClerkData.SKILLVALUE_MAX[j5]);
+				int before = clerk.skill_[skill];
+				int after = AppData.Clamp(before + gain, 0, ClerkData.SKILLVALUE_MAX[skill]);
 
-				j30[0][0] = 0;
-				j30[0][1] = j20;
-				j30[0][2] = j24;
-				j30[0][3] = j24 - j20;
+				skillRows[0][0] = 0;
+				skillRows[0][1] = before;
+				skillRows[0][2] = after;
+				skillRows[0][3] = after - before;
 
-				j30[1][0] = 0;
-				j30[1][1] = j20 * 20 / ClerkData.SKILLLV_UNIT[j5];
-				j30[1][2] = j24 * 20 / ClerkData.SKILLLV_UNIT[j5];
-				j30[1][3] = j30[1][2] - j30[1][1];
+				skillRows[1][0] = 0;
+				skillRows[1][1] = before * 20 / ClerkData.SKILLLV_UNIT[skill];
+				skillRows[1][2] = after * 20 / ClerkData.SKILLLV_UNIT[skill];
+				skillRows[1][3] = skillRows[1][2] - skillRows[1][1];
 
-				ary1.AddElement(j30);
+				ary1.AddElement(skillRows);
 
 				// upvalue部分
 				ary2 = new Vector();
 
-				int[] j25 = new int[4];
+				int[] upValues = new int[4];
 
-				int j32 = ClerkData.COACH_BP_UVALUE[j17];
+				int upTotal = ClerkData.COACH_BP_UVALUE[conditionId];
 
-				float[] j33 = ClerkData.COACH_BP_UPRATE[j5];
+				float[] upRates = ClerkData.COACH_BP_UPRATE[skill];
 
-				float j34 = 0;
+				float rateSum = 0;
 
-				for (int j35 = 0; j35 < j33.Length; j35++)
+				for (int i = 0; i < upRates.Length; i++)
 				{
-					j34 += j33[j35];
+					rateSum += upRates[i];
 				}
 
-				for (int j35 = 0; j35 < j25.Length; j35++)
+				for (int i = 0; i < upValues.Length; i++)
 				{
-					j25[j35] = (int) (j32 * j33[j35] / j34);
+					upValues[i] = (int) (upTotal * upRates[i] / rateSum);
 
-					j19 = j25[j35] * 10 / 100;
+					spread = upValues[i] * 10 / 100;
 
-					if (j19 < 2)
+					if (spread < 2)
 					{
-						j19 = 2;
+						spread = 2;
 					}
 
-					j25[j35] += GameUtil.RateConvert(GameUtil.Random(100), 0, 99, -j19 / 2, j19 / 2, true);
+					upValues[i] += GameUtil.RateConvert(GameUtil.Random(100), 0, 99, -spread / 2, spread / 2, true);
 
-					j25[j35] = AppData.ClampMin(j25[j35], 0);
+					upValues[i] = AppData.ClampMin(upValues[i], 0);
 				}
 
-				int[][] j26 = clerkData_.GetUpValue(j25);
+				int[][] baseParams = clerkData_.GetUpValue(upValues);
 
-				int[][] j27 = JTool.MakeArray<int[][]>(4, 4);
+				int[][] paramRows = JTool.MakeArray<int[][]>(4, 4);
 
-				for (int j28 = 0; j28 < j27.Length; j28++)
+				for (int i = 0; i < paramRows.Length; i++)
 				{
-					j27[j28][0] = j28;
-					j27[j28][1] = j26[0][j28];
-					j27[j28][2] = j26[1][j28];
-					j27[j28][3] = j26[1][j28] - j26[0][j28];
+					paramRows[i][0] = i;
+					paramRows[i][1] = baseParams[0][i];
+					paramRows[i][2] = baseParams[1][i];
+					paramRows[i][3] = baseParams[1][i] - baseParams[0][i];
 				}
 
-				ary2.AddElement(j27);
+				ary2.AddElement(paramRows);
 
 				apdat_.PlayBgm(2);
 
 				// coach情報格納
 				coachFukidashi_ = new int[COACH_FUKIDASHI.Length];
-				for (int j29 = 0; j29 < coachFukidashi_.Length; j29++)
+				for (int i = 0; i < coachFukidashi_.Length; i++)
 				{
-					coachFukidashi_[j29] = GameUtil.Random(COACH_FUKIDASHI[j29].Length);
+					coachFukidashi_[i] = GameUtil.Random(COACH_FUKIDASHI[i].Length);
 				}
 			}
 			// スタンプ交換ページ
@@ -671,13 +671,13 @@ namespace form
 			else if (type_ == 38)
 			{
 				// skilltype, needskillvalue
-				int[][] j5 = new int[][] {new int[] {1, 10}, new int[] {4, 11}, new int[] {2, 0}, new int[] {2, 1}, new int[] {5, 3}, new int[] {- 1, 0}};
+				int[][] needSkills = new int[][] {new int[] {1, 10}, new int[] {4, 11}, new int[] {2, 0}, new int[] {2, 1}, new int[] {5, 3}, new int[] {- 1, 0}};
 
 				ary1 = new Vector();
 
-				for (int j16 = 0; j16 < j5.Length; j16++)
+				for (int i = 0; i < needSkills.Length; i++)
 				{
-					ary1.AddElement(j5[j16]);
+					ary1.AddElement(needSkills[i]);
 				}
 			}
 			//clerk check
@@ -702,10 +702,10 @@ namespace form
 			{
 				RefreshRequestList();
 
-				int j5 = ary1.IndexOf(request_);
-				if (j5 != -1)
+				int index = ary1.IndexOf(request_);
+				if (index != -1)
 				{
-					page_ = j5;
+					page_ = index;
 				}
 
 				if (ary1.Size() == 0)
@@ -740,11 +740,11 @@ namespace form
 				ary1 = new Vector();
 
 				// 視察相手
-				CustomerData j5 = customerData_;
+				CustomerData customer = customerData_;
 
-				for (int j16 = 0; j16 < 10; j16++)
+				for (int i = 0; i < 10; i++)
 				{
-					ary1.AddElement(j5);
+					ary1.AddElement(customer);
 				}
 
 				// クラークリスト用
@@ -755,13 +755,13 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.customerData_.Length; j5++)
+				for (int i = 0; i < apdat_.customerData_.Length; i++)
 				{
-					CustomerData j16 = apdat_.customerData_[j5];
+					CustomerData customer = apdat_.customerData_[i];
 
-					if (j16.state_ == 2)
+					if (customer.state_ == 2)
 					{
-						ary1.AddElement(j16);
+						ary1.AddElement(customer);
 					}
 				}
 			}
@@ -770,15 +770,15 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.clerkData_.Length; j5++)
+				for (int i = 0; i < apdat_.clerkData_.Length; i++)
 				{
-					ClerkData j16 = apdat_.clerkData_[j5];
+					ClerkData clerk = apdat_.clerkData_[i];
 
-					if (j16.state_ != 2)
+					if (clerk.state_ != 2)
 					{
 						continue;
 					}
-					ary1.AddElement(j16);
+					ary1.AddElement(clerk);
 				}
 			}
 			// 見本供与アイテム選択
@@ -786,25 +786,25 @@ namespace form
 			{
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < udat_.tradeItemData_.Size(); j5++)
+				for (int i = 0; i < udat_.tradeItemData_.Size(); i++)
 				{
-					int j16 = ((JInteger) udat_.tradeItemData_.ElementAt(j5)).IntValue();
+					int itemId = ((JInteger) udat_.tradeItemData_.ElementAt(i)).IntValue();
 
-					ary1.AddElement(new JInteger(j16));
+					ary1.AddElement(new JInteger(itemId));
 				}
 
 				// アイテム並び替え
-				for (int j16 = 0; j16 < ary1.Size() - 1; j16++)
+				for (int i = 0; i < ary1.Size() - 1; i++)
 				{
-					for (int j17 = ary1.Size() - 1; j17 > j16; j17--)
+					for (int j = ary1.Size() - 1; j > i; j--)
 					{
-						int j18 = ((JInteger) ary1.ElementAt(j16)).IntValue();
-						int j19 = ((JInteger) ary1.ElementAt(j17)).IntValue();
-						ItemData j20 = apdat_.itemData_[j18];
-						ItemData j24 = apdat_.itemData_[j19];
-						if (j24.sortNumber_ < j20.sortNumber_)
+						int itemIdA = ((JInteger) ary1.ElementAt(i)).IntValue();
+						int itemIdB = ((JInteger) ary1.ElementAt(j)).IntValue();
+						ItemData a = apdat_.itemData_[itemIdA];
+						ItemData b = apdat_.itemData_[itemIdB];
+						if (b.sortNumber_ < a.sortNumber_)
 						{
-							ary1.SetElementAt(new JInteger(j19), j16); ary1.SetElementAt(new JInteger(j18), j17);
+							ary1.SetElementAt(new JInteger(itemIdB), i); ary1.SetElementAt(new JInteger(itemIdA), j);
 						}
 					}
 				}
@@ -816,51 +816,51 @@ namespace form
 			else if (type_ == TYPE_BUSINESS_TRADE_ITEMADD)
 			{
 				// 使う予定のアイテム数を減らしていく
-				for (int j5 = 0; j5 < apdat_.itemData_.Length; j5++)
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
 				{
-					ItemData j16 = apdat_.itemData_[j5];
+					ItemData item = apdat_.itemData_[i];
 
-					j16.haveNum_minusTrade = j16.haveNum_;
+					item.haveNum_minusTrade = item.haveNum_;
 				}
 
-				for (int j5 = 0; j5 < udat_.tradeItemData_.Size(); j5++)
+				for (int i = 0; i < udat_.tradeItemData_.Size(); i++)
 				{
-					int j16 = ((JInteger) udat_.tradeItemData_.ElementAt(j5)).IntValue();
+					int itemId = ((JInteger) udat_.tradeItemData_.ElementAt(i)).IntValue();
 
 					// omote
-					if (j16 == -1)
+					if (itemId == -1)
 					{
 						continue;
 					}
 
-					ItemData j17 = apdat_.itemData_[j16];
+					ItemData item = apdat_.itemData_[itemId];
 
-					j17.haveNum_minusTrade = AppData.ClampMin(j17.haveNum_minusTrade - 1, 0);
+					item.haveNum_minusTrade = AppData.ClampMin(item.haveNum_minusTrade - 1, 0);
 				}
 
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < apdat_.itemData_.Length; j5++)
+				for (int i = 0; i < apdat_.itemData_.Length; i++)
 				{
-					ItemData j16 = apdat_.itemData_[j5];
+					ItemData item = apdat_.itemData_[i];
 
-					if (j16.haveNum_minusTrade <= 0)
+					if (item.haveNum_minusTrade <= 0)
 					{
 						continue;
 					}
 
-					ary1.AddElement(j16);
+					ary1.AddElement(item);
 				}
 
-				for (int j16 = 0; j16 < ary1.Size() - 1; j16++)
+				for (int i = 0; i < ary1.Size() - 1; i++)
 				{
-					for (int j17 = ary1.Size() - 1; j17 > j16; j17--)
+					for (int j = ary1.Size() - 1; j > i; j--)
 					{
-						ItemData j18 = (ItemData) ary1.ElementAt(j16);
-						ItemData j19 = (ItemData) ary1.ElementAt(j17);
-						if (j19.sortNumber_ < j18.sortNumber_)
+						ItemData a = (ItemData) ary1.ElementAt(i);
+						ItemData b = (ItemData) ary1.ElementAt(j);
+						if (b.sortNumber_ < a.sortNumber_)
 						{
-							ary1.SetElementAt(j19, j16); ary1.SetElementAt(j18, j17);
+							ary1.SetElementAt(b, i); ary1.SetElementAt(a, j);
 						}
 					}
 				}
@@ -884,9 +884,9 @@ namespace form
 				// 結果送信相手
 				ary1 = new Vector();
 
-				for (int j5 = 0; j5 < udat_.tradeResultData_.Size(); j5++)
+				for (int i = 0; i < udat_.tradeResultData_.Size(); i++)
 				{
-					ary1.AddElement(udat_.tradeResultData_.ElementAt(j5));
+					ary1.AddElement(udat_.tradeResultData_.ElementAt(i));
 				}
 			}
 			else
