@@ -684,11 +684,11 @@ namespace form
 						}
 					}
 					int viewNum = 3;
-					if (this.scrollValue_ > (int)this.select_ / 2) {
-						this.scrollValue_ = (int)((int)this.select_ / 2);
+					if (this.scrollValue_ > this.select_ / 2) {
+						this.scrollValue_ = this.select_ / 2;
 					}
-					if (this.scrollValue_ + viewNum <= (int)this.select_ / 2) {
-						this.scrollValue_ = (int)((int)this.select_ / 2 - viewNum + 1);
+					if (this.scrollValue_ + viewNum <= this.select_ / 2) {
+						this.scrollValue_ = this.select_ / 2 - viewNum + 1;
 					}
 					int wkUserDataId = - 99;
 					if (this.select_ < ((Vector)this.buildList_[this.page_]).Size ()) {
