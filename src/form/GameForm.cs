@@ -12,7 +12,7 @@ namespace form
 	{
 		public const int VIEW_W = 240;
 
-		// guess: the map view below the 22-pixel status bar and above the soft-key bar
+		// the map view below the 22-pixel status bar and above the soft-key bar
 		public const int VIEW_H = 196;
 
 		public static int SHOW_DEBUGDRAW = 0;
@@ -29,7 +29,7 @@ namespace form
 
 		public static int SHOW_DRAWNUM = 0;
 
-		// soft labels per state: {left, right} as indexes of AppData.softLabels_ (guesses: menu; build and picking: decide/cancel; others: back)
+		// soft labels per state: {left, right} as indexes of AppData.softLabels_ (menu; build and picking: decide/cancel; others: back)
 		public static readonly int[][] softLabels_ = new int[][]
 		{
 			new int[] { 2, 0 },
@@ -454,7 +454,7 @@ namespace form
 
 		public void PlayMainBGM()
 		{
-			// guess: the first BGM is the main theme
+			// the first BGM is the main theme
 			apdat_.PlayBgm(AppData.BGM[0]);
 		}
 

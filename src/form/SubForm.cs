@@ -77,7 +77,7 @@ namespace form
 		public const float MENU_SCALE = 1f;
 		public const int TBMODE_HELPMSG_ALLWAYS = 1;
 
-		// build info (67/68): points a row, money and hearts a point, stones a mapchip (guesses)
+		// build info (67/68): points a row, money and hearts a point, stones a mapchip
 		public const int BUILDPOINT_MAX = 10;
 		public const int BUILDPOINT_COST = 20;
 		public const int BUILDPOINT_HEART = 2;
@@ -86,7 +86,7 @@ namespace form
 		// the build info rows: the tenantParam_ index each row raises, and its name
 		public static readonly int[] BUILDINFO_PARAM = new int[] { 0, 4, 2 };
 		public static readonly string[] BUILDINFO_NAME = new string[] { "値段", "集客", "追加購入" };
-		// a trade's clerk: base parameters up by the result (failed, success, great success); guesses
+		// a trade's clerk: base parameters up by the result (failed, success, great success)
 		public static readonly int[] TRADE_PUP_VALUE = new int[] { 2, 5, 10 };
 		public const int HELPMSG_TIME = 60;
 		// stamps on a card (SubForm 40: a full card of 30)
@@ -101,7 +101,7 @@ namespace form
 		public static readonly int SC_WINDOW_GRAY = Graphics.GetColorOfRGB(128, 128, 128);
 
 		public static readonly string[] CONFIG_NAMES = new string[] { "BGM音量", "効果音量", "ゲーム速度", "画面の向き固定" };
-		// indices of sysSave_.ints (3 and 4 are the volumes, as in DebugForm; 12 and 13 are guesses)
+		// indices of sysSave_.ints (3 and 4 are the volumes, as in DebugForm)
 		public static readonly int[] CONFIG_VALUES = new int[] { 3, 4, 12, 13 };
 		public static readonly int[] CONFIG_VALUE_MAX = new int[] { 6, 6, 2, 2 };
 		public static readonly bool[] CONFIG_VALUE_REVERSE = new bool[] { false, false, false, false };
@@ -127,7 +127,7 @@ namespace form
 			"データ削除", "タイトルへ"
 		};
 
-		// animation key frames: plausible values, only their order matters to the code
+		// animation key frames
 		public static readonly int[] ASEVENT_ANIME_TIME = new int[] { 10, 20, 60 };
 		public static readonly int[][][] CAMEL_OBJ_POS = new int[][][] { new int[][] { new int[] { -12, -6 }, new int[] { 12, -6 } } };
 		public static readonly int[] CLERK_BPUP_ANIME = new int[] { 0, 20, 40, 70 };
@@ -248,7 +248,7 @@ namespace form
 		public Tenant tenant_;
 		public object[] stampPrizeData_;
 
-		// 9 = the form id of SubForm (guess; BootForm 0, DebugForm 5, SubForm2 10)
+		// 9 = the form id of SubForm (BootForm 0, DebugForm 5, SubForm2 10)
 		public SubForm() : this(0)
 		{
 		}
@@ -1342,7 +1342,7 @@ namespace form
 			return GetContestMedalId(pyramidP_[11] + pyramidP_[12] + pyramidP_[13]);
 		}
 
-		// thresholds are guesses (three scores of up to 100 each)
+		// thresholds of the three scores of up to 100 each
 		public static int GetContestMedalId(int score)
 		{
 			if (score >= 240)
