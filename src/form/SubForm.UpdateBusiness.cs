@@ -735,12 +735,12 @@ namespace form
 					}
 					UpdateEffect();
 					if(udat_.tradeData_[6] == 1 || udat_.tradeData_[6] == 2){
-						int t1 = TRADE_RETURN_ANIME[page_];
-						if(page_ == 1 && (frame_+15)%30 == 26 && frame_ >= t1-5){
-							int t32 = 48;
-							int t35 = 35;
-							int px = GameUtil.RateConvert(GameUtil.Random(100),0,99,120-t32/2,120+t32/2,true);
-							int py = GameUtil.RateConvert(GameUtil.Random(100),0,99,103-t35/2,103+t35/2,true);
+						int animeTime = TRADE_RETURN_ANIME[page_];
+						if(page_ == 1 && (frame_+15)%30 == 26 && frame_ >= animeTime-5){
+							int areaW = 48;
+							int areaH = 35;
+							int px = GameUtil.RateConvert(GameUtil.Random(100),0,99,120-areaW/2,120+areaW/2,true);
+							int py = GameUtil.RateConvert(GameUtil.Random(100),0,99,103-areaH/2,103+areaH/2,true);
 							AddEffectAnime(28, px,py,0,0);
 						}
 					}
