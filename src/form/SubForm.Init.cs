@@ -47,7 +47,7 @@ namespace form
 
 			SetSoftLabel(AppData.softLabels_[leftLabel], AppData.softLabels_[rightLabel], null, null);
 
-			// kendou構成
+			// メインメニュー
 			if (type_ == 2)
 			{
 				menus_ = null;
@@ -68,7 +68,7 @@ namespace form
 				udat_.SetIsExistBuildNew();
 				udat_.SetPyramidCharmAndPPower();
 			}
-			// tenant onmenu構成
+			// お店・スタッフメニュー
 			else if (type_ == 3)
 			{
 				AddMenu(11, 1);
@@ -264,7 +264,7 @@ namespace form
 				textLay_.SetLineSpace(4);
 				textLay_.SetText(comment);
 			}
-			// スタッフトレードオン
+			// スタッフ一覧
 			else if (type_ == 27)
 			{
 				// all clerk
@@ -361,7 +361,7 @@ namespace form
 
 				SetDispClerkList();
 			}
-			// スタッフトレードルール
+			// 方針選択
 			else if (type_ == 28 || type_ == 29)
 			{
 				ary1 = new Vector();
@@ -446,7 +446,7 @@ namespace form
 					}
 				}
 			}
-			// 技術者団体
+			// 製作
 			else if (type_ == 31)
 			{
 				ary1 = new Vector();
@@ -512,7 +512,7 @@ namespace form
 					ary2.AddElement(clerks);
 				}
 			}
-			// 座席会社
+			// 訓練するスタッフの選択
 			else if (type_ == 32)
 			{
 				// すべてのクラークからルール通りのクラークだけピックアップしていく
@@ -530,13 +530,13 @@ namespace form
 					ary1.AddElement(clerk);
 				}
 			}
-			// set浮浪者法人
+			// 訓練する技能の選択
 			else if (type_ == 33)
 			{
 				ary1 = new Vector();
 				for (int i = 0; i < 4; i++)
 				{
-					// ピラミッドチャーム
+					// 接客
 					if (i == 2)
 					{
 						if (!udat_.ChEventFlg(32))
@@ -544,7 +544,7 @@ namespace form
 							continue;
 						}
 					}
-					// 座席部屋
+					// 製作
 					else if (i == 3)
 					{
 						if (!udat_.ChEventFlg(64))
@@ -556,7 +556,7 @@ namespace form
 					ary1.AddElement(new JInteger(i));
 				}
 			}
-			// 座席訓練
+			// 訓練
 			else if (type_ == 34)
 			{
 				int skill = value1_;
@@ -715,10 +715,10 @@ namespace form
 					return Pop();
 				}
 			}
-			// スタンプ釣り用リスト
+			// スタンプ景品リスト
 			else if (type_ == TYPE_STAMP_PRIZELIST)
 			{
-				// スタンプ釣り用アイテムリスト
+				// スタンプ景品のアイテムリスト
 				ary1 = new Vector();
 				CreateStampPrizeListAry(); ary1 = prizeList_;
 
@@ -873,7 +873,7 @@ namespace form
 					return Pop();
 				}
 			}
-			// かえろ
+			// 貿易からの帰還
 			else if (type_ == TYPE_BUSINESS_TRADE_RETURN)
 			{
 				apdat_.PlayBgm(3);
