@@ -115,13 +115,6 @@ namespace main
 
 		private const string CGI_URL = SITE_URL + "cgi/";
 
-		// guesses: the two names are only used as RGB components (AppData.cs:53)
-		public const int RESCOM_IMG_WND_T_SUN = 0xc4;
-
-		public const int RESCOM_IMG_WND_M_PYRAMIDBAR = 0xb4;
-
-		public const int EVENT_TRADE_SUCCESS = 0x90;
-
 		private const int SYS_INT_NUM = 16;
 
 		private const int SYS_LNG_NUM = 8;
