@@ -1,7 +1,6 @@
 public class GameDefines
 {
 	public static readonly string URL_SITE = "http://localhost/";
-	// guessed
 	public static readonly int GAME_ID = 1;
 	public static readonly int IsForeign = 0;
 	public static readonly bool B_NeedCallSDKQuit = false;

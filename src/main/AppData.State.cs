@@ -133,7 +133,7 @@ namespace main
 
 		private const int SAVE_STR_NUM = 4;
 
-		// guess: the money of a new game
+		// the money of a new game
 		public const long MONEY_START = 5000L;
 
 		// the entrance of a new game, under the camera's first place; rocks on the ground floor ({x, y, tenantDataId})
