@@ -61,7 +61,6 @@ namespace game
 		public const int SCR_RELEASE_ITEM = 44;
 		public const int SCR_CARRY_STONE = 45;
 		public const int SCR_ADD_STAMPPARAM = 46;
-		// = SubForm.TYPE_BUSINESS_TOUR (Human.cs opens that form with it)
 		public const int SCR_AMAZE = 48;
 		public const int SCR_CHECK_PUTSTONE = 49;
 
@@ -249,7 +248,7 @@ namespace game
 		{
 			apdat_ = AppData.GetInstance();
 			udat_ = UserData.GetInstance();
-			randParam_ = GameUtil.Random(ITEM_ORE);
+			randParam_ = GameUtil.Random(100);
 		}
 
 		public bool Update()
