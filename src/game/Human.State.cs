@@ -67,15 +67,8 @@ namespace game
 		// human flag_: 1-32 are literal bits in the code
 		public const int FLAG_STOP = 2;
 		public const int FLAG_DISP_OFF = 64;
-		// also the tenant "elevator" flag
 		public const int FLAG_GOHOME_AIR = 16384;
-		// tenant "entrance" flag and the connect bit "leave by the entrance"
-		public const int FLAG_NOTDISP_HUMMER = 256;
 		public const int FLAG_TENANT_TYPE_STOCK_STONE = 512;
-		// connect bits: ground, entering by the entrance, mirrored stair
-		public const int FLAG_FIRSTCUSTOMER = 65536;
-		public const int FLAG_TOUR = 524288;
-		public const int FLAG_NOTDISPBAG = 1048576;
 
 		public const int TENANT_HOME = 1;
 		public const int ITEM_ORE = 100;

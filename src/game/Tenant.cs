@@ -116,7 +116,7 @@ namespace game
 			}
 			UpdateTenantParam();
 			digPower_ = digPowerMax_ = tenantData.param_[3];
-			if (BitUtil.Check(tenantData.flag_, Human.FLAG_GOHOME_AIR))
+			if (BitUtil.Check(tenantData.flag_, 16384))
 			{
 				elevator_ = new Elevator(this);
 			}

@@ -914,8 +914,8 @@ namespace game
 					}
 					if (x + 1 < map[y].Length && map[y][x + 1].isRoute_)
 					{
-						AddEdge(mapchip, map[y][x + 1], Human.FLAG_FIRSTCUSTOMER, EDGE_COST_FLOOR);
-						AddEdge(map[y][x + 1], mapchip, Human.FLAG_FIRSTCUSTOMER, EDGE_COST_FLOOR);
+						AddEdge(mapchip, map[y][x + 1], 65536, EDGE_COST_FLOOR);
+						AddEdge(map[y][x + 1], mapchip, 65536, EDGE_COST_FLOOR);
 					}
 					if (y + 1 < map.Length && IsElevator(mapchip) && IsElevator(map[y + 1][x]))
 					{
@@ -939,7 +939,7 @@ namespace game
 		private static bool IsElevator(Mapchip mapchip)
 		{
 			Tenant tenant = mapchip.GetTenant();
-			return tenant != null && BitUtil.Check(tenant.GetTenantData().flag_, Human.FLAG_GOHOME_AIR);
+			return tenant != null && BitUtil.Check(tenant.GetTenantData().flag_, 16384);
 		}
 
 		private static void AddEdge(Mapchip from, Mapchip to, int type, int cost)
@@ -961,7 +961,7 @@ namespace game
 			for (int i = 0; i < tenantList_.Size(); i++)
 			{
 				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
-				if (entrance == null && tenant.state_ != 0 && BitUtil.Check(tenant.GetTenantData().flag_, Human.FLAG_NOTDISP_HUMMER))
+				if (entrance == null && tenant.state_ != 0 && BitUtil.Check(tenant.GetTenantData().flag_, 256))
 				{
 					entrance = tenant;
 				}
