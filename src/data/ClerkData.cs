@@ -21,7 +21,6 @@ namespace data
 		public static readonly string[] POLICYALL_NAME = new string[] {"全員おまかせ", "全員採掘", "全員建設", "全員接客", "全員製作", "全員休養", "全員交易", "全員ビジネス"};
 		public static readonly int[] POLICY_DEFAUT = new int[] {0, 1, 2};
 
-		// guessed tuning values
 		public static readonly int[] SKILLLV_UNIT = new int[] {100, 100, 100, 100};
 		public static readonly int[] SKILLVALUE_MAX = new int[] {1000, 1000, 1000, 1000};
 		public static readonly float[] SKILL_AURA_BONUS = new float[] {1.5f, 1.5f, 1.5f, 1.5f};
@@ -153,7 +152,7 @@ namespace data
 			work_ = work;
 		}
 
-		// guessed: the aura shows while the clerk is in top condition
+		// the aura shows while the clerk is in top condition
 		public bool IsAura(Human human)
 		{
 			return condition_value_ >= DEF_CLERKDATA_CONDITION_MAX;

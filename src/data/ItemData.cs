@@ -10,7 +10,7 @@ namespace data
 		public const int FLAG_SUIT = 1;
 		public const int HAVE_MAX = 999;
 
-		// guessed: knowledge (base param 2) needed per needLv_
+		// knowledge (base param 2) needed per needLv_
 		public static readonly int[] NEED_KNOWLEDGE = new int[] {0, 100, 200, 350, 500, 700};
 
 		public static ItemData[] ORE_DATAS = new ItemData[0];

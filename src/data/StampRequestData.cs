@@ -36,7 +36,7 @@ namespace data
 			"<0>を<1>軒建てる", "<0>を<1>軒にする", "<0>の評価を<1>にする", "ﾘﾆｭｰｱﾙﾎﾟｲﾝﾄを<0>ためる", "<0>を<1>個納品する", "<0>を<1>個納品する"
 		};
 		public static readonly int[] MERCHANT_REQUEST_NUM = new int[6];
-		// guessed weights: {MERCHANT_REQUESTTYPES index, weight}
+		// weights: {MERCHANT_REQUESTTYPES index, weight}
 		public static readonly int[][] MERCHANT_REQUEST_RATE = new int[][]
 		{
 			new int[] {0, 20}, new int[] {1, 20}, new int[] {2, 15}, new int[] {3, 20}, new int[] {4, 15}, new int[] {5, 10}

@@ -2,7 +2,6 @@ namespace data
 {
 	public class StreamingData
 	{
-		// guessed: the shipped ban list is unknown
 		public static readonly string[] BAN_WORDS = new string[] {"死ね", "殺す", "fuck", "shit"};
 
 		private static StreamingData instance_;

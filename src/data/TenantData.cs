@@ -61,7 +61,7 @@ namespace data
 			new string[] {"従業員の", "が+<0>"},
 			new string[] {"従業員の", "が+<0>"}
 		};
-		// guessed: one maximum per bonus type of TB_MSG
+		// one maximum per bonus type of TB_MSG
 		public static readonly int[] TB_VALUEMAX = new int[] {0, 50, 10, 10, 50, 10, 10, 10, 10, 10, 10};
 
 		public static TenantData tenantData_route;

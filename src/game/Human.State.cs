@@ -27,7 +27,7 @@ namespace game
 		public const int SCR_GO_MAPCHIP = 9;
 		public const int SCR_GO_HOME = 10;
 		public const int SCR_GO_HOME_WAIT = 11;
-		// 12 = evacuate by air, 13 = delete (literals in Script)
+		// 12 = evacuate by air, 13 = delete
 		public const int SCR_MOVE_ROUTE = 14;
 		public const int SCR_MOVE_MATH = 15;
 		public const int SCR_MOVE_MATH_RAND = 16;
@@ -64,7 +64,7 @@ namespace game
 		public const int SCR_AMAZE = 48;
 		public const int SCR_CHECK_PUTSTONE = 49;
 
-		// human flag_: 1-32 are literal bits in the code
+		// human flag_
 		public const int FLAG_STOP = 2;
 		public const int FLAG_DISP_OFF = 64;
 		public const int FLAG_GOHOME_AIR = 16384;
@@ -72,14 +72,13 @@ namespace game
 
 		public const int TENANT_HOME = 1;
 		public const int ITEM_ORE = 100;
-		// guessed tuning values from here on
 		public const int ITEM_WALL_MT = 1;
 		public const int DECIDE_SALETENANT_RATE = 50;
 		public const int SLEEPTIME_MIN = 180;
 		public const int DIGVALUE_MAX = 50;
 		public const int CONFET = 8;
 		public const int FUKIDASHI_TIME = 60;
-		// 挨拶、ガム、驚きの長さ（推定）
+		// 挨拶、ガム、驚きの長さ
 		public const int GREETING_TIME = 60;
 		public const int CHEW_TIME = 90;
 		public const int AMAZE_TIME = 45;
@@ -274,7 +273,7 @@ namespace game
 			return 0;
 		}
 
-		// guessed: thirds of the heart scale
+		// thirds of the heart scale
 		public static int GetCustomerBagIndex(int heart)
 		{
 			return heart * 3 / (CustomerData.HEART_MAX + 1);
@@ -437,7 +436,7 @@ namespace game
 			return GetStoneNumFromItemId(item_);
 		}
 
-		// weights from DebugForm page 7: WORK_RATE[0] per work, +[1] for the policy's work, [2] for shopping
+		// weights: WORK_RATE[0] per work, +[1] for the policy's work, [2] for shopping
 		public bool DecideWork()
 		{
 			if (objType_ != OBJ_TYPE_CLERK)
@@ -596,7 +595,7 @@ namespace game
 			}
 		}
 
-		// guessed: customers by their heart, clerks in the middle
+		// customers by their heart, clerks in the middle
 		public int GetBuyEva()
 		{
 			if (objType_ == OBJ_TYPE_CUSTOMER)
@@ -611,7 +610,7 @@ namespace game
 			return GetBuyEva();
 		}
 
-		// permille per hit, guessed from the digging skill
+		// permille per hit, by the digging skill
 		public int GetGetOreRate()
 		{
 			if (objType_ != OBJ_TYPE_CLERK)

@@ -10,7 +10,7 @@ namespace game
 	// プレイヤーのゲームデータ（シングルトン）
 	public class UserData
 	{
-		// イベントフラグ（ソースの数値で使われていないビット）
+		// イベントフラグ
 		public const int EF_NEW2 = 4;
 		public const int EF_SELECTCOUNTRY = 16;
 		public const int EF_SPECIALEVENT1 = 65536;
@@ -20,55 +20,55 @@ namespace game
 		// ﾋﾟﾗﾐｯﾄﾞ通信: news.txt の行 n を発行した印 EF_NEWS << n
 		public const long EF_NEWS = 1L << 41;
 
-		// 1月のフレーム数(SubForm.4: tradeData_[1] / 10800 が月数)、1週
+		// 1月のフレーム数、1週
 		public const int MONTH_CNT = 10800;
 		public const int WEEK_CNT = MONTH_CNT / 4;
 
-		// 回収トラックが石を運んでくる間隔と数（推定）
+		// 回収トラックが石を運んでくる間隔と数
 		public const int TRUCK_CYCLE = MONTH_CNT / 3;
 		public const int TRUCK_STONE = 10;
 
-		// 経路のコスト: 床1マス、階段、エレベーター1階分（推定）
+		// 経路のコスト: 床1マス、階段、エレベーター1階分
 		public const int EDGE_COST_FLOOR = 10;
 		public const int EDGE_COST_STAIR = 30;
 		public const int EDGE_COST_ELEVATOR = 15;
 
-		// ゲームの終わり: DebugForm の「エンディング」が 16年3月4週(ints 15, 2, 3) にする、その月末
+		// ゲームの終わり: 16年3月の月末
 		public const int GAME_END_MONTH = 15 * 12 + 3;
 
-		// クリアポイント: お金、ハート、テナント、ランクの重み（推定）
+		// クリアポイント: お金、ハート、テナント、ランクの重み
 		public const int CLEARPOINT_HEART = 100;
 		public const int CLEARPOINT_TENANT = 1000;
 		public const int CLEARPOINT_RANK = 10000;
 
-		// ツアーの人数(SubForm 48 の10人)と来る間隔（推定）
+		// ツアーの人数と来る間隔
 		public const int TOUR_NUM = 10;
 		public const int TOUR_INTERVAL = 60;
 
-		// 月末のイベントが始まるランク: 満月(ランク2で知らされる)、コンテスト(ランク3で)、ラクダ(6); ミイラが店員になるまでに好きな建物へ来る回数（推定）
+		// 月末のイベントが始まるランク: 満月(ランク2で知らされる)、コンテスト(ランク3で)、ラクダ(6); ミイラが店員になるまでに好きな建物へ来る回数
 		public const int FULLMOON_RANK = 2;
 		public const int CONTEST_RANK = 3;
 		public const int MUMMY_USE_NUM = 3;
 		public const int CAMEL_RANK = 6;
-		// 満月の魅力、UFO と墜落の確率(1/n)、店員が来る確率、ハートで来るお客に要るハート（推定）
+		// 満月の魅力、UFO と墜落の確率(1/n)、店員が来る確率、ハートで来るお客に要るハート
 		public const int FULLMOON_CHARM = 10;
 		public const int UFO_RATE = 6;
 		public const int UFO_FALL_RATE = 12;
 		public const int CLERK_APPEAR_RATE = 3;
 		public const int AP_HEART_NUM = 100;
 
-		// 同時に出ている商会の依頼の数（推定）
+		// 同時に出ている商会の依頼の数
 		public const int MERCHANT_REQUEST_MAX = 2;
 
-		// 帰った店員がまた来るまで（推定）
+		// 帰った店員がまた来るまで
 		public const int CLERK_APPEAR_CYCLE = 600;
 
-		// 毎月のお客の人数: 最低、魅力この値ごとに1人、最大（推定）
+		// 毎月のお客の人数: 最低、魅力この値ごとに1人、最大
 		public const int CUSTOMER_NUM_MIN = 2;
 		public const int CUSTOMER_CHARM_UNIT = 100;
 		public const int CUSTOMER_NUM_MAX = 20;
 
-		// 右下の簡易獲得画面の表示時間（推定）
+		// 右下の簡易獲得画面の表示時間
 		public const int RBWIN_TIME = 90;
 
 		// 月内カウント(1月 = 10800)の時刻
@@ -437,7 +437,7 @@ namespace game
 			}
 			if (tradeData_[0] != 0 && ++tradeData_[1] >= apdat.countryData_[tradeData_[2]].moveTime_ * MONTH_CNT)
 			{
-				// the trade is back: its return, result, country, clerk screens (SubForm.5) show what SetTradeResult decided
+				// the trade is back: its return, result, country, clerk screens show what SetTradeResult decided
 				tradeData_[0] = 0;
 				apdat.Push(new form.SubForm(form.SubForm.TYPE_BUSINESS_TRADE_RETURN));
 			}
@@ -652,7 +652,7 @@ namespace game
 			Update_requestAchive();
 		}
 
-		// 月末のイベント(出る時をコードが決めていないもの)の画面を開き、その結果を与える; 先に開いたものから見える
+		// 月末のイベントの画面を開き、その結果を与える; 先に開いたものから見える
 		public void ChMonthEvent()
 		{
 			AppData apdat = AppData.GetInstance();

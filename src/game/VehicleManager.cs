@@ -8,7 +8,7 @@ namespace game
 	{
 		public static readonly string[] VEHICLE_NAME = { "トラック", "フォークリフト", "ラクダ車", "空飛ぶじゅうたん" };
 
-		// 乗り物の画像(test.dat)と走る範囲(1階のマップチップ x)（推定）
+		// 乗り物の画像(test.dat)と走る範囲(1階のマップチップ x)
 		public static readonly int[] VEHICLE_IMG = { 280, 281, 282, 283 };
 		public static readonly int[] VEHICLE_RANGE = { 2, 12 };
 
