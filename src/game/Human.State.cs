@@ -68,6 +68,7 @@ namespace game
 		public const int FLAG_STOP = 2;
 		public const int FLAG_DISP_OFF = 64;
 		public const int FLAG_GOHOME_AIR = 16384;
+		// tenant data flag_: a stock room for stones
 		public const int FLAG_TENANT_TYPE_STOCK_STONE = 512;
 
 		public const int TENANT_HOME = 1;
