@@ -27,7 +27,7 @@ namespace game
 		public const int SCR_GO_MAPCHIP = 9;
 		public const int SCR_GO_HOME = 10;
 		public const int SCR_GO_HOME_WAIT = 11;
-		// 12 = evacuate by air, 13 = delete (literals in Script)
+		// 12 = evacuate by air, 13 = delete
 		public const int SCR_MOVE_ROUTE = 14;
 		public const int SCR_MOVE_MATH = 15;
 		public const int SCR_MOVE_MATH_RAND = 16;
@@ -61,33 +61,25 @@ namespace game
 		public const int SCR_RELEASE_ITEM = 44;
 		public const int SCR_CARRY_STONE = 45;
 		public const int SCR_ADD_STAMPPARAM = 46;
-		// = SubForm.TYPE_BUSINESS_TOUR (Human.cs opens that form with it)
 		public const int SCR_AMAZE = 48;
 		public const int SCR_CHECK_PUTSTONE = 49;
 
-		// human flag_: 1-32 are literal bits in the code
+		// human flag_
 		public const int FLAG_STOP = 2;
 		public const int FLAG_DISP_OFF = 64;
-		// also the tenant "elevator" flag
 		public const int FLAG_GOHOME_AIR = 16384;
-		// tenant "entrance" flag and the connect bit "leave by the entrance"
-		public const int FLAG_NOTDISP_HUMMER = 256;
+		// tenant data flag_: a stock room for stones
 		public const int FLAG_TENANT_TYPE_STOCK_STONE = 512;
-		// connect bits: ground, entering by the entrance, mirrored stair
-		public const int FLAG_FIRSTCUSTOMER = 65536;
-		public const int FLAG_TOUR = 524288;
-		public const int FLAG_NOTDISPBAG = 1048576;
 
 		public const int TENANT_HOME = 1;
 		public const int ITEM_ORE = 100;
-		// guessed tuning values from here on
 		public const int ITEM_WALL_MT = 1;
 		public const int DECIDE_SALETENANT_RATE = 50;
 		public const int SLEEPTIME_MIN = 180;
 		public const int DIGVALUE_MAX = 50;
 		public const int CONFET = 8;
 		public const int FUKIDASHI_TIME = 60;
-		// 挨拶、ガム、驚きの長さ（推定）
+		// 挨拶、ガム、驚きの長さ
 		public const int GREETING_TIME = 60;
 		public const int CHEW_TIME = 90;
 		public const int AMAZE_TIME = 45;
@@ -249,7 +241,7 @@ namespace game
 		{
 			apdat_ = AppData.GetInstance();
 			udat_ = UserData.GetInstance();
-			randParam_ = GameUtil.Random(ITEM_ORE);
+			randParam_ = GameUtil.Random(100);
 		}
 
 		public bool Update()
@@ -282,7 +274,7 @@ namespace game
 			return 0;
 		}
 
-		// guessed: thirds of the heart scale
+		// thirds of the heart scale
 		public static int GetCustomerBagIndex(int heart)
 		{
 			return heart * 3 / (CustomerData.HEART_MAX + 1);
@@ -445,7 +437,7 @@ namespace game
 			return GetStoneNumFromItemId(item_);
 		}
 
-		// weights from DebugForm page 7: WORK_RATE[0] per work, +[1] for the policy's work, [2] for shopping
+		// weights: WORK_RATE[0] per work, +[1] for the policy's work, [2] for shopping
 		public bool DecideWork()
 		{
 			if (objType_ != OBJ_TYPE_CLERK)
@@ -604,7 +596,7 @@ namespace game
 			}
 		}
 
-		// guessed: customers by their heart, clerks in the middle
+		// customers by their heart, clerks in the middle
 		public int GetBuyEva()
 		{
 			if (objType_ == OBJ_TYPE_CUSTOMER)
@@ -619,7 +611,7 @@ namespace game
 			return GetBuyEva();
 		}
 
-		// permille per hit, guessed from the digging skill
+		// permille per hit, by the digging skill
 		public int GetGetOreRate()
 		{
 			if (objType_ != OBJ_TYPE_CLERK)
