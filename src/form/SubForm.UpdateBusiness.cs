@@ -669,17 +669,17 @@ namespace form
 								itemData.SubItem();
 							}
 							//remove clerk
-							for(int i=((Vector)udat_.humans_).Size()-1;i>=0;i--){
-								Human Human2 = (Human)((Vector)udat_.humans_).ElementAt(i);
-								if(Human2.objType_ != Human.DEF_HUMAN_OBJ_CLERK){
+							for(int i=udat_.humans_.Size()-1;i>=0;i--){
+								Human human = (Human)udat_.humans_.ElementAt(i);
+								if(human.objType_ != Human.OBJ_TYPE_CLERK){
 									continue;
 								}
-								ClerkData clerkData3 = Human2.GetClerkData();
+								ClerkData clerkData3 = human.GetClerkData();
 								if(clerkData3.id_ != udat_.tradeData_[5]){
 									continue;
 								}
-								Human2.SetGoHome();
-								((Vector)udat_.humans_).RemoveElementAt(i);
+								human.SetGoHome();
+								udat_.humans_.RemoveElementAt(i);
 							}
 							SubForm2.SetTradeResult(countryData_);
 							udat_.tradeItemData_.RemoveAllElements();
@@ -981,17 +981,17 @@ namespace form
 								udat_.businessClerkPupTimeWeek_[businessData2.typeDetail_] += 8;
 							}else if(businessData2.type_ == 22){
 								bool asEventFlg=false;
-								for(int i=((Vector)udat_.humans_).Size()-1;i>=0;i--){
-									Human Human2 = (Human)((Vector)udat_.humans_).ElementAt(i);
-									if(Human2.objType_ != Human.DEF_HUMAN_OBJ_MUTANT){
+								for(int i=udat_.humans_.Size()-1;i>=0;i--){
+									Human human = (Human)udat_.humans_.ElementAt(i);
+									if(human.objType_ != Human.OBJ_TYPE_CUSTOMER){
 										continue;
 									}
-									CustomerData customerData2 = Human2.GetCustomerData();
+									CustomerData customerData2 = human.GetCustomerData();
 									if(customerData2.spType_ != CustomerData.CDSPTYPE_ASEVENT_PYRAMID){
 										continue;
 									}
-									Human2.SetGoHome();
-									((Vector)udat_.humans_).RemoveElementAt(i);
+									human.SetGoHome();
+									udat_.humans_.RemoveElementAt(i);
 									asEventFlg = true;
 								}
 								//popup!
@@ -1187,14 +1187,14 @@ namespace form
 							return false;
 						}
 						Human targetHuman = null;
-						for(int i=0;i<((Vector)udat_.humans_).Size();i++){
-							Human Human2 = (Human)((Vector)udat_.humans_).ElementAt(i);
-							if(Human2.objType_ != Human.DEF_HUMAN_OBJ_CLERK){
+						for(int i=0;i<udat_.humans_.Size();i++){
+							Human human = (Human)udat_.humans_.ElementAt(i);
+							if(human.objType_ != Human.OBJ_TYPE_CLERK){
 								continue;
 							}
-							ClerkData clerkData3 = Human2.GetClerkData();
+							ClerkData clerkData3 = human.GetClerkData();
 							if(clerkData3.id_ == clerkData2.id_){
-								targetHuman = Human2;
+								targetHuman = human;
 								break;
 							}
 						}

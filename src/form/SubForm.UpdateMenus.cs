@@ -653,7 +653,7 @@ namespace form
 				int num = 3;
 				if (this.frame_ >= num) {
 					int beforePage = this.page_;
-					int l = ((Vector)this.buildList_[this.page_]).Size ();
+					int l = this.buildList_[this.page_].Size ();
 					if (this.canvas_.CheckKeyRepeat (131072)) {
 						this.select_ = (this.select_ - 2 + l) % l;
 					}
@@ -691,11 +691,11 @@ namespace form
 						this.scrollValue_ = this.select_ / 2 - viewNum + 1;
 					}
 					int wkUserDataId = - 99;
-					if (this.select_ < ((Vector)this.buildList_[this.page_]).Size ()) {
-						wkUserDataId = ((JInteger)((Vector)this.buildList_[this.page_]).ElementAt (this.select_)).IntValue ();
+					if (this.select_ < this.buildList_[this.page_].Size ()) {
+						wkUserDataId = ((JInteger)this.buildList_[this.page_].ElementAt (this.select_)).IntValue ();
 					}
 					if (this.canvas_.CheckKeyPulse (1048576) && wkUserDataId != - 99) {
-						if (this.select_ < ((Vector)this.buildList_[this.page_]).Size ()) {
+						if (this.select_ < this.buildList_[this.page_].Size ()) {
 							int elv = 0;
 							if (wkUserDataId == - 1) {
 								elv = 0;

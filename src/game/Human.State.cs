@@ -12,8 +12,6 @@ namespace game
 	{
 		public const int OBJ_TYPE_CLERK = 0;
 		public const int OBJ_TYPE_CUSTOMER = 1;
-		public const int DEF_HUMAN_OBJ_CLERK = OBJ_TYPE_CLERK;
-		public const int DEF_HUMAN_OBJ_MUTANT = OBJ_TYPE_CUSTOMER;
 
 		public const int SCR_WAIT = 0;
 		public const int SCR_CHANGE_STATE = 1;
