@@ -73,6 +73,19 @@ namespace tests
 			clerk.goodSkill_ = apdat_.clerkData_[1].goodSkill_ = 1 << 1;
 			Run(h_, "UP", "SEL", "DOWN", "DOWN", "SEL");
 			Assert.Equal(1 + 2, clerk.policy_ + apdat_.clerkData_[1].policy_);
+			// 全員建設 with clerks good at no listed skill: the random fallback never gives the 全員得意 row's -1
+			Run(h_, "SEL", "SEL", "SEL", "SEL");
+			SubForm policies = (SubForm)FormManager.GetInstance().GetTopForm();
+			Assert.Equal(28, policies.type_);
+			clerk.goodSkill_ = apdat_.clerkData_[1].goodSkill_ = 0;
+			java.util.Vector clerks = new java.util.Vector();
+			clerks.AddElement(clerk);
+			clerks.AddElement(apdat_.clerkData_[1]);
+			for (int i = 0; i < 100; i++)
+			{
+				SubForm2.SetPolicyAllClerk(2, clerks, policies.ary1);
+				Assert.True(clerk.policy_ >= 0 && apdat_.clerkData_[1].policy_ >= 0);
+			}
 		}
 
 		[Fact]
